@@ -9,7 +9,7 @@ namespace NormeTor
     using System.Runtime.CompilerServices;
     using System.Windows.Forms;
 
-    public class DokumentyHelper
+    public partial class DokumentyHelper
     {
         private string UtworzDokSprzedazowy(erpLinker_EDI_XML.EDocument eDocument)
         {

@@ -1,15 +1,8 @@
 using zenrilor;
-using zenrilor.Interfejsy.Subiekt;
 using zenrilor.PreEncjeERP;
 using erpLinker_EDI_XML;
 using GusGetterClient;
 using InsERT;
-using NormeTor.DataConv;
-using NormeTor.MSSQL_BLL;
-using NormeTor.RabatyHelper;
-using NormeTor.SPR;
-using NormeTor.WfWU;
-using NormeTor.WfWU.Struktura;
 using System;
 using System.Security;
 using System.Windows.Forms;

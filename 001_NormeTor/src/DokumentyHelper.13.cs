@@ -1,4 +1,4 @@
-using artoit.PreEncjeERP;
+using zenrilor.PreEncjeERP;
 using erpLinker_EDI_XML;
 using InsERT;
 using System;
@@ -211,12 +211,12 @@ namespace NormeTor
             {
             }
             string numerDokumentu = "";
-            if (!artoit.PreEncjeERP.Funkcje.CzyPusty(eDocument.NumberExternal))
+            if (!zenrilor.PreEncjeERP.Funkcje.CzyPusty(eDocument.NumberExternal))
             {
                 numerDokumentu = eDocument.NumberExternal;
             }
             // For log messages the full number wins over the external number when both are given.
-            if (!artoit.PreEncjeERP.Funkcje.CzyPusty(eDocument.NumberFull))
+            if (!zenrilor.PreEncjeERP.Funkcje.CzyPusty(eDocument.NumberFull))
             {
                 numerDokumentu = eDocument.NumberFull;
             }

@@ -1,5 +1,4 @@
-using artoit.PreEncjeERP;
-using artoit.PreEncjeERP.Middle;
+using zenrilor.PreEncjeERP;
 using System.Collections.Generic;
 using System.Collections.Concurrent;
 using ADODB;

@@ -5,7 +5,6 @@ using System.Data.SqlClient;
 using System.IO;
 using zenrilor.PreEncjeERP;
 using ADODB;
-using GIGA;
 
 namespace NormeTor
 {

@@ -1,17 +1,34 @@
 using zenrilor.PreEncjeERP;
-using erpLinker;
-using erpLinker.EDI;
 using InsERT;
 using System;
 using System.Linq;
 
 namespace NormeTor
 {
-    public class DokumentyHelper
+    public partial class DokumentyHelper
     {
         private Subiekt Sub;
         private NormeTorCore NormeTor;
         public System.ComponentModel.BackgroundWorker Worker { get; set; }
+
+        /// <summary>
+        /// Pomocnik dokumentów pracujący na sesji Subiekta i połączeniu bazy podanego NormeTorCore.
+        /// </summary>
+        public DokumentyHelper(NormeTorCore normeTor)
+        {
+            NormeTor = normeTor;
+            Sub = normeTor.Sub;
+        }
+
+        /// <summary>
+        /// Menedżer dokumentów Subiekta.
+        /// </summary>
+        public SuDokumentyManager DokManager => Sub.SuDokumentyManager;
+
+        /// <summary>
+        /// Połączenie ADO z bazą Subiekta, otwarte przez NormeTorCore.
+        /// </summary>
+        private ADODB.Connection SubConn => NormeTor.SubConn;
 
         /// <summary>
         /// Returns the full number read before closing; every failure is rethrown as a new

@@ -1,6 +1,5 @@
 using zenrilor;
 using zenrilor.PreEncjeERP;
-using GusGetter;
 using InsERT;
 using System;
 using System.Collections.Generic;

@@ -1,6 +1,4 @@
-using artoit.PreEncjeERP;
-using artoit.PreEncjeERP.ZaladunekUsluga;
-using erpLinker.EDI.XML;
+using zenrilor.PreEncjeERP;
 using GusGetterClient;
 using InsERT;
 using System.Data.OleDb;

@@ -110,5 +110,41 @@ namespace NormeTor
 
             return wynik;
         }
+
+        /// <summary>
+        /// Tworzy w Subiekcie dokument z PreDokumentu i zwraca jego pełny numer. FS, PA i PAi dają
+        /// dokument sprzedaży, ZK i ZD zamówienia, FZ i RR dokument zakupu, WZ, WZv, PZ i PZv
+        /// dokument magazynowy, a PW, RW i MM wewnętrzny; inny typ rzuca wyjątek.
+        /// </summary>
+        public string Utworz(zenrilor.PreEncjeERP.PreDokument preDokument)
+        {
+            if (preDokument == null)
+                throw new Exception("Nie podano danych dokumentu");
+            if (!preDokument.TypDokumentu.HasValue)
+                throw new Exception("Nie ustawiono typu dokumentu PreDokument");
+
+            var typ = preDokument.TypDokumentu.Value;
+            if (typ == zenrilor.PreEncjeERP.ETypDokumentu_HandloMag.FS ||
+                typ == zenrilor.PreEncjeERP.ETypDokumentu_HandloMag.PA ||
+                typ == zenrilor.PreEncjeERP.ETypDokumentu_HandloMag.PAi)
+                return UtworzDokSprzedazowy(preDokument);
+            if (typ == zenrilor.PreEncjeERP.ETypDokumentu_HandloMag.ZK)
+                return UtworzZK(preDokument);
+            if (typ == zenrilor.PreEncjeERP.ETypDokumentu_HandloMag.ZD)
+                return UtworzZD(preDokument);
+            if (typ == zenrilor.PreEncjeERP.ETypDokumentu_HandloMag.FZ ||
+                typ == zenrilor.PreEncjeERP.ETypDokumentu_HandloMag.RR)
+                return UtworzDokZakupu(preDokument);
+            if (typ == zenrilor.PreEncjeERP.ETypDokumentu_HandloMag.WZ ||
+                typ == zenrilor.PreEncjeERP.ETypDokumentu_HandloMag.WZv ||
+                typ == zenrilor.PreEncjeERP.ETypDokumentu_HandloMag.PZ ||
+                typ == zenrilor.PreEncjeERP.ETypDokumentu_HandloMag.PZv)
+                return UtworzMagazynowy(preDokument);
+            if (typ == zenrilor.PreEncjeERP.ETypDokumentu_HandloMag.PW ||
+                typ == zenrilor.PreEncjeERP.ETypDokumentu_HandloMag.RW ||
+                typ == zenrilor.PreEncjeERP.ETypDokumentu_HandloMag.MM)
+                return UtworzWewnetrzny(preDokument);
+            throw new Exception("Nieobsługiwany typ dokumentu: " + preDokument.TypDokumentu);
+        }
     }
 }
