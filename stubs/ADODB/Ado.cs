@@ -230,6 +230,7 @@ namespace ADODB
             return new Parameter { Value = Value };
         }
 
+        /// <summary>Polecenie SQLite z parametrami w kolejności dodania.</summary>
         internal SqliteCommand Utworz()
         {
             if (ActiveConnection?.Sqlite == null)

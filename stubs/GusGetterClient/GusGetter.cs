@@ -20,11 +20,13 @@ namespace GusGetterClient
             return Task.FromResult(Znajdz(nip));
         }
 
+        /// <summary>Same cyfry tekstu.</summary>
         private static string Cyfry(string tekst)
         {
             return new string((tekst ?? "").Where(char.IsDigit).ToArray());
         }
 
+        /// <summary>Szuka NIP w pliku rejestru.</summary>
         private static DaneGus Znajdz(string nip)
         {
             string plik = Environment.GetEnvironmentVariable("GUS_DANE");

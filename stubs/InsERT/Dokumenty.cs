@@ -69,6 +69,7 @@ namespace InsERT
             return SuDokument.Wczytaj(sub, Convert.ToInt32(id));
         }
 
+        /// <summary>Nowy dokument rodzaju o podanym symbolu.</summary>
         internal SuDokument Dodaj(string symbol)
         {
             return new SuDokument(sub, RodzajDokumentu.WgSymbolu(symbol));
@@ -157,6 +158,7 @@ namespace InsERT
             PozycjeBrakujace = new SuBraki();
         }
 
+        /// <summary>Wczytuje nagłówek i pozycje zapisanego dokumentu.</summary>
         internal static SuDokument Wczytaj(Subiekt sub, int id)
         {
             var rekord = new Rekord(sub.Baza, "dok__Dokument", "dok_Id");
@@ -172,6 +174,7 @@ namespace InsERT
             return dok;
         }
 
+        /// <summary>Identyfikator do zapisu: 0 i mniej jako NULL.</summary>
         private static object Id(int wartosc)
         {
             return wartosc > 0 ? (object)wartosc : null;
@@ -403,6 +406,7 @@ namespace InsERT
             }
         }
 
+        /// <summary>Zgłasza wyjątek, gdy numer jest niedodatni albo zajęty w symbolu i roku.</summary>
         private void SprawdzNumer(int nr, int rok)
         {
             if (nr <= 0)

@@ -81,6 +81,7 @@ namespace InsERT
             return polaczenie;
         }
 
+        /// <summary>Treść skryptu Baza.sql z zasobów biblioteki.</summary>
         private static string SkryptBazy()
         {
             var asm = typeof(GT).Assembly;
@@ -197,6 +198,7 @@ namespace InsERT
             this.polaczenie = polaczenie;
         }
 
+        /// <summary>Polecenie z parametrami; bool jako 0/1, data jako tekst ISO.</summary>
         private SqliteCommand Polecenie(string sql, object[] parametry)
         {
             var cmd = polaczenie.CreateCommand();

@@ -60,8 +60,13 @@ namespace InsERT
                 }
                 if (sekcja == "[NAGLOWEK]")
                 {
-                    dok = new DokumentEpp { Naglowek = Pola(linia) };
-                    dokumenty.Add(dok);
+                    // Nagłówek z jednym polem (np. "KONTRAHENCI") otwiera słownik, nie dokument: pomijany.
+                    string[] pola = Pola(linia);
+                    dok = pola.Length > 1 ? new DokumentEpp { Naglowek = pola } : null;
+                    if (dok != null)
+                    {
+                        dokumenty.Add(dok);
+                    }
                 }
                 else if (sekcja == "[ZAWARTOSC]" && dok != null)
                 {
@@ -147,6 +152,7 @@ namespace InsERT
             dokumenty.Clear();
         }
 
+        /// <summary>Kontrahent nagłówka wg symbolu lub NIP; nieznany jest zakładany.</summary>
         private int Kontrahent(string[] naglowek)
         {
             string symbol = Pole(naglowek, 12);
@@ -200,11 +206,13 @@ namespace InsERT
             return numer <= pola.Length ? pola[numer - 1].Trim() : "";
         }
 
+        /// <summary>Liczba z kropką (lub przecinkiem) dziesiętną; pusta = 0.</summary>
         private static decimal Liczba(string tekst)
         {
             return tekst.Length == 0 ? 0m : decimal.Parse(tekst.Replace(',', '.'), CultureInfo.InvariantCulture);
         }
 
+        /// <summary>Data w postaci rrrrMMddGGmmss, rrrrMMdd lub rrrr-MM-dd.</summary>
         private static DateTime Data(string tekst)
         {
             string[] formaty = { "yyyyMMddHHmmss", "yyyyMMdd", "yyyy-MM-dd", "yyyy-MM-dd HH:mm:ss" };
@@ -219,6 +227,7 @@ namespace InsERT
     {
         internal readonly List<ImBladWykonania> Lista = new List<ImBladWykonania>();
 
+        /// <summary>Dodaje błąd o podanym opisie.</summary>
         internal void Dodaj(string opis)
         {
             Lista.Add(new ImBladWykonania { Opis = opis });

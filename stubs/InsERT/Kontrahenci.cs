@@ -56,6 +56,7 @@ namespace InsERT
             AdresyDostaw = new KhAdresyDostaw(sub);
         }
 
+        /// <summary>Ustawia kolumnę tekstową (null jako pusty tekst).</summary>
         private void Ustaw(string kolumna, string wartosc)
         {
             R[kolumna] = wartosc ?? "";

@@ -19,6 +19,7 @@ namespace InsERT
             this.dokument = dokument;
         }
 
+        /// <summary>Dodaje pustą pozycję (korekty dla KFS i KFZ).</summary>
         private SuPozycja Nowa()
         {
             var poz = dokument.Typ == 5 || dokument.Typ == 6 ? new SuPozycjaKorekty(dokument) : new SuPozycja(dokument);
@@ -26,6 +27,7 @@ namespace InsERT
             return poz;
         }
 
+        /// <summary>Dodaje pozycję wczytaną z wiersza dok_Pozycja.</summary>
         internal void Wczytaj(Dictionary<string, object> wiersz)
         {
             Nowa().Wczytaj(wiersz);
@@ -98,6 +100,7 @@ namespace InsERT
             Jm = "szt.";
         }
 
+        /// <summary>Zaokrągla do groszy (połówki w górę).</summary>
         internal static decimal Zaokraglij(decimal x)
         {
             return Math.Round(x, 2, MidpointRounding.AwayFromZero);
@@ -115,6 +118,7 @@ namespace InsERT
 
         private decimal WartPo => wartPo ?? (wartPrzed.HasValue ? Zaokraglij(wartPrzed.Value * (1m - rabat / 100m)) : Zaokraglij(ilosc * cenaPo));
 
+        /// <summary>Cena przed rabatem; cena po rabacie z bieżącego rabatu.</summary>
         private void UstawCenePrzed(decimal x)
         {
             cenaPrzed = x;
@@ -122,6 +126,7 @@ namespace InsERT
             wartPrzed = wartPo = null;
         }
 
+        /// <summary>Cena po rabacie; rabat wyliczany z ceny przed rabatem (brak ceny przed = rabat 0).</summary>
         private void UstawCenePo(decimal x)
         {
             if (cenaPrzed == 0m)
@@ -137,6 +142,7 @@ namespace InsERT
             wartPrzed = wartPo = null;
         }
 
+        /// <summary>Wartość przed rabatem; ceny wyliczane z ilości.</summary>
         private void UstawWartPrzed(decimal x)
         {
             wartPrzed = x;
@@ -148,6 +154,7 @@ namespace InsERT
             }
         }
 
+        /// <summary>Wartość po rabacie; cena po rabacie i rabat wyliczane z niej.</summary>
         private void UstawWartPo(decimal x)
         {
             decimal podstawa = WartPrzed;
@@ -182,6 +189,7 @@ namespace InsERT
             brutto = naBrutto;
         }
 
+        /// <summary>Ustawia towar, jego jednostkę, stawkę VAT i cenę.</summary>
         internal void UstawTowar(Towar towar)
         {
             towarId = towar.Identyfikator;
@@ -200,6 +208,7 @@ namespace InsERT
             }
         }
 
+        /// <summary>Wczytuje pozycję z wiersza dok_Pozycja.</summary>
         internal void Wczytaj(Dictionary<string, object> w)
         {
             towarId = w["ob_TowId"] is DBNull ? (int?)null : Polaczenie.Liczba(w["ob_TowId"]);
@@ -228,6 +237,7 @@ namespace InsERT
             Opis = Polaczenie.Tekst(w["ob_Opis"]);
         }
 
+        /// <summary>Zapisuje pozycję jako wiersz dok_Pozycja.</summary>
         internal void Zapisz(int dokId, int lp)
         {
             dokument.Sub.Baza.Wykonaj("INSERT INTO dok_Pozycja (ob_DokHanId, ob_Lp, ob_TowId, ob_UslJednNazwa, ob_UslJednPKWiU, ob_Jm, "

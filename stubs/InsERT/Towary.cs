@@ -17,6 +17,7 @@ namespace InsERT
             this.sub = sub;
         }
 
+        /// <summary>Identyfikator towaru wg identyfikatora lub symbolu (0 gdy brak).</summary>
         private int Znajdz(object idLubSymbol)
         {
             return Polaczenie.Liczba(idLubSymbol is string symbol
@@ -66,6 +67,7 @@ namespace InsERT
             KodyKreskowe = new TwKodyKreskowe(this);
         }
 
+        /// <summary>Wczytuje towar z cenami.</summary>
         internal void Wczytaj(int id)
         {
             R.Wczytaj(id);
@@ -78,6 +80,7 @@ namespace InsERT
             }
         }
 
+        /// <summary>Ustawia kolumnę tekstową (null jako pusty tekst).</summary>
         private void Ustaw(string kolumna, string wartosc)
         {
             R[kolumna] = wartosc ?? "";
@@ -188,6 +191,7 @@ namespace InsERT
             this.towar = towar;
         }
 
+        /// <summary>Cena poziomu (od 1), tworzona gdy jej brak.</summary>
         internal TwCena Poziom(int numer)
         {
             if (numer < 1)

@@ -139,9 +139,13 @@ namespace erpLinker_EDI_XML
         /// </summary>
         public decimal? TaxRate { get; set; }
         public decimal UnitPrice { get; set; }
-        public decimal UnitPriceAfterDiscount { get; set; }
-        public decimal Amount { get; set; }
-        public decimal AmountWithTax { get; set; }
+
+        /// <summary>
+        /// Cena i wartości pozycji; -1 znaczy "nie podano" (DokumentyHelper pomija ujemne).
+        /// </summary>
+        public decimal UnitPriceAfterDiscount { get; set; } = -1;
+        public decimal Amount { get; set; } = -1;
+        public decimal AmountWithTax { get; set; } = -1;
     }
 
     /// <summary>

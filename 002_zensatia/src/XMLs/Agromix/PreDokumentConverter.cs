@@ -1,6 +1,4 @@
-using System;
 using erpLinker_EDI_XML;
-using zenrilor.PreEncjeERP;
 
 namespace zensatia.XMLs
 {
@@ -11,43 +9,9 @@ namespace zensatia.XMLs
         /// </summary>
         public static ErpLinkerDocuments Convert(Agromix.Dokument xml)
         {
-            if (string.IsNullOrWhiteSpace(xml?.Numer) || !(xml.Pozycje?.Count > 0))
-            {
-                throw new Exception("Błędny plik XML");
-            }
-
-            EDocument dokument = new EDocument
-            {
-                NumberExternal = xml.Numer,
-                CreationDate = xml.DataWystawienia,
-                DeliveryDate = xml.DataSprzedazy,
-                PaymentDueDate = xml.TerminPlatnosci,
-                Currency = xml.Waluta,
-                Seller = AdresEdi(xml.Sprzedawca),
-                Buyer = AdresEdi(xml.Nabywca)
-            };
-            dokument.Summary.Subtotal = Funkcje.PobierzDecimal(xml.WartoscNetto) ?? 0m;
-            dokument.Summary.TotalWithTax = Funkcje.PobierzDecimal(xml.WartoscBrutto) ?? 0m;
-
-            foreach (var poz in xml.Pozycje)
-            {
-                decimal cena = LiczbaEdi(poz.CenaNetto);
-                dokument.Items.Add(new DocumentItem
-                {
-                    SKU = poz.Indeks,
-                    Name = poz.Nazwa,
-                    Quantity = LiczbaEdi(poz.Ilosc),
-                    UnitOfMeasure = poz.Jm,
-                    UnitPrice = cena,
-                    UnitPriceAfterDiscount = cena,
-                    Amount = Funkcje.PobierzDecimal(poz.WartoscNetto) ?? 0m,
-                    TaxCode = poz.StawkaVat
-                });
-            }
-
-            ErpLinkerDocuments wynik = new ErpLinkerDocuments();
-            wynik.Documents.Add(dokument);
-            return wynik;
+            SprawdzEdi(xml?.Numer, xml?.Pozycje?.Count);
+            return DokumentyEdi(DokumentEdi(xml.Numer, xml.DataWystawienia, xml.DataSprzedazy, xml.TerminPlatnosci, xml.Waluta, AdresEdi(xml.Sprzedawca), AdresEdi(xml.Nabywca), xml.WartoscNetto, null, xml.WartoscBrutto, xml.Pozycje,
+                poz => PozycjaEdi(poz.Indeks, poz.Nazwa, LiczbaEdi(poz.Ilosc), poz.Jm, LiczbaEdi(poz.CenaNetto), null, poz.StawkaVat, KwotaEdi(poz.WartoscNetto))));
         }
 
         private static AddressData AdresEdi(Agromix.Kontrahent p)

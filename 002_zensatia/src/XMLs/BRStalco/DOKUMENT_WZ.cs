@@ -5,7 +5,8 @@ namespace zensatia.XMLs.BRStalco
 {
     /// <summary>
     /// Root of the BR Stalco delivery note (WZ): the issuing supplier, the recipient and the
-    /// released positions. Dates and amounts are kept as text.
+    /// released positions. Dates and amounts are kept as text. Both parties have the shape of the
+    /// Hasta party.
     /// </summary>
     [XmlRoot(ElementName = "DOKUMENT_WZ")]
     public class DOKUMENT_WZ
@@ -13,19 +14,10 @@ namespace zensatia.XMLs.BRStalco
         public string NUMER { get; set; }
         public string DATA_WYSTAWIENIA { get; set; }
         public string DATA_WYDANIA { get; set; }
-        public KONTRAHENT DOSTAWCA { get; set; }
-        public KONTRAHENT ODBIORCA { get; set; }
+        public Hasta.PODMIOT DOSTAWCA { get; set; }
+        public Hasta.PODMIOT ODBIORCA { get; set; }
         [XmlArrayItem("POZYCJA")]
         public List<POZYCJA> POZYCJE { get; set; }
-    }
-
-    public class KONTRAHENT
-    {
-        public string NAZWA { get; set; }
-        public string NIP { get; set; }
-        public string ULICA { get; set; }
-        public string KOD_POCZTOWY { get; set; }
-        public string MIASTO { get; set; }
     }
 
     /// <summary>

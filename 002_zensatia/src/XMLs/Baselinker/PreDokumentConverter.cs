@@ -1,6 +1,4 @@
-using System;
 using erpLinker_EDI_XML;
-using zenrilor.PreEncjeERP;
 
 namespace zensatia.XMLs
 {
@@ -12,54 +10,21 @@ namespace zensatia.XMLs
         /// </summary>
         public static ErpLinkerDocuments Convert(Baselinker.Invoices xml)
         {
-            if (!(xml?.Invoice?.Count > 0))
+            return DokumentyEdi(xml?.Invoice, faktura =>
             {
-                throw new Exception("Błędny plik XML");
-            }
-
-            ErpLinkerDocuments wynik = new ErpLinkerDocuments();
-            foreach (var faktura in xml.Invoice)
-            {
-                if (string.IsNullOrWhiteSpace(faktura?.Number) || !(faktura.Items?.Count > 0))
+                SprawdzEdi(faktura?.Number, faktura?.Items?.Count);
+                AddressData nabywca = new AddressData
                 {
-                    throw new Exception("Błędny plik XML");
-                }
-
-                EDocument dokument = new EDocument
-                {
-                    NumberExternal = faktura.Number,
-                    CreationDate = faktura.DateAdd,
-                    DeliveryDate = faktura.DateSell,
-                    PaymentDueDate = faktura.DatePayTo,
-                    Currency = faktura.Currency,
-                    Buyer = new AddressData
-                    {
-                        CompanyName = string.IsNullOrWhiteSpace(faktura.InvoiceCompany) ? faktura.InvoiceFullname : faktura.InvoiceCompany,
-                        TaxID = faktura.InvoiceNip,
-                        Street = faktura.InvoiceAddress,
-                        PostCode = faktura.InvoicePostcode,
-                        City = faktura.InvoiceCity,
-                        Country = faktura.InvoiceCountryCode
-                    }
+                    CompanyName = string.IsNullOrWhiteSpace(faktura.InvoiceCompany) ? faktura.InvoiceFullname : faktura.InvoiceCompany,
+                    TaxID = faktura.InvoiceNip,
+                    Street = faktura.InvoiceAddress,
+                    PostCode = faktura.InvoicePostcode,
+                    City = faktura.InvoiceCity,
+                    Country = faktura.InvoiceCountryCode
                 };
-                dokument.Summary.TotalWithTax = Funkcje.PobierzDecimal(faktura.TotalPriceBrutto) ?? 0m;
-
-                foreach (var poz in faktura.Items)
-                {
-                    decimal cena = LiczbaEdi(poz.PriceNetto);
-                    dokument.Items.Add(new DocumentItem
-                    {
-                        SKU = poz.Sku,
-                        Name = poz.Name,
-                        Quantity = LiczbaEdi(poz.Quantity),
-                        UnitPrice = cena,
-                        UnitPriceAfterDiscount = cena,
-                        TaxRate = Funkcje.PobierzDecimal(poz.TaxRate)
-                    });
-                }
-                wynik.Documents.Add(dokument);
-            }
-            return wynik;
+                return DokumentEdi(faktura.Number, faktura.DateAdd, faktura.DateSell, faktura.DatePayTo, faktura.Currency, null, nabywca, null, null, faktura.TotalPriceBrutto, faktura.Items,
+                    poz => PozycjaEdi(poz.Sku, poz.Name, LiczbaEdi(poz.Quantity), null, LiczbaEdi(poz.PriceNetto), poz.TaxRate, null, null));
+            });
         }
     }
 }

@@ -29,21 +29,11 @@ namespace zensatia.XMLs.DocumentOrder2
     }
 
     /// <summary>
-    /// The ordering party is the buyer.
+    /// The ordering party is the buyer; it has the shape of the Proman party.
     /// </summary>
     public class OrderParties
     {
-        public Party Buyer { get; set; }
-    }
-
-    public class Party
-    {
-        public string TaxID { get; set; }
-        public string Name { get; set; }
-        public string StreetAndNumber { get; set; }
-        public string CityName { get; set; }
-        public string PostalCode { get; set; }
-        public string Country { get; set; }
+        public Proman.Party Buyer { get; set; }
     }
 
     public class Line

@@ -1,6 +1,4 @@
-using System;
 using erpLinker_EDI_XML;
-using zenrilor.PreEncjeERP;
 
 namespace zensatia.XMLs
 {
@@ -12,47 +10,17 @@ namespace zensatia.XMLs
         /// </summary>
         public static ErpLinkerDocuments Convert(DocumentOrder3.Order xml)
         {
-            if (string.IsNullOrWhiteSpace(xml?.OrderNumber) || !(xml.Lines?.Count > 0))
+            SprawdzEdi(xml?.OrderNumber, xml?.Lines?.Count);
+            AddressData nabywca = xml.Customer == null ? null : new AddressData
             {
-                throw new Exception("Błędny plik XML");
-            }
-
-            EDocument dokument = new EDocument
-            {
-                NumberExternal = xml.OrderNumber,
-                CreationDate = xml.OrderDate,
-                DeliveryDate = xml.DeliveryDate,
-                Currency = xml.Currency,
-                Buyer = xml.Customer == null ? null : new AddressData
-                {
-                    CompanyName = xml.Customer.Name,
-                    TaxID = xml.Customer.TaxId,
-                    Street = xml.Customer.Street,
-                    PostCode = xml.Customer.PostCode,
-                    City = xml.Customer.City
-                }
+                CompanyName = xml.Customer.Name,
+                TaxID = xml.Customer.TaxId,
+                Street = xml.Customer.Street,
+                PostCode = xml.Customer.PostCode,
+                City = xml.Customer.City
             };
-            dokument.Summary.Subtotal = Funkcje.PobierzDecimal(xml.TotalNet) ?? 0m;
-            dokument.Summary.TotalWithTax = Funkcje.PobierzDecimal(xml.TotalGross) ?? 0m;
-
-            foreach (var poz in xml.Lines)
-            {
-                decimal cena = LiczbaEdi(poz.NetPrice);
-                dokument.Items.Add(new DocumentItem
-                {
-                    SKU = poz.ProductCode,
-                    Name = poz.ProductName,
-                    Quantity = LiczbaEdi(poz.Quantity),
-                    UnitOfMeasure = poz.Unit,
-                    UnitPrice = cena,
-                    UnitPriceAfterDiscount = cena,
-                    TaxRate = Funkcje.PobierzDecimal(poz.VatRate)
-                });
-            }
-
-            ErpLinkerDocuments wynik = new ErpLinkerDocuments();
-            wynik.Documents.Add(dokument);
-            return wynik;
+            return DokumentyEdi(DokumentEdi(xml.OrderNumber, xml.OrderDate, xml.DeliveryDate, null, xml.Currency, null, nabywca, xml.TotalNet, null, xml.TotalGross, xml.Lines,
+                poz => PozycjaEdi(poz.ProductCode, poz.ProductName, LiczbaEdi(poz.Quantity), poz.Unit, LiczbaEdi(poz.NetPrice), poz.VatRate, null, null)));
         }
     }
 }

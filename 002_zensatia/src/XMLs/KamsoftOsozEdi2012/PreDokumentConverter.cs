@@ -1,6 +1,4 @@
-using System;
 using erpLinker_EDI_XML;
-using zenrilor.PreEncjeERP;
 
 namespace zensatia.XMLs
 {
@@ -19,51 +17,12 @@ namespace zensatia.XMLs
         /// </summary>
         public static ErpLinkerDocuments Convert(KamsoftOsozEdi2012.Dokumenty xml)
         {
-            if (!(xml?.Dokument?.Count > 0))
+            return DokumentyEdi(xml?.Dokument, dok =>
             {
-                throw new Exception("Błędny plik XML");
-            }
-
-            ErpLinkerDocuments wynik = new ErpLinkerDocuments();
-            foreach (var dok in xml.Dokument)
-            {
-                if (string.IsNullOrWhiteSpace(dok?.Numer) || !(dok.Pozycje?.Count > 0))
-                {
-                    throw new Exception("Błędny plik XML");
-                }
-
-                EDocument dokument = new EDocument
-                {
-                    NumberExternal = dok.Numer,
-                    CreationDate = dok.DataWystawienia,
-                    DeliveryDate = dok.DataSprzedazy,
-                    PaymentDueDate = dok.TerminPlatnosci,
-                    Currency = dok.Waluta,
-                    Seller = AdresEdi(dok.Sprzedawca),
-                    Buyer = AdresEdi(dok.Nabywca)
-                };
-                dokument.Summary.Subtotal = Funkcje.PobierzDecimal(dok.WartoscNetto) ?? 0m;
-                dokument.Summary.Tax = Funkcje.PobierzDecimal(dok.WartoscVat) ?? 0m;
-                dokument.Summary.TotalWithTax = Funkcje.PobierzDecimal(dok.WartoscBrutto) ?? 0m;
-
-                foreach (var poz in dok.Pozycje)
-                {
-                    decimal cena = LiczbaEdi(poz.CenaNetto);
-                    dokument.Items.Add(new DocumentItem
-                    {
-                        SKU = poz.KodEAN,
-                        Name = poz.Nazwa,
-                        Quantity = LiczbaEdi(poz.Ilosc),
-                        UnitOfMeasure = poz.Jm,
-                        UnitPrice = cena,
-                        UnitPriceAfterDiscount = cena,
-                        Amount = Funkcje.PobierzDecimal(poz.WartoscNetto) ?? 0m,
-                        TaxCode = poz.StawkaVat
-                    });
-                }
-                wynik.Documents.Add(dokument);
-            }
-            return wynik;
+                SprawdzEdi(dok?.Numer, dok?.Pozycje?.Count);
+                return DokumentEdi(dok.Numer, dok.DataWystawienia, dok.DataSprzedazy, dok.TerminPlatnosci, dok.Waluta, AdresEdi(dok.Sprzedawca), AdresEdi(dok.Nabywca), dok.WartoscNetto, dok.WartoscVat, dok.WartoscBrutto, dok.Pozycje,
+                    poz => PozycjaEdi(poz.KodEAN, poz.Nazwa, LiczbaEdi(poz.Ilosc), poz.Jm, LiczbaEdi(poz.CenaNetto), null, poz.StawkaVat, KwotaEdi(poz.WartoscNetto)));
+            });
         }
 
         private static AddressData AdresEdi(KamsoftOsozEdi2012.Kontrahent p)

@@ -1,6 +1,4 @@
-using System;
 using erpLinker_EDI_XML;
-using zenrilor.PreEncjeERP;
 
 namespace zensatia.XMLs
 {
@@ -11,51 +9,12 @@ namespace zensatia.XMLs
         /// </summary>
         public static ErpLinkerDocuments Convert(Netkom.Invoices xml)
         {
-            if (!(xml?.Invoice?.Count > 0))
+            return DokumentyEdi(xml?.Invoice, faktura =>
             {
-                throw new Exception("Błędny plik XML");
-            }
-
-            ErpLinkerDocuments wynik = new ErpLinkerDocuments();
-            foreach (var faktura in xml.Invoice)
-            {
-                if (string.IsNullOrWhiteSpace(faktura?.Number) || !(faktura.Items?.Count > 0))
-                {
-                    throw new Exception("Błędny plik XML");
-                }
-
-                EDocument dokument = new EDocument
-                {
-                    NumberExternal = faktura.Number,
-                    CreationDate = faktura.IssueDate,
-                    DeliveryDate = faktura.SaleDate,
-                    PaymentDueDate = faktura.PaymentDate,
-                    Currency = faktura.Currency,
-                    Seller = AdresEdi(faktura.Seller),
-                    Buyer = AdresEdi(faktura.Buyer)
-                };
-                dokument.Summary.Subtotal = Funkcje.PobierzDecimal(faktura.NetTotal) ?? 0m;
-                dokument.Summary.Tax = Funkcje.PobierzDecimal(faktura.VatTotal) ?? 0m;
-                dokument.Summary.TotalWithTax = Funkcje.PobierzDecimal(faktura.GrossTotal) ?? 0m;
-
-                foreach (var poz in faktura.Items)
-                {
-                    decimal cena = LiczbaEdi(poz.NetPrice);
-                    dokument.Items.Add(new DocumentItem
-                    {
-                        SKU = poz.Code,
-                        Name = poz.Name,
-                        Quantity = LiczbaEdi(poz.Quantity),
-                        UnitOfMeasure = poz.Unit,
-                        UnitPrice = cena,
-                        UnitPriceAfterDiscount = cena,
-                        Amount = Funkcje.PobierzDecimal(poz.NetValue) ?? 0m,
-                        TaxRate = Funkcje.PobierzDecimal(poz.VatRate)
-                    });
-                }
-                wynik.Documents.Add(dokument);
-            }
-            return wynik;
+                SprawdzEdi(faktura?.Number, faktura?.Items?.Count);
+                return DokumentEdi(faktura.Number, faktura.IssueDate, faktura.SaleDate, faktura.PaymentDate, faktura.Currency, AdresEdi(faktura.Seller), AdresEdi(faktura.Buyer), faktura.NetTotal, faktura.VatTotal, faktura.GrossTotal, faktura.Items,
+                    poz => PozycjaEdi(poz.Code, poz.Name, LiczbaEdi(poz.Quantity), poz.Unit, LiczbaEdi(poz.NetPrice), poz.VatRate, null, KwotaEdi(poz.NetValue)));
+            });
         }
 
         private static AddressData AdresEdi(Netkom.Party p)

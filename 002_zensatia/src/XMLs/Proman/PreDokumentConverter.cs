@@ -1,6 +1,5 @@
 using System;
 using erpLinker_EDI_XML;
-using zenrilor.PreEncjeERP;
 
 namespace zensatia.XMLs
 {
@@ -11,45 +10,14 @@ namespace zensatia.XMLs
         /// </summary>
         public static ErpLinkerDocuments Convert(Proman.DocumentInvoice xml)
         {
-            if (string.IsNullOrWhiteSpace(xml?.InvoiceHeader?.InvoiceNumber) || !(xml.InvoiceLines?.Count > 0))
-            {
-                throw new Exception("Błędny plik XML");
-            }
-
-            EDocument dokument = new EDocument
-            {
-                NumberExternal = xml.InvoiceHeader.InvoiceNumber,
-                CreationDate = xml.InvoiceHeader.InvoiceDate,
-                DeliveryDate = xml.InvoiceHeader.SalesDate,
-                PaymentDueDate = xml.InvoiceHeader.InvoicePaymentDueDate,
-                Currency = xml.InvoiceHeader.InvoiceCurrency,
-                Seller = AdresEdi(xml.InvoiceParties?.Seller),
-                Buyer = AdresEdi(xml.InvoiceParties?.Buyer)
-            };
-            dokument.Summary.Subtotal = Funkcje.PobierzDecimal(xml.InvoiceSummary?.TotalNetAmount) ?? 0m;
-            dokument.Summary.Tax = Funkcje.PobierzDecimal(xml.InvoiceSummary?.TotalTaxAmount) ?? 0m;
-            dokument.Summary.TotalWithTax = Funkcje.PobierzDecimal(xml.InvoiceSummary?.TotalGrossAmount) ?? 0m;
-
-            foreach (var linia in xml.InvoiceLines)
-            {
-                var poz = linia?.LineItem ?? throw new Exception("Błędny plik XML");
-                decimal cena = LiczbaEdi(poz.InvoiceUnitNetPrice);
-                dokument.Items.Add(new DocumentItem
+            SprawdzEdi(xml?.InvoiceHeader?.InvoiceNumber, xml?.InvoiceLines?.Count);
+            var naglowek = xml.InvoiceHeader;
+            return DokumentyEdi(DokumentEdi(naglowek.InvoiceNumber, naglowek.InvoiceDate, naglowek.SalesDate, naglowek.InvoicePaymentDueDate, naglowek.InvoiceCurrency, AdresEdi(xml.InvoiceParties?.Seller), AdresEdi(xml.InvoiceParties?.Buyer), xml.InvoiceSummary?.TotalNetAmount, xml.InvoiceSummary?.TotalTaxAmount, xml.InvoiceSummary?.TotalGrossAmount, xml.InvoiceLines,
+                linia =>
                 {
-                    SKU = string.IsNullOrWhiteSpace(poz.SupplierItemCode) ? poz.EAN : poz.SupplierItemCode,
-                    Name = poz.ItemDescription,
-                    Quantity = LiczbaEdi(poz.InvoiceQuantity),
-                    UnitOfMeasure = poz.UnitOfMeasure,
-                    UnitPrice = cena,
-                    UnitPriceAfterDiscount = cena,
-                    Amount = Funkcje.PobierzDecimal(poz.NetAmount) ?? 0m,
-                    TaxRate = Funkcje.PobierzDecimal(poz.TaxRate)
-                });
-            }
-
-            ErpLinkerDocuments wynik = new ErpLinkerDocuments();
-            wynik.Documents.Add(dokument);
-            return wynik;
+                    var poz = linia?.LineItem ?? throw new Exception("Błędny plik XML");
+                    return PozycjaEdi(string.IsNullOrWhiteSpace(poz.SupplierItemCode) ? poz.EAN : poz.SupplierItemCode, poz.ItemDescription, LiczbaEdi(poz.InvoiceQuantity), poz.UnitOfMeasure, LiczbaEdi(poz.InvoiceUnitNetPrice), poz.TaxRate, null, KwotaEdi(poz.NetAmount));
+                }));
         }
 
         private static AddressData AdresEdi(Proman.Party p)

@@ -1,6 +1,4 @@
-using System;
 using erpLinker_EDI_XML;
-using zenrilor.PreEncjeERP;
 
 namespace zensatia.XMLs
 {
@@ -11,51 +9,12 @@ namespace zensatia.XMLs
         /// </summary>
         public static ErpLinkerDocuments Convert(SymfoniaEFaktura.FormatXML xml)
         {
-            if (!(xml?.Dokument?.Count > 0))
+            return DokumentyEdi(xml?.Dokument, dok =>
             {
-                throw new Exception("Błędny plik XML");
-            }
-
-            ErpLinkerDocuments wynik = new ErpLinkerDocuments();
-            foreach (var dok in xml.Dokument)
-            {
-                if (string.IsNullOrWhiteSpace(dok?.NumerDokumentu) || !(dok.Pozycje?.Count > 0))
-                {
-                    throw new Exception("Błędny plik XML");
-                }
-
-                EDocument dokument = new EDocument
-                {
-                    NumberExternal = dok.NumerDokumentu,
-                    CreationDate = dok.DataWystawienia,
-                    DeliveryDate = dok.DataSprzedazy,
-                    PaymentDueDate = dok.TerminPlatnosci,
-                    Currency = dok.Waluta,
-                    Seller = AdresEdi(dok.Sprzedawca),
-                    Buyer = AdresEdi(dok.Nabywca)
-                };
-                dokument.Summary.Subtotal = Funkcje.PobierzDecimal(dok.WartoscNetto) ?? 0m;
-                dokument.Summary.Tax = Funkcje.PobierzDecimal(dok.WartoscVat) ?? 0m;
-                dokument.Summary.TotalWithTax = Funkcje.PobierzDecimal(dok.WartoscBrutto) ?? 0m;
-
-                foreach (var poz in dok.Pozycje)
-                {
-                    decimal cena = LiczbaEdi(poz.CenaNetto);
-                    dokument.Items.Add(new DocumentItem
-                    {
-                        SKU = poz.Kod,
-                        Name = poz.Nazwa,
-                        Quantity = LiczbaEdi(poz.Ilosc),
-                        UnitOfMeasure = poz.Jm,
-                        UnitPrice = cena,
-                        UnitPriceAfterDiscount = cena,
-                        Amount = Funkcje.PobierzDecimal(poz.WartoscNetto) ?? 0m,
-                        TaxCode = poz.StawkaVat
-                    });
-                }
-                wynik.Documents.Add(dokument);
-            }
-            return wynik;
+                SprawdzEdi(dok?.NumerDokumentu, dok?.Pozycje?.Count);
+                return DokumentEdi(dok.NumerDokumentu, dok.DataWystawienia, dok.DataSprzedazy, dok.TerminPlatnosci, dok.Waluta, AdresEdi(dok.Sprzedawca), AdresEdi(dok.Nabywca), dok.WartoscNetto, dok.WartoscVat, dok.WartoscBrutto, dok.Pozycje,
+                    poz => PozycjaEdi(poz.Kod, poz.Nazwa, LiczbaEdi(poz.Ilosc), poz.Jm, LiczbaEdi(poz.CenaNetto), null, poz.StawkaVat, KwotaEdi(poz.WartoscNetto)));
+            });
         }
 
         private static AddressData AdresEdi(SymfoniaEFaktura.Podmiot p)
@@ -69,15 +28,6 @@ namespace zensatia.XMLs
                 City = p.Miejscowosc,
                 Country = p.Kraj
             };
-        }
-
-        /// <summary>
-        /// A number the EDI formats of this chain require; missing or bad text rejects the file,
-        /// so the chain moves on to the next format.
-        /// </summary>
-        private static decimal LiczbaEdi(string tekst)
-        {
-            return Funkcje.PobierzDecimal(tekst) ?? throw new Exception("Błędny plik XML");
         }
     }
 }
