@@ -2,9 +2,7 @@ using zenrilor.PreEncjeERP;
 using zensatia.Klasy;
 using zensatia.XMLs;
 using erpLinker_EDI_XML;
-using GenericParsing;
 using InsERT;
-using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -271,7 +269,7 @@ namespace zensatia
 
                     List<PreDokument> parsedDocumentList = new List<PreDokument>();
                     string numerZPliku = "";
-                    if (ListaPlikow != null)
+                    if (ListaWierszy == null)
                     {
                         Worker?.ReportProgress(-1, new WiadomoscLoga("Próba wczytywania " + Path.GetFileName(ListaPlikow[i]), ERodzajInfo.Wiadomosc));
                     }
@@ -439,7 +437,7 @@ namespace zensatia
                                 // This runs once for every parsed document, so a file with several
                                 // documents is added once for each document that passes. A file
                                 // whose documents all fail is not added.
-                                if (ListaPlikow != null)
+                                if (ListaWierszy == null)
                                 {
                                     PlikiDoUsuniecia.Add(ListaPlikow[i]);
                                 }
@@ -456,7 +454,7 @@ namespace zensatia
                     {
                         // Errors are logged with the percentage done so far. The loop continues
                         // with the next file or row group.
-                        if (ListaPlikow != null)
+                        if (ListaWierszy == null)
                         {
                             Worker?.ReportProgress(zenrilor.PreEncjeERP.Funkcje.LiczProcent(i, ListaPlikow.Count), new WiadomoscLoga(UstawieniaGlobalne.ERPHelper.HResultTlumacz.ZnajdzBlad(e.Message), ERodzajInfo.Blad));
                         }
@@ -467,7 +465,7 @@ namespace zensatia
                     }
                     // Progress is reported after every index, whether it succeeded or failed. i +
                     // 1 makes the last step 100%.
-                    if (ListaPlikow != null)
+                    if (ListaWierszy == null)
                     {
                         Worker?.ReportProgress(zenrilor.PreEncjeERP.Funkcje.LiczProcent(i + 1, ListaPlikow.Count), new WiadomoscLoga(i + 1, ListaPlikow.Count, ""));
                     }
@@ -2347,12 +2345,12 @@ namespace zensatia
                             preDok.Klient = new PreKlient();
                         }
 
-                        // Values that parse as int stay only in NIP. Other values that do not
+                        // Values of digits only stay only in NIP. Other values that do not
                         // start with "pl", in any case, are also copied to NIPUE. Values that
                         // start with "pl" stay only in NIP.
                         string nip = Funkcje.CzyscDlaNIP(wartoscPola);
                         preDok.Klient.NIP = nip;
-                        if (int.TryParse(nip, out var _))
+                        if (nip.All(char.IsDigit))
                         {
                             //polska firma - do NIP
                         }

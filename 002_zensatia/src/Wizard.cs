@@ -12,11 +12,9 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using System.Xml.Serialization;
-using zenrilor.EDI_XML.ZenrilorEdiFiles;
 using System.Diagnostics;
 using System.Net;
 using System.Reflection;
-using NormeTor.Wspolne;
 using System.Threading.Tasks;
 
 namespace zensatia
