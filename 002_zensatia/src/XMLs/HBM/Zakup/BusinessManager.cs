@@ -29,66 +29,20 @@ namespace zensatia.XMLs.HBM.Zakup
         public string Ref { get; set; }
         public string SupplierDocumentNumber { get; set; }
         public string DocumentDate { get; set; }
-        public DueDates DueDates { get; set; }
-        public Currency Currency { get; set; }
-        public Kwota TotalInclusiveAmount { get; set; }
-        public Kwota TaxableAmount { get; set; }
+        public Sprzedaz.DueDates DueDates { get; set; }
+        public Sprzedaz.Currency Currency { get; set; }
+        public Sprzedaz.Kwota TotalInclusiveAmount { get; set; }
+        public Sprzedaz.Kwota TaxableAmount { get; set; }
         public Creditor Creditor { get; set; }
         public InvoiceLines InvoiceLines { get; set; }
     }
 
-    public class DueDates
-    {
-        public DueDate DueDate { get; set; }
-    }
-
-    public class DueDate
-    {
-        [XmlText]
-        public string Text { get; set; }
-    }
-
-    public class Currency
-    {
-        public string Code { get; set; }
-    }
-
-    /// <summary>
-    /// An amount node; the value is text parsed by the converter.
-    /// </summary>
-    public class Kwota
-    {
-        public string Amount { get; set; }
-    }
-
     public class Creditor
     {
-        public Supplier Supplier { get; set; }
-    }
-
-    public class Supplier
-    {
-        public string Name { get; set; }
-        public string VATNumber { get; set; }
-        public string Keyword { get; set; }
-        public Address Address { get; set; }
-    }
-
-    public class Address
-    {
-        public string AddressLine1 { get; set; }
-        public string AddressLine2 { get; set; }
-        public string AddressLine3 { get; set; }
-        public string PostalCode { get; set; }
-        public string City { get; set; }
-        public Country Country { get; set; }
-        public string Phone { get; set; }
-        public string Email { get; set; }
-    }
-
-    public class Country
-    {
-        public string ISOCode { get; set; }
+        /// <summary>
+        /// The supplier has the shape of the sales file's customer.
+        /// </summary>
+        public Sprzedaz.Customer Supplier { get; set; }
     }
 
     public class InvoiceLines
@@ -101,8 +55,8 @@ namespace zensatia.XMLs.HBM.Zakup
     {
         public Material Material { get; set; }
         public string Quantity { get; set; }
-        public Kwota TaxableAmount { get; set; }
-        public Kwota TotalAmount { get; set; }
+        public Sprzedaz.Kwota TaxableAmount { get; set; }
+        public Sprzedaz.Kwota TotalAmount { get; set; }
     }
 
     /// <summary>
