@@ -111,7 +111,7 @@ namespace NormeTor
 
         /// <summary>
         /// Zakłada kartotekę (usługę dla rodzaju Usluga) i zwraca jej identyfikator; ceny trafiają
-        /// do poziomu ceny sprzedaży z ustawień.
+        /// do poziomu ceny sprzedaży z ustawień, a podana stawka VAT do stawki sprzedaży i zakupu.
         /// </summary>
         public int Dodaj(PreTowar towar)
         {
@@ -128,6 +128,20 @@ namespace NormeTor
                 if (!Funkcje.CzyPusty(towar.JM)) tw.JednostkaMiary = towar.JM;
                 if (!Funkcje.CzyPusty(towar.KodKreskowy)) tw.KodyKreskowe.Podstawowy = towar.KodKreskowy;
                 if (towar.CenaKartotekowaNetto > 0) tw.CenaKartotekowa = towar.CenaKartotekowaNetto;
+                if (!Funkcje.CzyPusty(towar.Vat))
+                {
+                    // Stawka jak na pozycji dokumentu: po symbolu (np. "zw"), potem po wartości;
+                    // nieznana zostawia domyślną.
+                    string vat = towar.Vat.Trim().ToLower();
+                    decimal? stawka = Funkcje.PobierzDecimal(vat);
+                    var stawkaVat = NormeTor.StawkiVAT().FirstOrDefault(s => s.Nazwa.ToLower() == vat || s.Symbol.ToLower() == vat)
+                        ?? NormeTor.StawkiVAT().FirstOrDefault(s => s.Stawka == stawka);
+                    if (stawkaVat != null)
+                    {
+                        tw.StawkaVatSprzedazyId = stawkaVat.ID;
+                        tw.StawkaVatZakupuId = stawkaVat.ID;
+                    }
+                }
                 int poziom = NormeTor.Ustawienia.PoziomCenSprzedazy.Numer;
                 if (towar.CenaNetto > 0) tw.Ceny[poziom].Netto = towar.CenaNetto.Value;
                 if (towar.CenaBrutto > 0) tw.Ceny[poziom].Brutto = towar.CenaBrutto.Value;

@@ -612,13 +612,13 @@ namespace zensatia
                 }
             }
 
-            if (ListaPlikow != null)
-            {
-                return ListaPlikow.Count;
-            }
-            else if (ListaWierszy != null)
+            if (ListaWierszy != null)
             {
                 return ListaWierszy.Count;
+            }
+            else if (ListaPlikow != null)
+            {
+                return ListaPlikow.Count;
             }
             return 0;
         }

@@ -951,22 +951,22 @@ namespace zensatia
 
         private void linkLabel1_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            Process.Start(UstawieniaGlobalne.LinkPobierz);
+            OtworzAdres(UstawieniaGlobalne.LinkPobierz);
         }
 
         private void linkLabel2_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            Process.Start("mailto:info@dodatki-erp.example?subject=W sprawie programu Subiekt GT Import wielu dokumentów");
+            OtworzAdres("mailto:info@dodatki-erp.example?subject=W sprawie programu Subiekt GT Import wielu dokumentów");
         }
 
         private void linkLabelKup_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            Process.Start(UstawieniaGlobalne.LinkKup);
+            OtworzAdres(UstawieniaGlobalne.LinkKup);
         }
 
         private void labelWersja_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            Process.Start(UstawieniaGlobalne.LinkPobierz);
+            OtworzAdres(UstawieniaGlobalne.LinkPobierz);
         }
 
         private void Wizard_Resize(object sender, EventArgs e)
@@ -1320,7 +1320,24 @@ namespace zensatia
 
         private void pictureBox1_Click(object sender, EventArgs e)
         {
-            Process.Start("https://www.dodatki-erp.example");
+            OtworzAdres("https://www.dodatki-erp.example");
+        }
+
+        /// <summary>
+        /// Otwiera adres w domyślnym programie; gdy Process.Start go nie uruchomi, przez xdg-open.
+        /// </summary>
+        private void OtworzAdres(string adres)
+        {
+            try
+            {
+                Process.Start(adres);
+            }
+            catch (Win32Exception)
+            {
+                ProcessStartInfo info = new ProcessStartInfo("xdg-open") { UseShellExecute = false };
+                info.Arguments = "\"" + adres + "\"";
+                Process.Start(info);
+            }
         }
     }
 }

@@ -71,7 +71,10 @@ namespace Tests
         public void Utworz_FS_dla_nowego_nabywcy_z_nowymi_towarami()
         {
             s.ERP.Ustawienia.Towary_GdyNieZnaleziono = ETowaryAkcjaGdyNieZnaleziono.DodajKartoteke;
-            string numer = s.ERP.Dokumenty.Utworz(ZTowarami(Dokument(ETypDokumentu_HandloMag.FS, "T1", "T2")));
+            var nowy = Dokument(ETypDokumentu_HandloMag.FS, "T1", "T2");
+            nowy.Produkty[0].Towar.Vat = "zw";
+            nowy.Produkty[1].Towar.Vat = "8,00";
+            string numer = s.ERP.Dokumenty.Utworz(ZTowarami(nowy));
 
             var dok = s.ERP.Dokumenty.Pobierz(IdDokumentu(numer));
             Assert.Equal(ETypDokumentu_HandloMag.FS, dok.TypDokumentu);
@@ -80,6 +83,9 @@ namespace Tests
             Assert.Equal(new[] { 2m, 3m }, dok.Produkty.Select(p => p.Ilosc));
             Assert.Equal(new[] { 20m, 60m }, dok.Produkty.Select(p => p.WartoscCalejPozycjiNettoZRabatem));
             Assert.Equal(98.40m, dok.WartoscPoRabacieBrutto);
+            // Kartoteki dostają stawkę z pliku: po symbolu i po wartości.
+            Assert.Equal(5, Liczba("SELECT tw_IdVatSp FROM tw__Towar WHERE tw_Symbol = 'T1'"));
+            Assert.Equal(2, Liczba("SELECT tw_IdVatZak FROM tw__Towar WHERE tw_Symbol = 'T2'"));
         }
 
         [Theory]

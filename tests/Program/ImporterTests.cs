@@ -256,9 +256,16 @@ namespace Tests
         {
             string folderGlowny = Kopiuj(Path.Combine(srodowisko.Folder, "ftp"), "Program/arkusz.csv");
 
-            Importuj(SchematFtp(ETypPliku.JedenPlik_WieleDokumentow, folderGlowny), out _).Schemat.DanePolaczeniaFTP.WyczyscTemp();
+            Importer pierwszy = Importuj(SchematFtp(ETypPliku.JedenPlik_WieleDokumentow, folderGlowny), out int wczytanych);
+            pierwszy.Schemat.DanePolaczeniaFTP.WyczyscTemp();
+            // Drugi IMPORTUJ w tej samej sesji, po zmianie arkusza na serwerze: schemat zachował
+            // ścieżkę pobranego arkusza.
+            string arkusz = Path.Combine(folderGlowny, "arkusz.csv");
+            File.WriteAllText(arkusz, File.ReadAllText(arkusz).Replace("Z-", "Y-"));
+            Importuj(pierwszy.Schemat, out _).Schemat.DanePolaczeniaFTP.WyczyscTemp();
 
-            Assert.Equal(3, Liczba("SELECT COUNT(*) FROM dok__Dokument"));
+            Assert.Equal(3, wczytanych);
+            Assert.Equal(6, Liczba("SELECT COUNT(*) FROM dok__Dokument"));
             Assert.DoesNotContain(logi, l => l.RodzajInfo == ERodzajInfo.Blad);
         }
 

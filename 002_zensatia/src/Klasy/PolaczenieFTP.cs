@@ -8,7 +8,8 @@ namespace zensatia.Klasy
 {
     /// <summary>
     /// Dane serwera FTP schematu (FtpWebRequest). Pliki do importu są pobierane do folderu
-    /// tymczasowego, który WyczyscTemp usuwa po imporcie.
+    /// tymczasowego o nazwie z serwera, portu i folderu (tej samej przy każdym imporcie), który
+    /// WyczyscTemp usuwa po imporcie.
     /// </summary>
     public class PolaczenieFTP
     {
@@ -48,7 +49,7 @@ namespace zensatia.Klasy
         /// </summary>
         public List<string> PrzygotujPlikiDlaImportu(string nazwaPliku)
         {
-            folderTemp = folderTemp ?? Path.Combine(Path.GetTempPath(), "zensatia_ftp_" + Guid.NewGuid().ToString("N"));
+            folderTemp = folderTemp ?? Path.Combine(Path.GetTempPath(), ("zensatia_ftp_" + Serwer + "_" + Port + "_" + Folder).CzyscDlaNazwyPliku());
             Directory.CreateDirectory(folderTemp);
             List<string> sciezki = new List<string>();
             foreach (string nazwa in nazwaPliku == null ? ListaPlikow() : new List<string>() { nazwaPliku })
