@@ -134,8 +134,9 @@ namespace NormeTor
                     // nieznana zostawia domyślną.
                     string vat = towar.Vat.Trim().ToLower();
                     decimal? stawka = Funkcje.PobierzDecimal(vat);
-                    var stawkaVat = NormeTor.StawkiVAT().FirstOrDefault(s => s.Nazwa.ToLower() == vat || s.Symbol.ToLower() == vat)
-                        ?? NormeTor.StawkiVAT().FirstOrDefault(s => s.Stawka == stawka);
+                    var stawki = NormeTor.StawkiVAT();
+                    var stawkaVat = stawki.FirstOrDefault(s => s.Nazwa.ToLower() == vat || s.Symbol.ToLower() == vat)
+                        ?? stawki.FirstOrDefault(s => s.Stawka == stawka);
                     if (stawkaVat != null)
                     {
                         tw.StawkaVatSprzedazyId = stawkaVat.ID;
