@@ -117,194 +117,203 @@ namespace NormeTor
             InsERT.SuDokument dokument = UtworzDokument(typDoc);
             try
             {
-                // Each date or form setter that the chosen document type may not support is
-                // wrapped, so a failure only leaves that field unset.
-                if (NormeTor.Ustawienia.StatusDokKSeF == EStatusDokKSeF.FakturaTradycyjna)
+                try
                 {
-                    dokument.FormaDokumentu = InsERT.FormaDokumentuEnum.gtaFormaDokumentuFakturaTradycyjna;
-                }
-                else if (NormeTor.Ustawienia.StatusDokKSeF == EStatusDokKSeF.FakturaDoKSeF)
-                {
-                    dokument.FormaDokumentu = InsERT.FormaDokumentuEnum.gtaFormaDokumentuFakturaKSeF;
-                }
-            }
-            catch (Exception)
-            {
-            }
-            if (NormeTor.Ustawienia.LiczOdCenNetto)
-            {
-                dokument.LiczonyOdCenNetto = true;
-            }
-            else
-            {
-                dokument.LiczonyOdCenBrutto = true;
-            }
-            if (NormeTor.Ustawienia.KategoriaDokId > 0)
-            {
-                dokument.KategoriaId = NormeTor.Ustawienia.KategoriaDokId;
-            }
-            dokument.DataWystawienia = eDocument.CreationDateField;
-            try
-            {
-                dokument.DataOtrzymania = eDocument.CreationDateField;
-            }
-            catch
-            {
-            }
-            try
-            {
-                // With no delivery date, the end of delivery falls back to the creation date.
-                dokument.DataZakonczeniaDostawy = ((!eDocument.DeliveryDateField.HasValue) ? eDocument.CreationDateField : eDocument.DeliveryDateField.Value);
-            }
-            catch (Exception)
-            {
-            }
-
-            if (eDocument.Type == erpLinker_EDI_XML.EDocumentType.Order || eDocument.Type == erpLinker_EDI_XML.EDocumentType.OrderWiT)
-            {
-                if (eDocument.DeliveryDateField.HasValue)
-                {
-                    dokument.TerminRealizacji = eDocument.DeliveryDateField.Value;
-                }
-            }
-
-            if (!string.IsNullOrWhiteSpace(eDocument.NumberExternal))
-            {
-                dokument.NumerOryginalny = eDocument.NumberExternal;
-            }
-            if (!string.IsNullOrWhiteSpace(eDocument.Description))
-            {
-                // Notes are cut to their first 500 characters, so a 620-character description
-                // keeps characters 0 to 499.
-                dokument.Uwagi = ((eDocument.Description.Length > 500) ? eDocument.Description.Substring(0, 500) : eDocument.Description);
-            }
-            try
-            {
-                dokument.PlatnoscKredytTermin = dokument.DataWystawienia;
-            }
-            catch (Exception)
-            {
-            }
-            // Each later successful read overwrites the earlier one, so the date shown in the
-            // currency message is the issue date when readable, otherwise the warehouse date,
-            // otherwise the delivery end date.
-            string nullOrNoneText = "";
-            try
-            {
-                nullOrNoneText = ((DateTime)dokument.DataZakonczeniaDostawy).ToShortDateString();
-            }
-            catch (Exception)
-            {
-            }
-            try
-            {
-                nullOrNoneText = ((DateTime)dokument.DataMagazynowa).ToShortDateString();
-            }
-            catch (Exception)
-            {
-            }
-            try
-            {
-                nullOrNoneText = ((DateTime)dokument.DataWystawienia).ToShortDateString();
-            }
-            catch (Exception)
-            {
-            }
-            string numerDokumentu = "";
-            if (!zenrilor.PreEncjeERP.Funkcje.CzyPusty(eDocument.NumberExternal))
-            {
-                numerDokumentu = eDocument.NumberExternal;
-            }
-            // For log messages the full number wins over the external number when both are given.
-            if (!zenrilor.PreEncjeERP.Funkcje.CzyPusty(eDocument.NumberFull))
-            {
-                numerDokumentu = eDocument.NumberFull;
-            }
-            // Internal receipt and issue, warehouse transfer and service invoice carry no buyer;
-            // every other type must resolve one or it throws.
-            switch (typDoc)
-            {
-                case ETypDokumentu_HandloMag.HandloMag_FakturaSprzedazyUsluga:
-                case ETypDokumentu_HandloMag.HandloMag_PrzyjecieWewnetrzne:
-                case ETypDokumentu_HandloMag.HandloMag_RozchodWewnetrzny:
-                case ETypDokumentu_HandloMag.HandloMag_PrzesuniecieMiedzymagazynowe:
-                    break;
-                default:
+                    // Each date or form setter that the chosen document type may not support is
+                    // wrapped, so a failure only leaves that field unset.
+                    if (NormeTor.Ustawienia.StatusDokKSeF == EStatusDokKSeF.FakturaTradycyjna)
                     {
-                        AddressData adresKontrahenta = PodajKontrahentaDokumentu(eDocument);
-                        var kontrahenci = PodajKontrahenta(adresKontrahenta);
-                        int kontrahentId = kontrahenci.Item1;
-                        int platnikId = kontrahenci.Item2;
-                        if (kontrahentId > 0)
+                        dokument.FormaDokumentu = InsERT.FormaDokumentuEnum.gtaFormaDokumentuFakturaTradycyjna;
+                    }
+                    else if (NormeTor.Ustawienia.StatusDokKSeF == EStatusDokKSeF.FakturaDoKSeF)
+                    {
+                        dokument.FormaDokumentu = InsERT.FormaDokumentuEnum.gtaFormaDokumentuFakturaKSeF;
+                    }
+                }
+                catch (Exception)
+                {
+                }
+                if (NormeTor.Ustawienia.LiczOdCenNetto)
+                {
+                    dokument.LiczonyOdCenNetto = true;
+                }
+                else
+                {
+                    dokument.LiczonyOdCenBrutto = true;
+                }
+                if (NormeTor.Ustawienia.KategoriaDokId > 0)
+                {
+                    dokument.KategoriaId = NormeTor.Ustawienia.KategoriaDokId;
+                }
+                dokument.DataWystawienia = eDocument.CreationDateField;
+                try
+                {
+                    dokument.DataOtrzymania = eDocument.CreationDateField;
+                }
+                catch
+                {
+                }
+                try
+                {
+                    // With no delivery date, the end of delivery falls back to the creation date.
+                    dokument.DataZakonczeniaDostawy = ((!eDocument.DeliveryDateField.HasValue) ? eDocument.CreationDateField : eDocument.DeliveryDateField.Value);
+                }
+                catch (Exception)
+                {
+                }
+
+                if (eDocument.Type == erpLinker_EDI_XML.EDocumentType.Order || eDocument.Type == erpLinker_EDI_XML.EDocumentType.OrderWiT)
+                {
+                    if (eDocument.DeliveryDateField.HasValue)
+                    {
+                        dokument.TerminRealizacji = eDocument.DeliveryDateField.Value;
+                    }
+                }
+
+                if (!string.IsNullOrWhiteSpace(eDocument.NumberExternal))
+                {
+                    dokument.NumerOryginalny = eDocument.NumberExternal;
+                }
+                if (!string.IsNullOrWhiteSpace(eDocument.Description))
+                {
+                    // Notes are cut to their first 500 characters, so a 620-character description
+                    // keeps characters 0 to 499.
+                    dokument.Uwagi = ((eDocument.Description.Length > 500) ? eDocument.Description.Substring(0, 500) : eDocument.Description);
+                }
+                try
+                {
+                    dokument.PlatnoscKredytTermin = dokument.DataWystawienia;
+                }
+                catch (Exception)
+                {
+                }
+                // Each later successful read overwrites the earlier one, so the date shown in the
+                // currency message is the issue date when readable, otherwise the warehouse date,
+                // otherwise the delivery end date.
+                string nullOrNoneText = "";
+                try
+                {
+                    nullOrNoneText = ((DateTime)dokument.DataZakonczeniaDostawy).ToShortDateString();
+                }
+                catch (Exception)
+                {
+                }
+                try
+                {
+                    nullOrNoneText = ((DateTime)dokument.DataMagazynowa).ToShortDateString();
+                }
+                catch (Exception)
+                {
+                }
+                try
+                {
+                    nullOrNoneText = ((DateTime)dokument.DataWystawienia).ToShortDateString();
+                }
+                catch (Exception)
+                {
+                }
+                string numerDokumentu = "";
+                if (!zenrilor.PreEncjeERP.Funkcje.CzyPusty(eDocument.NumberExternal))
+                {
+                    numerDokumentu = eDocument.NumberExternal;
+                }
+                // For log messages the full number wins over the external number when both are given.
+                if (!zenrilor.PreEncjeERP.Funkcje.CzyPusty(eDocument.NumberFull))
+                {
+                    numerDokumentu = eDocument.NumberFull;
+                }
+                // Internal receipt and issue, warehouse transfer and service invoice carry no buyer;
+                // every other type must resolve one or it throws.
+                switch (typDoc)
+                {
+                    case ETypDokumentu_HandloMag.HandloMag_FakturaSprzedazyUsluga:
+                    case ETypDokumentu_HandloMag.HandloMag_PrzyjecieWewnetrzne:
+                    case ETypDokumentu_HandloMag.HandloMag_RozchodWewnetrzny:
+                    case ETypDokumentu_HandloMag.HandloMag_PrzesuniecieMiedzymagazynowe:
+                        break;
+                    default:
                         {
-                            if (typDoc == ETypDokumentu_HandloMag.HandloMag_FakturaSprzedazyLiczonaOdSumCen)
+                            AddressData adresKontrahenta = PodajKontrahentaDokumentu(eDocument);
+                            var kontrahenci = PodajKontrahenta(adresKontrahenta);
+                            int kontrahentId = kontrahenci.Item1;
+                            int platnikId = kontrahenci.Item2;
+                            if (kontrahentId > 0)
                             {
-                                // For this invoice type, when a payer is found the payer becomes
-                                // the buyer and the contractor becomes the recipient, with an
-                                // unset recipient role changed to recipient.
-                                if (kontrahentId > 0 && platnikId > 0)
+                                if (typDoc == ETypDokumentu_HandloMag.HandloMag_FakturaSprzedazyLiczonaOdSumCen)
                                 {
-                                    dokument.KontrahentId = platnikId;
-                                    dokument.OdbiorcaId = kontrahentId;
-                                    if (dokument.OdbiorcaRola == InsERT.RolaOdbiorcaEnum.gtaNieokreslony)
+                                    // For this invoice type, when a payer is found the payer becomes
+                                    // the buyer and the contractor becomes the recipient, with an
+                                    // unset recipient role changed to recipient.
+                                    if (kontrahentId > 0 && platnikId > 0)
                                     {
-                                        dokument.OdbiorcaRola = InsERT.RolaOdbiorcaEnum.gtaOdbiorca;
+                                        dokument.KontrahentId = platnikId;
+                                        dokument.OdbiorcaId = kontrahentId;
+                                        if (dokument.OdbiorcaRola == InsERT.RolaOdbiorcaEnum.gtaNieokreslony)
+                                        {
+                                            dokument.OdbiorcaRola = InsERT.RolaOdbiorcaEnum.gtaOdbiorca;
+                                        }
+                                    }
+                                    else
+                                    {
+                                        dokument.KontrahentId = kontrahentId;
                                     }
                                 }
                                 else
                                 {
+                                    dokument.OdbiorcaId = kontrahentId;
                                     dokument.KontrahentId = kontrahentId;
+                                }
+                                // A delivery address is added only when its data is not empty and the
+                                // type supports one.
+                                if (!CzyPusteDaneKh(eDocument.DeliveryAddress) && TypyDokumentow_HandloMag.CzyObslugujeAdresDostawy(typDoc))
+                                {
+                                    DodajAdresDostawy(dokument, kontrahentId, eDocument.DeliveryAddress);
                                 }
                             }
                             else
                             {
-                                dokument.OdbiorcaId = kontrahentId;
-                                dokument.KontrahentId = kontrahentId;
+                                throw new Exception("Nie udało się poprawnie dodać kontrahenta do bazy Subiekta.");
                             }
-                            // A delivery address is added only when its data is not empty and the
-                            // type supports one.
-                            if (!CzyPusteDaneKh(eDocument.DeliveryAddress) && TypyDokumentow_HandloMag.CzyObslugujeAdresDostawy(typDoc))
-                            {
-                                DodajAdresDostawy(dokument, kontrahentId, eDocument.DeliveryAddress);
-                            }
+                            break;
                         }
-                        else
-                        {
-                            throw new Exception("Nie udało się poprawnie dodać kontrahenta do bazy Subiekta.");
-                        }
-                        break;
+                }
+                // PLN and an empty currency keep the default currency; the symbol is upper-cased, so
+                // "eur" becomes "EUR".
+                if (!string.IsNullOrWhiteSpace(eDocument.Currency) && eDocument.Currency != "PLN")
+                {
+                    dokument.WalutaSymbol = eDocument.Currency.ToUpper();
+                    try
+                    {
+                        // A missing rate is only logged, leaving the document in the foreign currency
+                        // without the fetched rate.
+                        dokument.PobierzKursWalutyWgParametrow();
                     }
-            }
-            // PLN and an empty currency keep the default currency; the symbol is upper-cased, so
-            // "eur" becomes "EUR".
-            if (!string.IsNullOrWhiteSpace(eDocument.Currency) && eDocument.Currency != "PLN")
-            {
-                dokument.WalutaSymbol = eDocument.Currency.ToUpper();
+                    catch (Exception ex)
+                    {
+                        Worker?.ReportProgress(-1, new WiadomoscLoga($"{numerDokumentu}: Nie ustawiono kursy waluty {eDocument.Currency} - {ex.Message} Prawdopodobnie brak dodanego kursu w słowniku Kursy Walut na dzień {nullOrNoneText} w Subiekcie.", ERodzajInfo.Error));
+                    }
+                }
                 try
                 {
-                    // A missing rate is only logged, leaving the document in the foreign currency
-                    // without the fetched rate.
-                    dokument.PobierzKursWalutyWgParametrow();
+                    // A missing or non-positive number leaves the system's own numbering, and a
+                    // rejected number is only logged.
+                    if (eDocument.Number > 0)
+                    {
+                        dokument.Numer = eDocument.Number.Value;
+                    }
                 }
                 catch (Exception ex)
                 {
-                    Worker?.ReportProgress(-1, new WiadomoscLoga($"{numerDokumentu}: Nie ustawiono kursy waluty {eDocument.Currency} - {ex.Message} Prawdopodobnie brak dodanego kursu w słowniku Kursy Walut na dzień {nullOrNoneText} w Subiekcie.", ERodzajInfo.Error));
+                    Worker?.ReportProgress(-1, new WiadomoscLoga($"{numerDokumentu}: Nie ustawiono numeru z pliku {eDocument.Number} - {NormeTor.HResultTlumacz.ZnajdzBlad(ex.Message)}", ERodzajInfo.Error));
                 }
+                return dokument;
             }
-            try
+            catch (Exception)
             {
-                // A missing or non-positive number leaves the system's own numbering, and a
-                // rejected number is only logged.
-                if (eDocument.Number > 0)
-                {
-                    dokument.Numer = eDocument.Number.Value;
-                }
+                // The caller never gets a document that failed here, so it is closed first.
+                try { dokument.Zamknij(); } catch (Exception) { }
+                throw;
             }
-            catch (Exception ex)
-            {
-                Worker?.ReportProgress(-1, new WiadomoscLoga($"{numerDokumentu}: Nie ustawiono numeru z pliku {eDocument.Number} - {NormeTor.HResultTlumacz.ZnajdzBlad(ex.Message)}", ERodzajInfo.Error));
-            }
-            return dokument;
         }
     }
 }

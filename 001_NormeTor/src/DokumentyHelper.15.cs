@@ -101,8 +101,7 @@ namespace NormeTor
 						{
 							throw new Exception("Błąd dodawania jako usługa jednorazowa nieznalezionej pozycji - Brak nazwy lub symbolu. Uzupełnij dane pozycji nr: " + (i + 1));
 						}
-						// For a -2 entry no position is added here, so this writes to the position
-						// added for an earlier found item, and stays null if none came before.
+						suPozycja = pozycje.DodajUslugeJednorazowa();
 						suPozycja.UslJednNazwa = text2;
 						if (!string.IsNullOrWhiteSpace(preDokument.Items[i].PKWiU))
 						{
@@ -277,7 +276,7 @@ namespace NormeTor
 					if (pozycje.Liczba > count + 1)
 					{
 						suPozycja2 = pozycje[count + 1];
-						suPozycja2.IloscJm = documentItem.Quantity;
+						suPozycja2.IloscJm = documentItem.Quantity >= 0m ? documentItem.Quantity : 0m;
 						if (suPozycja.CenaNettoPoRabacie > 0)
 						{
 							suPozycja2.CenaNettoPoRabacie = decimal.Divide(suPozycja.CenaNettoPoRabacie, 2);

@@ -75,6 +75,7 @@ namespace NormeTor
 
                             }
                             int idTransportSub = -1;
+                            int idStawkiVatTransportu = -1;
 
                             if (subTowarTransport == null)
                             {
@@ -99,6 +100,7 @@ namespace NormeTor
                             else
                             {
                                 idTransportSub = subTowarTransport.Identyfikator;
+                                idStawkiVatTransportu = subTowarTransport.EwidencjaVAT_StawkaPrzedSprzedaza.ID;
                                 subTowarTransport.Zamknij();
                             }
 
@@ -130,10 +132,11 @@ namespace NormeTor
                                 {
                                     // A service created just above leaves subTowarTransport null,
                                     // so no rate is forced and the line keeps the rate it was
-                                    // added with.
+                                    // added with. A found service's rate was read before it was
+                                    // closed.
                                     if (subTowarTransport != null)
                                     {
-                                        subPozycja.StawkaPodatkuVAT = subTowarTransport.EwidencjaVAT_StawkaPrzedSprzedaza.ID;
+                                        subPozycja.StawkaPodatkuVAT = idStawkiVatTransportu;
                                     }
                                 }
 
@@ -483,8 +486,9 @@ namespace NormeTor
                     }
                     rs.Close();
                 }
-                catch (Exception)
+                catch (Exception e)
                 {
+                    throw new Exception("Błąd podczas wyszukiwania adresu dostawy: " + e.Message);
                 }
             }
             return wynik;

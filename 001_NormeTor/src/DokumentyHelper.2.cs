@@ -12,8 +12,8 @@ namespace NormeTor
     {
         /// <summary>
         /// Returns the first document of the given type in the warehouse whose original number
-        /// matches, or null when the number is blank, nothing matches or the query throws; the
-        /// customer filter applies only when idKh is above zero.
+        /// matches, or null when the number is blank or nothing matches; a failing query throws.
+        /// The customer filter applies only when idKh is above zero.
         /// </summary>
         public DbRetUni ZnajdzWgNrOryg(string numer_oryginalny, TypyDokumentow_HandloMag typ, int idMag = 1, int idKh = 0)
         {
@@ -51,12 +51,12 @@ namespace NormeTor
                     }
                     rs.Close();
                 }
-                catch (Exception)
-                { }
+                catch (Exception e)
+                {
+                    throw new Exception("Błąd podczas sprawdzania, czy dokument już istnieje: " + e.Message);
+                }
             }
 
-            // Null also covers a swallowed query error, so callers cannot tell "not found" from
-            // "lookup failed".
             if (id == -1 && numer == "")
                 return null;
             else
@@ -96,8 +96,10 @@ namespace NormeTor
                     }
                     rs.Close();
                 }
-                catch (Exception)
-                { }
+                catch (Exception e)
+                {
+                    throw new Exception("Błąd podczas sprawdzania, czy dokument już istnieje: " + e.Message);
+                }
             }
 
             if (id == -1 && numer2 == "")
@@ -142,6 +144,7 @@ namespace NormeTor
                 }
                 catch (Exception e)
                 {
+                    try { subDok?.Zamknij(); } catch (Exception) { }
                     Worker?.ReportProgress(-1, new WiadomoscLoga("Błąd podczas usuwania PW (\"" + numer + "\")" + e.Message, ERodzajInfo.blad));
                 }
 

@@ -195,138 +195,147 @@ namespace NormeTor
       SuDokument dokument = UtworzDokument(typDok);
       try
       {
-        if (NormeTor.Ustawienia.StatusDokKSeF == EStatusDokKSeF.FakturaTradycyjna)
+        try
         {
-          dokument.FormaDokumentu = FormaDokumentuEnum.gtaFormaDokumentuFakturaTradycyjna;
+          if (NormeTor.Ustawienia.StatusDokKSeF == EStatusDokKSeF.FakturaTradycyjna)
+          {
+            dokument.FormaDokumentu = FormaDokumentuEnum.gtaFormaDokumentuFakturaTradycyjna;
+          }
+          else if (NormeTor.Ustawienia.StatusDokKSeF == EStatusDokKSeF.FakturaDoKSeF)
+          {
+            dokument.FormaDokumentu = FormaDokumentuEnum.gtaFormaDokumentuFakturaKSeF;
+          }
         }
-        else if (NormeTor.Ustawienia.StatusDokKSeF == EStatusDokKSeF.FakturaDoKSeF)
+        catch (Exception)
         {
-          dokument.FormaDokumentu = FormaDokumentuEnum.gtaFormaDokumentuFakturaKSeF;
         }
-      }
-      catch (Exception)
-      {
-      }
-      if (preDokument.LiczonyOdNetto)
-      {
-        dokument.LiczonyOdCenNetto = true;
-      }
-      else
-      {
-        dokument.LiczonyOdCenBrutto = true;
-      }
-
-      // A category named in the file wins over the one from the settings.
-      var kategoria = Funkcje.CzyPusty(preDokument.Kategoria) ? null : NormeTor.KategorieDokumentow().FirstOrDefault(k => k.Nazwa.ToLower() == preDokument.Kategoria.ToLower());
-      if (kategoria != null)
-      {
-        dokument.KategoriaId = kategoria.ID;
-      }
-      else if (NormeTor.Ustawienia.KategoriaDokId > 0)
-      {
-        dokument.KategoriaId = NormeTor.Ustawienia.KategoriaDokId;
-      }
-
-      // Dates left at their default keep the ones Subiekt sets for a new document.
-      if (preDokument.DataUtworzenia > DateTime.MinValue)
-      {
-        dokument.DataWystawienia = preDokument.DataUtworzenia;
-      }
-      try
-      {
-        if (preDokument.DataOtrzymania.HasValue)
+        if (preDokument.LiczonyOdNetto)
         {
-          dokument.DataOtrzymania = preDokument.DataOtrzymania.Value;
-        }
-        if (preDokument.DataDostawy.HasValue)
-        {
-          dokument.DataZakonczeniaDostawy = preDokument.DataDostawy.Value;
-        }
-      }
-      catch (Exception)
-      {
-      }
-
-      if (!string.IsNullOrWhiteSpace(preDokument.NumerZewnetrzny))
-      {
-        dokument.NumerOryginalny = preDokument.NumerZewnetrzny;
-      }
-      if (!string.IsNullOrWhiteSpace(preDokument.Uwagi))
-      {
-        dokument.Uwagi = preDokument.Uwagi.Length > 500 ? preDokument.Uwagi.Substring(0, 500) : preDokument.Uwagi;
-      }
-
-      // Internal documents and documents without customer data carry no contractor.
-      if (preDokument.Klient != null && !TypyDokumentow_HandloMag.Wewnetrzne().Any(t => t.Typ == typDok))
-      {
-        var kontrahenci = PodajKontrahenta(preDokument.Klient);
-        if (kontrahenci.kontrahentId < 1)
-        {
-          throw new Exception("Nie udało się poprawnie dodać kontrahenta do bazy Subiekta.");
-        }
-        // On sales documents a customer's payer becomes the buyer and the customer the recipient.
-        if (kontrahenci.platnikId > 0 && TypyDokumentow_HandloMag.Sprzedazowe().Any(t => t.Typ == typDok))
-        {
-          dokument.KontrahentId = kontrahenci.platnikId;
-          dokument.OdbiorcaId = kontrahenci.kontrahentId;
-          dokument.OdbiorcaRola = RolaOdbiorcaEnum.gtaOdbiorca;
+          dokument.LiczonyOdCenNetto = true;
         }
         else
         {
-          dokument.OdbiorcaId = kontrahenci.kontrahentId;
-          dokument.KontrahentId = kontrahenci.kontrahentId;
+          dokument.LiczonyOdCenBrutto = true;
         }
-        if (preDokument.AdresDostawy != null && TypyDokumentow_HandloMag.CzyObslugujeAdresDostawy(typDok))
-        {
-          DodajAdresDostawy(dokument, kontrahenci.kontrahentId, preDokument.AdresDostawy);
-        }
-      }
 
-      if (preDokument.RodzajTransakcjiVAT.HasValue)
-      {
+        // A category named in the file wins over the one from the settings.
+        var kategoria = Funkcje.CzyPusty(preDokument.Kategoria) ? null : NormeTor.KategorieDokumentow().FirstOrDefault(k => k.Nazwa.ToLower() == preDokument.Kategoria.ToLower());
+        if (kategoria != null)
+        {
+          dokument.KategoriaId = kategoria.ID;
+        }
+        else if (NormeTor.Ustawienia.KategoriaDokId > 0)
+        {
+          dokument.KategoriaId = NormeTor.Ustawienia.KategoriaDokId;
+        }
+
+        // Dates left at their default keep the ones Subiekt sets for a new document.
+        if (preDokument.DataUtworzenia > DateTime.MinValue)
+        {
+          dokument.DataWystawienia = preDokument.DataUtworzenia;
+        }
         try
         {
-          UstawRodzajTransakcjiVAT(dokument, preDokument.RodzajTransakcjiVAT.Value);
-        }
-        catch (Exception ex)
-        {
-          Worker?.ReportProgress(-1, new WiadomoscLoga("Nie ustawiono rodzaju transakcji VAT " + preDokument.RodzajTransakcjiVAT + ": " + ex.Message, ERodzajInfo.Ostrzezenie));
-        }
-      }
-
-      // PLN and an empty currency keep the default currency; a missing rate is only logged.
-      if (!string.IsNullOrWhiteSpace(preDokument.Waluta) && preDokument.Waluta.ToUpper() != "PLN")
-      {
-        dokument.WalutaSymbol = preDokument.Waluta.ToUpper();
-        try
-        {
-          if (preDokument.WalutaKurs > 0)
+          if (preDokument.DataOtrzymania.HasValue)
           {
-            dokument.WalutaKurs = preDokument.WalutaKurs;
+            dokument.DataOtrzymania = preDokument.DataOtrzymania.Value;
+          }
+          if (preDokument.DataDostawy.HasValue)
+          {
+            dokument.DataZakonczeniaDostawy = preDokument.DataDostawy.Value;
+          }
+        }
+        catch (Exception)
+        {
+        }
+
+        if (!string.IsNullOrWhiteSpace(preDokument.NumerZewnetrzny))
+        {
+          dokument.NumerOryginalny = preDokument.NumerZewnetrzny;
+        }
+        if (!string.IsNullOrWhiteSpace(preDokument.Uwagi))
+        {
+          dokument.Uwagi = preDokument.Uwagi.Length > 500 ? preDokument.Uwagi.Substring(0, 500) : preDokument.Uwagi;
+        }
+
+        // Internal documents and documents without customer data carry no contractor.
+        if (preDokument.Klient != null && !TypyDokumentow_HandloMag.Wewnetrzne().Any(t => t.Typ == typDok))
+        {
+          var kontrahenci = PodajKontrahenta(preDokument.Klient);
+          if (kontrahenci.kontrahentId < 1)
+          {
+            throw new Exception("Nie udało się poprawnie dodać kontrahenta do bazy Subiekta.");
+          }
+          // On sales documents a customer's payer becomes the buyer and the customer the recipient.
+          if (kontrahenci.platnikId > 0 && TypyDokumentow_HandloMag.Sprzedazowe().Any(t => t.Typ == typDok))
+          {
+            dokument.KontrahentId = kontrahenci.platnikId;
+            dokument.OdbiorcaId = kontrahenci.kontrahentId;
+            dokument.OdbiorcaRola = RolaOdbiorcaEnum.gtaOdbiorca;
           }
           else
           {
-            dokument.PobierzKursWalutyWgParametrow();
+            dokument.OdbiorcaId = kontrahenci.kontrahentId;
+            dokument.KontrahentId = kontrahenci.kontrahentId;
+          }
+          if (preDokument.AdresDostawy != null && TypyDokumentow_HandloMag.CzyObslugujeAdresDostawy(typDok))
+          {
+            DodajAdresDostawy(dokument, kontrahenci.kontrahentId, preDokument.AdresDostawy);
+          }
+        }
+
+        if (preDokument.RodzajTransakcjiVAT.HasValue)
+        {
+          try
+          {
+            UstawRodzajTransakcjiVAT(dokument, preDokument.RodzajTransakcjiVAT.Value);
+          }
+          catch (Exception ex)
+          {
+            Worker?.ReportProgress(-1, new WiadomoscLoga("Nie ustawiono rodzaju transakcji VAT " + preDokument.RodzajTransakcjiVAT + ": " + ex.Message, ERodzajInfo.Ostrzezenie));
+          }
+        }
+
+        // PLN and an empty currency keep the default currency; a missing rate is only logged.
+        if (!string.IsNullOrWhiteSpace(preDokument.Waluta) && preDokument.Waluta.ToUpper() != "PLN")
+        {
+          dokument.WalutaSymbol = preDokument.Waluta.ToUpper();
+          try
+          {
+            if (preDokument.WalutaKurs > 0)
+            {
+              dokument.WalutaKurs = preDokument.WalutaKurs;
+            }
+            else
+            {
+              dokument.PobierzKursWalutyWgParametrow();
+            }
+          }
+          catch (Exception ex)
+          {
+            Worker?.ReportProgress(-1, new WiadomoscLoga("Nie ustawiono kursu waluty " + preDokument.Waluta + ": " + ex.Message, ERodzajInfo.Ostrzezenie));
+          }
+        }
+
+        try
+        {
+          if (preDokument.Numer > 0)
+          {
+            dokument.Numer = preDokument.Numer;
           }
         }
         catch (Exception ex)
         {
-          Worker?.ReportProgress(-1, new WiadomoscLoga("Nie ustawiono kursu waluty " + preDokument.Waluta + ": " + ex.Message, ERodzajInfo.Ostrzezenie));
+          Worker?.ReportProgress(-1, new WiadomoscLoga("Nie ustawiono numeru z pliku " + preDokument.Numer + " - " + NormeTor.HResultTlumacz.ZnajdzBlad(ex.Message), ERodzajInfo.Ostrzezenie));
         }
+        return dokument;
       }
-
-      try
+      catch (Exception)
       {
-        if (preDokument.Numer > 0)
-        {
-          dokument.Numer = preDokument.Numer;
-        }
+        // The caller never gets a document that failed here, so it is closed first.
+        try { dokument.Zamknij(); } catch (Exception) { }
+        throw;
       }
-      catch (Exception ex)
-      {
-        Worker?.ReportProgress(-1, new WiadomoscLoga("Nie ustawiono numeru z pliku " + preDokument.Numer + " - " + NormeTor.HResultTlumacz.ZnajdzBlad(ex.Message), ERodzajInfo.Ostrzezenie));
-      }
-      return dokument;
     }
 
     /// <summary>

@@ -222,13 +222,13 @@ namespace NormeTor
                             }
                             // A numeric lookup runs only when the symbol produced no
                             // country-matched rate. A symbol match without a country can still be
-                            // replaced by a numeric one here.
+                            // replaced by a numeric one here; it stays when no rate has that number.
                             if (subStawkaVAT == null)
                             {
                                 if (preDokument.Produkty[idx_prod].Vat != null)
                                 {
                                     subStawkaVAT = NormeTor.StawkiVAT().Where(s => (s.Stawka == preDokument.Produkty[idx_prod].Vat || s.Symbol == preDokument.Produkty[idx_prod].Vat.ToString()) && s.IdPanstwo == idpanstwa).FirstOrDefault();
-                                    subStawkaVATMozliweBezPanstwa = NormeTor.StawkiVAT().Where(s => s.Stawka == preDokument.Produkty[idx_prod].Vat || s.Symbol == preDokument.Produkty[idx_prod].Vat.ToString()).FirstOrDefault();
+                                    subStawkaVATMozliweBezPanstwa = NormeTor.StawkiVAT().Where(s => s.Stawka == preDokument.Produkty[idx_prod].Vat || s.Symbol == preDokument.Produkty[idx_prod].Vat.ToString()).FirstOrDefault() ?? subStawkaVATMozliweBezPanstwa;
                                 }
                             }
 
@@ -404,7 +404,7 @@ namespace NormeTor
                         if (nowePozycjeDokumentu.Liczba > liczpoprzpoz + 1)
                         {
                             subNastepnaPozycjaDokumentu = nowePozycjeDokumentu[liczpoprzpoz + 1];
-                            subNastepnaPozycjaDokumentu.IloscJm = preDokument.Produkty[idx_prod].Ilosc;
+                            subNastepnaPozycjaDokumentu.IloscJm = preDokument.Produkty[idx_prod].Ilosc < 0 ? 0 : preDokument.Produkty[idx_prod].Ilosc;
 
                             if (subPozycjaDokumentu.CenaNettoPoRabacie > 0)
                             {

@@ -368,11 +368,10 @@ namespace NormeTor
                 // Close recordset
                 retrieveRS.Close();
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                throw new Exception("Błąd podczas pobierania adresów dostawy kontrahenta: " + ex.Message);
             }
-            // On any database error the list is empty or partial, which leads the caller to add a
-            // new address.
             return lista;
         }
         private int ZnajdzAdresDostawy(PreAdres preAdres, int idPanstwo, List<int> lista)
@@ -422,11 +421,11 @@ namespace NormeTor
                     // Close recordset
                     retrieveRS.Close();
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    throw new Exception("Błąd podczas wyszukiwania adresu dostawy: " + ex.Message);
                 }
             }
-            // -1 also covers a failed query, which the caller treats as "not found".
             return idZnaleziony;
         }
 
@@ -478,7 +477,7 @@ namespace NormeTor
             }
             else if (rodzajTransVat == ERodzajTransakcjiVAT.WDT)
             {
-                dok.TransakcjaRodzajOperacjiVat = DokVatTransakcjaVATEnum.gtaDokVatTransWewnatrzwspolNabycieTowarow;
+                dok.TransakcjaRodzajOperacjiVat = DokVatTransakcjaVATEnum.gtaDokVatTransWewnatrzwspolDostawaTowarow;
             }
             else if (rodzajTransVat == ERodzajTransakcjiVAT.WNT)
             {

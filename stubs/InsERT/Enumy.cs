@@ -42,6 +42,7 @@ namespace InsERT
         gtaDokVatTransZakupKrajowy = 0,
         gtaDokVatTransWewnatrzwspolNabycieTowarow = 1,
         gtaDokVatTransSprzedazPozaTerytoriumKraju = 5,
+        gtaDokVatTransWewnatrzwspolDostawaTowarow = 6,
         gtaDokVatTransImportTowarowSpozaUE = 9,
         gtaDokVatTransImportUslug = 10,
         gtaDokVatTransOdwrotneObciazenie = 11,

@@ -74,6 +74,7 @@ namespace Tests
             var nowy = Dokument(ETypDokumentu_HandloMag.FS, "T1", "T2");
             nowy.Produkty[0].Towar.Vat = "zw";
             nowy.Produkty[1].Towar.Vat = "8,00";
+            nowy.RodzajTransakcjiVAT = ERodzajTransakcjiVAT.WDT;
             string numer = s.ERP.Dokumenty.Utworz(ZTowarami(nowy));
 
             var dok = s.ERP.Dokumenty.Pobierz(IdDokumentu(numer));
@@ -83,6 +84,7 @@ namespace Tests
             Assert.Equal(new[] { 2m, 3m }, dok.Produkty.Select(p => p.Ilosc));
             Assert.Equal(new[] { 20m, 60m }, dok.Produkty.Select(p => p.WartoscCalejPozycjiNettoZRabatem));
             Assert.Equal(98.40m, dok.WartoscPoRabacieBrutto);
+            Assert.Equal(ERodzajTransakcjiVAT.WDT, dok.RodzajTransakcjiVAT);
             // Kartoteki dostają stawkę z pliku: po symbolu i po wartości.
             Assert.Equal(5, Liczba("SELECT tw_IdVatSp FROM tw__Towar WHERE tw_Symbol = 'T1'"));
             Assert.Equal(2, Liczba("SELECT tw_IdVatZak FROM tw__Towar WHERE tw_Symbol = 'T2'"));
@@ -222,6 +224,15 @@ namespace Tests
 
             Assert.Equal("Towar BRAK", s.Wartosc("SELECT ob_UslJednNazwa FROM dok_Pozycja WHERE ob_TowId IS NULL AND ob_DokHanId = " + id));
             Assert.Equal(0, Liczba("SELECT COUNT(*) FROM tw__Towar"));
+
+            // Dokument EDI: usługa jednorazowa dostaje własną pozycję, także po znalezionym towarze.
+            s.ERP.Towary.Dodaj(new PreTowar { Symbol = "T1", Nazwa = "Towar T1" });
+            var edi = new EDocument { Type = EDocumentType.Fvvat, CreationDate = "2026-03-02", Buyer = new AddressData { CompanyName = "Odbiorca EDI", TaxID = "5260250274" } };
+            edi.Items.Add(new DocumentItem { SKU = "T1", Quantity = 2, UnitPrice = 5, UnitPriceAfterDiscount = 5 });
+            edi.Items.Add(new DocumentItem { SKU = "BRAK", Name = "Montaż", Quantity = 1, UnitPrice = 50, UnitPriceAfterDiscount = 50 });
+            id = IdDokumentu(s.ERP.Dokumenty.Utworz(edi));
+            Assert.Equal(1, Liczba("SELECT COUNT(*) FROM dok_Pozycja WHERE ob_TowId IS NOT NULL AND ob_Ilosc = 2 AND ob_DokHanId = " + id));
+            Assert.Equal("Montaż", s.Wartosc("SELECT ob_UslJednNazwa FROM dok_Pozycja WHERE ob_TowId IS NULL AND ob_DokHanId = " + id));
         }
     }
 }
