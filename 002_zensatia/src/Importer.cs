@@ -636,7 +636,7 @@ namespace zensatia
             {
                 // The program's own PreDokument format is tried first.
                 XmlSerializer serializer = new XmlSerializer(typeof(PreDokument));
-                using (FileStream stream = new FileStream(sciezka, FileMode.Open))
+                using (FileStream stream = new FileStream(sciezka, FileMode.Open, FileAccess.Read))
                 {
                     PreDokument doc = (PreDokument)serializer.Deserialize(stream);
                     if (doc != null)
@@ -656,7 +656,7 @@ namespace zensatia
                 try
                 {
                     XmlSerializer serializer = new XmlSerializer(typeof(ComarchXL));
-                    using (FileStream stream = new FileStream(sciezka, FileMode.Open))
+                    using (FileStream stream = new FileStream(sciezka, FileMode.Open, FileAccess.Read))
                     {
                         PreDokument doc = PreDokumentConverter.Convert((ComarchXL)serializer.Deserialize(stream));
                         if (doc != null)
@@ -723,7 +723,7 @@ namespace zensatia
                 try
                 {
                     XmlSerializer serializer = new XmlSerializer(typeof(XMLs.Platon.DocumentInvoice));
-                    using (FileStream stream = new FileStream(sciezka, FileMode.Open))
+                    using (FileStream stream = new FileStream(sciezka, FileMode.Open, FileAccess.Read))
                     {
                         PreDokument doc = PreDokumentConverter.Convert((XMLs.Platon.DocumentInvoice)serializer.Deserialize(stream));
                         if (doc != null)
@@ -744,7 +744,7 @@ namespace zensatia
                 try
                 {
                     XmlSerializer serializer = new XmlSerializer(typeof(ComarchOptima));
-                    using (FileStream stream = new FileStream(sciezka, FileMode.Open))
+                    using (FileStream stream = new FileStream(sciezka, FileMode.Open, FileAccess.Read))
                     {
                         PreDokument doc = PreDokumentConverter.Convert((ComarchOptima)serializer.Deserialize(stream));
                         if (doc != null)
@@ -765,7 +765,7 @@ namespace zensatia
                 try
                 {
                     XmlSerializer serializer = new XmlSerializer(typeof(XMLs.ComarchOptimaBezNameSpace.ComarchOptimaBezNameSpace));
-                    using (FileStream stream = new FileStream(sciezka, FileMode.Open))
+                    using (FileStream stream = new FileStream(sciezka, FileMode.Open, FileAccess.Read))
                     {
                         PreDokument doc = PreDokumentConverter.Convert((XMLs.ComarchOptimaBezNameSpace.ComarchOptimaBezNameSpace)serializer.Deserialize(stream));
                         if (doc != null)
@@ -786,7 +786,7 @@ namespace zensatia
                 try
                 {
                     XmlSerializer serializer = new XmlSerializer(typeof(InterCars));
-                    using (FileStream stream = new FileStream(sciezka, FileMode.Open))
+                    using (FileStream stream = new FileStream(sciezka, FileMode.Open, FileAccess.Read))
                     {
                         PreDokument doc = PreDokumentConverter.Convert((InterCars)serializer.Deserialize(stream));
                         if (doc != null)
@@ -807,7 +807,7 @@ namespace zensatia
                 try
                 {
                     XmlSerializer serializer = new XmlSerializer(typeof(GreenMail24));
-                    using (FileStream stream = new FileStream(sciezka, FileMode.Open))
+                    using (FileStream stream = new FileStream(sciezka, FileMode.Open, FileAccess.Read))
                     {
                         PreDokument doc = PreDokumentConverter.Convert((GreenMail24)serializer.Deserialize(stream));
                         if (doc != null)
@@ -828,7 +828,7 @@ namespace zensatia
                 try
                 {
                     XmlSerializer serializer = new XmlSerializer(typeof(XMLs.PreDokumentStr.PreDokument));
-                    using (FileStream stream = new FileStream(sciezka, FileMode.Open))
+                    using (FileStream stream = new FileStream(sciezka, FileMode.Open, FileAccess.Read))
                     {
                         PreDokument doc = PreDokumentConverter.Convert((XMLs.PreDokumentStr.PreDokument)serializer.Deserialize(stream));
                         if (doc != null)
@@ -849,7 +849,7 @@ namespace zensatia
                 try
                 {
                     XmlSerializer serializer = new XmlSerializer(typeof(XMLs.Wapro.Wapro));
-                    using (FileStream stream = new FileStream(sciezka, FileMode.Open))
+                    using (FileStream stream = new FileStream(sciezka, FileMode.Open, FileAccess.Read))
                     {
                         PreDokument doc = PreDokumentConverter.Convert((XMLs.Wapro.Wapro)serializer.Deserialize(stream));
                         if (doc != null)
@@ -870,7 +870,7 @@ namespace zensatia
                 try
                 {
                     XmlSerializer serializer = new XmlSerializer(typeof(XMLs.Firmatec.Firmatec));
-                    using (FileStream stream = new FileStream(sciezka, FileMode.Open))
+                    using (FileStream stream = new FileStream(sciezka, FileMode.Open, FileAccess.Read))
                     {
                         PreDokument doc = PreDokumentConverter.Convert((XMLs.Firmatec.Firmatec)serializer.Deserialize(stream));
                         if (doc != null)
@@ -891,7 +891,7 @@ namespace zensatia
                 try
                 {
                     XmlSerializer serializer = new XmlSerializer(typeof(XMLs.Sage.SageSymfonia));
-                    using (FileStream stream = new FileStream(sciezka, FileMode.Open))
+                    using (FileStream stream = new FileStream(sciezka, FileMode.Open, FileAccess.Read))
                     {
                         PreDokument doc = PreDokumentConverter.Convert((XMLs.Sage.SageSymfonia)serializer.Deserialize(stream));
                         if (doc != null)
@@ -912,7 +912,7 @@ namespace zensatia
                 try
                 {
                     XmlSerializer serializer = new XmlSerializer(typeof(Document));
-                    using (FileStream stream = new FileStream(sciezka, FileMode.Open))
+                    using (FileStream stream = new FileStream(sciezka, FileMode.Open, FileAccess.Read))
                     {
                         PreDokument doc = PreDokumentConverter.Convert((Document)serializer.Deserialize(stream));
                         if (doc != null)
@@ -933,7 +933,7 @@ namespace zensatia
                 try
                 {
                     XmlSerializer serializer = new XmlSerializer(typeof(XMLs.Kamsoft.Kamsoft));
-                    using (FileStream stream = new FileStream(sciezka, FileMode.Open))
+                    using (FileStream stream = new FileStream(sciezka, FileMode.Open, FileAccess.Read))
                     {
                         PreDokument doc = PreDokumentConverter.Convert((XMLs.Kamsoft.Kamsoft)serializer.Deserialize(stream));
                         if (doc != null)
@@ -954,7 +954,7 @@ namespace zensatia
                 try
                 {
                     XmlSerializer serializer = new XmlSerializer(typeof(XMLs.KamsoftXsl.KamsoftXsl));
-                    using (FileStream stream = new FileStream(sciezka, FileMode.Open))
+                    using (FileStream stream = new FileStream(sciezka, FileMode.Open, FileAccess.Read))
                     {
                         PreDokument doc = PreDokumentConverter.Convert((XMLs.KamsoftXsl.KamsoftXsl)serializer.Deserialize(stream));
                         if (doc != null)
@@ -975,7 +975,7 @@ namespace zensatia
                 try
                 {
                     XmlSerializer serializer = new XmlSerializer(typeof(XMLs.Softwork.Softwork));
-                    using (FileStream stream = new FileStream(sciezka, FileMode.Open))
+                    using (FileStream stream = new FileStream(sciezka, FileMode.Open, FileAccess.Read))
                     {
                         PreDokument doc = PreDokumentConverter.Convert((XMLs.Softwork.Softwork)serializer.Deserialize(stream));
                         if (doc != null)
@@ -996,7 +996,7 @@ namespace zensatia
                 try
                 {
                     XmlSerializer serializer = new XmlSerializer(typeof(XMLs.Invoice2.Invoice));
-                    using (FileStream stream = new FileStream(sciezka, FileMode.Open))
+                    using (FileStream stream = new FileStream(sciezka, FileMode.Open, FileAccess.Read))
                     {
                         PreDokument doc = PreDokumentConverter.Convert((XMLs.Invoice2.Invoice)serializer.Deserialize(stream));
                         if (doc != null)
@@ -1017,7 +1017,7 @@ namespace zensatia
                 try
                 {
                     XmlSerializer serializer = new XmlSerializer(typeof(XMLs.Mistral.Faktura));
-                    using (FileStream stream = new FileStream(sciezka, FileMode.Open))
+                    using (FileStream stream = new FileStream(sciezka, FileMode.Open, FileAccess.Read))
                     {
                         PreDokument doc = PreDokumentConverter.Convert((XMLs.Mistral.Faktura)serializer.Deserialize(stream));
                         if (doc != null)
@@ -1038,7 +1038,7 @@ namespace zensatia
                 try
                 {
                     XmlSerializer serializer = new XmlSerializer(typeof(XMLs.Also.Invoice));
-                    using (FileStream stream = new FileStream(sciezka, FileMode.Open))
+                    using (FileStream stream = new FileStream(sciezka, FileMode.Open, FileAccess.Read))
                     {
                         PreDokument doc = PreDokumentConverter.Convert((XMLs.Also.Invoice)serializer.Deserialize(stream));
                         if (doc != null)
@@ -1059,7 +1059,7 @@ namespace zensatia
                 try
                 {
                     XmlSerializer serializer = new XmlSerializer(typeof(XMLs.Faktura.Faktura));
-                    using (FileStream stream = new FileStream(sciezka, FileMode.Open))
+                    using (FileStream stream = new FileStream(sciezka, FileMode.Open, FileAccess.Read))
                     {
                         PreDokument doc = PreDokumentConverter.Convert((XMLs.Faktura.Faktura)serializer.Deserialize(stream));
                         if (doc != null)
@@ -1080,7 +1080,7 @@ namespace zensatia
                 try
                 {
                     XmlSerializer serializer = new XmlSerializer(typeof(XMLs.Inv.Inv));
-                    using (FileStream stream = new FileStream(sciezka, FileMode.Open))
+                    using (FileStream stream = new FileStream(sciezka, FileMode.Open, FileAccess.Read))
                     {
                         PreDokument doc = PreDokumentConverter.Convert((XMLs.Inv.Inv)serializer.Deserialize(stream));
                         if (doc != null)
@@ -1101,7 +1101,7 @@ namespace zensatia
                 try
                 {
                     XmlSerializer serializer = new XmlSerializer(typeof(XMLs.Bagpol.Root));
-                    using (FileStream stream = new FileStream(sciezka, FileMode.Open))
+                    using (FileStream stream = new FileStream(sciezka, FileMode.Open, FileAccess.Read))
                     {
                         PreDokument doc = PreDokumentConverter.Convert((XMLs.Bagpol.Root)serializer.Deserialize(stream));
                         if (doc != null)
@@ -1122,7 +1122,7 @@ namespace zensatia
                 try
                 {
                     XmlSerializer serializer = new XmlSerializer(typeof(XMLs.TelForceOne.WYMIANA_DANYCH));
-                    using (FileStream stream = new FileStream(sciezka, FileMode.Open))
+                    using (FileStream stream = new FileStream(sciezka, FileMode.Open, FileAccess.Read))
                     {
                         PreDokument doc = PreDokumentConverter.Convert((XMLs.TelForceOne.WYMIANA_DANYCH)serializer.Deserialize(stream));
                         if (doc != null)
@@ -1143,7 +1143,7 @@ namespace zensatia
                 try
                 {
                     XmlSerializer serializer = new XmlSerializer(typeof(XMLs.DocumentOrder.Document));
-                    using (FileStream stream = new FileStream(sciezka, FileMode.Open))
+                    using (FileStream stream = new FileStream(sciezka, FileMode.Open, FileAccess.Read))
                     {
                         PreDokument doc = PreDokumentConverter.Convert((XMLs.DocumentOrder.Document)serializer.Deserialize(stream));
                         if (doc != null)
@@ -1164,7 +1164,7 @@ namespace zensatia
                 try
                 {
                     XmlSerializer serializer = new XmlSerializer(typeof(XMLs.Delha.DOKUMENT));
-                    using (FileStream stream = new FileStream(sciezka, FileMode.Open))
+                    using (FileStream stream = new FileStream(sciezka, FileMode.Open, FileAccess.Read))
                     {
                         PreDokument doc = PreDokumentConverter.Convert((XMLs.Delha.DOKUMENT)serializer.Deserialize(stream));
                         if (doc != null)
@@ -1185,7 +1185,7 @@ namespace zensatia
                 try
                 {
                     XmlSerializer serializer = new XmlSerializer(typeof(XMLs.OracleReportInvoices.INVOICES));
-                    using (FileStream stream = new FileStream(sciezka, FileMode.Open))
+                    using (FileStream stream = new FileStream(sciezka, FileMode.Open, FileAccess.Read))
                     {
                         // This converter returns a whole list, one document per invoice. It
                         // replaces preDocs instead of adding to it.
@@ -1204,7 +1204,7 @@ namespace zensatia
                 try
                 {
                     XmlSerializer serializer = new XmlSerializer(typeof(XMLs.AB.Root));
-                    using (FileStream stream = new FileStream(sciezka, FileMode.Open))
+                    using (FileStream stream = new FileStream(sciezka, FileMode.Open, FileAccess.Read))
                     {
                         // This also returns a list of documents from one file.
                         preDocs = PreDokumentConverter.Convert((XMLs.AB.Root)serializer.Deserialize(stream));
@@ -1222,7 +1222,7 @@ namespace zensatia
                 try
                 {
                     XmlSerializer serializer = new XmlSerializer(typeof(XMLs.Liber.Import));
-                    using (FileStream stream = new FileStream(sciezka, FileMode.Open))
+                    using (FileStream stream = new FileStream(sciezka, FileMode.Open, FileAccess.Read))
                     {
                         PreDokument doc = PreDokumentConverter.Convert((XMLs.Liber.Import)serializer.Deserialize(stream));
                         if (doc != null)
@@ -1243,7 +1243,7 @@ namespace zensatia
                 try
                 {
                     XmlSerializer serializer = new XmlSerializer(typeof(XMLs.Azymut.Faktura));
-                    using (FileStream stream = new FileStream(sciezka, FileMode.Open))
+                    using (FileStream stream = new FileStream(sciezka, FileMode.Open, FileAccess.Read))
                     {
                         PreDokument doc = PreDokumentConverter.Convert((XMLs.Azymut.Faktura)serializer.Deserialize(stream));
                         if (doc != null)
@@ -1264,7 +1264,7 @@ namespace zensatia
                 try
                 {
                     XmlSerializer serializer = new XmlSerializer(typeof(XMLs.PdmSuw.DocumentElement));
-                    using (FileStream stream = new FileStream(sciezka, FileMode.Open))
+                    using (FileStream stream = new FileStream(sciezka, FileMode.Open, FileAccess.Read))
                     {
                         PreDokument doc = PreDokumentConverter.Convert((XMLs.PdmSuw.DocumentElement)serializer.Deserialize(stream));
                         if (doc != null)
@@ -1285,7 +1285,7 @@ namespace zensatia
                 try
                 {
                     XmlSerializer serializer = new XmlSerializer(typeof(XMLs.PromonotesCrm.DocumentInvoice));
-                    using (FileStream stream = new FileStream(sciezka, FileMode.Open))
+                    using (FileStream stream = new FileStream(sciezka, FileMode.Open, FileAccess.Read))
                     {
                         PreDokument doc = PreDokumentConverter.Convert((XMLs.PromonotesCrm.DocumentInvoice)serializer.Deserialize(stream));
                         if (doc != null)
@@ -1306,7 +1306,7 @@ namespace zensatia
                 try
                 {
                     XmlSerializer serializer = new XmlSerializer(typeof(XMLs.Ceneo.List));
-                    using (FileStream stream = new FileStream(sciezka, FileMode.Open))
+                    using (FileStream stream = new FileStream(sciezka, FileMode.Open, FileAccess.Read))
                     {
                         PreDokument doc = PreDokumentConverter.Convert((XMLs.Ceneo.List)serializer.Deserialize(stream));
                         if (doc != null)
@@ -1327,7 +1327,7 @@ namespace zensatia
                 try
                 {
                     XmlSerializer serializer = new XmlSerializer(typeof(XMLs.MarkoBabyProducts.PRODUCTS));
-                    using (FileStream stream = new FileStream(sciezka, FileMode.Open))
+                    using (FileStream stream = new FileStream(sciezka, FileMode.Open, FileAccess.Read))
                     {
                         PreDokument doc = PreDokumentConverter.Convert((XMLs.MarkoBabyProducts.PRODUCTS)serializer.Deserialize(stream));
                         if (doc != null)
@@ -1348,7 +1348,7 @@ namespace zensatia
                 try
                 {
                     XmlSerializer serializer = new XmlSerializer(typeof(XMLs.OasisInvoice.OasisInvoice));
-                    using (FileStream stream = new FileStream(sciezka, FileMode.Open))
+                    using (FileStream stream = new FileStream(sciezka, FileMode.Open, FileAccess.Read))
                     {
                         PreDokument doc = PreDokumentConverter.Convert((XMLs.OasisInvoice.OasisInvoice)serializer.Deserialize(stream));
                         if (doc != null)
@@ -1369,7 +1369,7 @@ namespace zensatia
                 try
                 {
                     XmlSerializer serializer = new XmlSerializer(typeof(XMLs.Carrefour.DocumentOrder));
-                    using (FileStream stream = new FileStream(sciezka, FileMode.Open))
+                    using (FileStream stream = new FileStream(sciezka, FileMode.Open, FileAccess.Read))
                     {
                         PreDokument doc = PreDokumentConverter.Convert((XMLs.Carrefour.DocumentOrder)serializer.Deserialize(stream));
                         if (doc != null)
@@ -1390,7 +1390,7 @@ namespace zensatia
                 try
                 {
                     XmlSerializer serializer = new XmlSerializer(typeof(XMLs.Makro.TAS));
-                    using (FileStream stream = new FileStream(sciezka, FileMode.Open))
+                    using (FileStream stream = new FileStream(sciezka, FileMode.Open, FileAccess.Read))
                     {
                         PreDokument doc = PreDokumentConverter.Convert((XMLs.Makro.TAS)serializer.Deserialize(stream));
                         if (doc != null)
@@ -1411,7 +1411,7 @@ namespace zensatia
                 try
                 {
                     XmlSerializer serializer = new XmlSerializer(typeof(XmlOne));
-                    using (FileStream stream = new FileStream(sciezka, FileMode.Open))
+                    using (FileStream stream = new FileStream(sciezka, FileMode.Open, FileAccess.Read))
                     {
                         PreDokument doc = PreDokumentConverter.Convert((XmlOne)serializer.Deserialize(stream));
                         if (doc != null)
@@ -1432,7 +1432,7 @@ namespace zensatia
                 try
                 {
                     XmlSerializer serializer = new XmlSerializer(typeof(XMLs.ISDOC_CZ.Invoice));
-                    using (FileStream stream = new FileStream(sciezka, FileMode.Open))
+                    using (FileStream stream = new FileStream(sciezka, FileMode.Open, FileAccess.Read))
                     {
                         PreDokument doc = PreDokumentConverter.Convert((XMLs.ISDOC_CZ.Invoice)serializer.Deserialize(stream));
                         if (doc != null)
@@ -1453,7 +1453,7 @@ namespace zensatia
                 try
                 {
                     XmlSerializer serializer = new XmlSerializer(typeof(XMLs.InvoiceHydro.Invoice));
-                    using (FileStream stream = new FileStream(sciezka, FileMode.Open))
+                    using (FileStream stream = new FileStream(sciezka, FileMode.Open, FileAccess.Read))
                     {
                         PreDokument doc = PreDokumentConverter.Convert((XMLs.InvoiceHydro.Invoice)serializer.Deserialize(stream));
                         if (doc != null)
@@ -1474,7 +1474,7 @@ namespace zensatia
                 try
                 {
                     XmlSerializer serializer = new XmlSerializer(typeof(XMLs.Diamond.Faktura));
-                    using (FileStream stream = new FileStream(sciezka, FileMode.Open))
+                    using (FileStream stream = new FileStream(sciezka, FileMode.Open, FileAccess.Read))
                     {
                         PreDokument doc = PreDokumentConverter.Convert((XMLs.Diamond.Faktura)serializer.Deserialize(stream));
                         if (doc != null)
@@ -1495,7 +1495,7 @@ namespace zensatia
                 try
                 {
                     XmlSerializer serializer = new XmlSerializer(typeof(XMLs.DokPozycjaBezKh.DOK));
-                    using (FileStream stream = new FileStream(sciezka, FileMode.Open))
+                    using (FileStream stream = new FileStream(sciezka, FileMode.Open, FileAccess.Read))
                     {
                         PreDokument doc = PreDokumentConverter.Convert((XMLs.DokPozycjaBezKh.DOK)serializer.Deserialize(stream));
                         if (doc != null)
@@ -1516,7 +1516,7 @@ namespace zensatia
                 try
                 {
                     XmlSerializer serializer = new XmlSerializer(typeof(XMLs.WortmannInvoice.INVOICES));
-                    using (FileStream stream = new FileStream(sciezka, FileMode.Open))
+                    using (FileStream stream = new FileStream(sciezka, FileMode.Open, FileAccess.Read))
                     {
                         PreDokument doc = PreDokumentConverter.Convert((XMLs.WortmannInvoice.INVOICES)serializer.Deserialize(stream));
                         if (doc != null)
@@ -1649,8 +1649,9 @@ namespace zensatia
                 }
             }
 
-            // A manually chosen contractor replaces any client read from the row.
-            if (Schemat.KontrahentyWybranyRecznie())
+            // A manually chosen contractor replaces any client read from the row. An empty row
+            // before the document's first one leaves preDok null and nothing to replace.
+            if (Schemat.KontrahentyWybranyRecznie() && preDok != null)
             {
                 preDok.Klient = new PreKlient() { Symbol = Schemat.KontrahentWybrany_Symbol };
             }
@@ -3037,7 +3038,7 @@ namespace zensatia
             try
             {
                 XmlSerializer serializer = new XmlSerializer(typeof(ErpLinkerDocuments));
-                using (FileStream stream = new FileStream(sciezka, FileMode.Open))
+                using (FileStream stream = new FileStream(sciezka, FileMode.Open, FileAccess.Read))
                 {
                     DocumentsErpLinkerXML = (ErpLinkerDocuments)serializer.Deserialize(stream);
                 }
@@ -3053,7 +3054,7 @@ namespace zensatia
                 {
                     //proba odczytu z pliku z symfonii
                     XmlSerializer serializer = new XmlSerializer(typeof(zensatia.XMLs.SymfoniaEFaktura.FormatXML));
-                    using (FileStream stream = new FileStream(sciezka, FileMode.Open))
+                    using (FileStream stream = new FileStream(sciezka, FileMode.Open, FileAccess.Read))
                     {
                         XMLs.SymfoniaEFaktura.FormatXML ff = (XMLs.SymfoniaEFaktura.FormatXML)serializer.Deserialize(stream);
                         DocumentsErpLinkerXML = PreDokumentConverter.Convert(ff);
@@ -3071,7 +3072,7 @@ namespace zensatia
                 {
                     //proba odczytu z pliku netkom
                     XmlSerializer serializer = new XmlSerializer(typeof(XMLs.Netkom.Invoices));
-                    using (FileStream stream = new FileStream(sciezka, FileMode.Open))
+                    using (FileStream stream = new FileStream(sciezka, FileMode.Open, FileAccess.Read))
                     {
                         XMLs.Netkom.Invoices ff = (XMLs.Netkom.Invoices)serializer.Deserialize(stream);
                         DocumentsErpLinkerXML = PreDokumentConverter.Convert(ff);
@@ -3089,7 +3090,7 @@ namespace zensatia
                 {
                     //proba odczytu z pliku agromix
                     XmlSerializer serializer = new XmlSerializer(typeof(XMLs.Agromix.Dokument));
-                    using (FileStream stream = new FileStream(sciezka, FileMode.Open))
+                    using (FileStream stream = new FileStream(sciezka, FileMode.Open, FileAccess.Read))
                     {
                         XMLs.Agromix.Dokument ff = (XMLs.Agromix.Dokument)serializer.Deserialize(stream);
                         DocumentsErpLinkerXML = PreDokumentConverter.Convert(ff);
@@ -3107,7 +3108,7 @@ namespace zensatia
                 {
                     //proba odczytu z pliku Alice
                     XmlSerializer serializer = new XmlSerializer(typeof(XMLs.Alice.DATA));
-                    using (FileStream stream = new FileStream(sciezka, FileMode.Open))
+                    using (FileStream stream = new FileStream(sciezka, FileMode.Open, FileAccess.Read))
                     {
                         XMLs.Alice.DATA ff = (XMLs.Alice.DATA)serializer.Deserialize(stream);
                         DocumentsErpLinkerXML = PreDokumentConverter.Convert(ff);
@@ -3125,7 +3126,7 @@ namespace zensatia
                 {
                     //proba odczytu z pliku HBM sprzedaż
                     XmlSerializer serializer = new XmlSerializer(typeof(XMLs.HBM.Sprzedaz.BusinessManager));
-                    using (FileStream stream = new FileStream(sciezka, FileMode.Open))
+                    using (FileStream stream = new FileStream(sciezka, FileMode.Open, FileAccess.Read))
                     {
                         XMLs.HBM.Sprzedaz.BusinessManager ff = (XMLs.HBM.Sprzedaz.BusinessManager)serializer.Deserialize(stream);
                         DocumentsErpLinkerXML = PreDokumentConverter.Convert(ff);
@@ -3143,7 +3144,7 @@ namespace zensatia
                 {
                     //proba odczytu z pliku HBM zakup
                     XmlSerializer serializer = new XmlSerializer(typeof(XMLs.HBM.Zakup.BusinessManager));
-                    using (FileStream stream = new FileStream(sciezka, FileMode.Open))
+                    using (FileStream stream = new FileStream(sciezka, FileMode.Open, FileAccess.Read))
                     {
                         XMLs.HBM.Zakup.BusinessManager ff = (XMLs.HBM.Zakup.BusinessManager)serializer.Deserialize(stream);
                         DocumentsErpLinkerXML = PreDokumentConverter.Convert(ff);
@@ -3161,7 +3162,7 @@ namespace zensatia
                 {
                     //proba odczytu z pliku Hasta
                     XmlSerializer serializer = new XmlSerializer(typeof(XMLs.Hasta.FAKTURA));
-                    using (FileStream stream = new FileStream(sciezka, FileMode.Open))
+                    using (FileStream stream = new FileStream(sciezka, FileMode.Open, FileAccess.Read))
                     {
                         XMLs.Hasta.FAKTURA ff = (XMLs.Hasta.FAKTURA)serializer.Deserialize(stream);
                         DocumentsErpLinkerXML = PreDokumentConverter.Convert(ff);
@@ -3179,7 +3180,7 @@ namespace zensatia
                 {
                     //proba odczytu z pliku kamsoft osoz edi 2012
                     XmlSerializer serializer = new XmlSerializer(typeof(XMLs.KamsoftOsozEdi2012.Stylesheet));
-                    using (FileStream stream = new FileStream(sciezka, FileMode.Open))
+                    using (FileStream stream = new FileStream(sciezka, FileMode.Open, FileAccess.Read))
                     {
                         XMLs.KamsoftOsozEdi2012.Stylesheet ff = (XMLs.KamsoftOsozEdi2012.Stylesheet)serializer.Deserialize(stream);
                         DocumentsErpLinkerXML = PreDokumentConverter.Convert(ff);
@@ -3197,7 +3198,7 @@ namespace zensatia
                 {
                     //proba odczytu z pliku kamsoft osoz edi
                     XmlSerializer serializer = new XmlSerializer(typeof(XMLs.KamsoftOsozEdi2012.Dokumenty));
-                    using (FileStream stream = new FileStream(sciezka, FileMode.Open))
+                    using (FileStream stream = new FileStream(sciezka, FileMode.Open, FileAccess.Read))
                     {
                         XMLs.KamsoftOsozEdi2012.Dokumenty ff = (XMLs.KamsoftOsozEdi2012.Dokumenty)serializer.Deserialize(stream);
                         DocumentsErpLinkerXML = PreDokumentConverter.Convert(ff);
@@ -3215,7 +3216,7 @@ namespace zensatia
                 {
                     //proba odczytu z pliku Baselinker
                     XmlSerializer serializer = new XmlSerializer(typeof(XMLs.Baselinker.Invoices));
-                    using (FileStream stream = new FileStream(sciezka, FileMode.Open))
+                    using (FileStream stream = new FileStream(sciezka, FileMode.Open, FileAccess.Read))
                     {
                         XMLs.Baselinker.Invoices ff = (XMLs.Baselinker.Invoices)serializer.Deserialize(stream);
                         DocumentsErpLinkerXML = PreDokumentConverter.Convert(ff);
@@ -3233,7 +3234,7 @@ namespace zensatia
                 {
                     //proba odczytu z pliku Proman
                     XmlSerializer serializer = new XmlSerializer(typeof(XMLs.Proman.DocumentInvoice));
-                    using (FileStream stream = new FileStream(sciezka, FileMode.Open))
+                    using (FileStream stream = new FileStream(sciezka, FileMode.Open, FileAccess.Read))
                     {
                         XMLs.Proman.DocumentInvoice ff = (XMLs.Proman.DocumentInvoice)serializer.Deserialize(stream);
                         DocumentsErpLinkerXML = PreDokumentConverter.Convert(ff);
@@ -3251,7 +3252,7 @@ namespace zensatia
                 {
                     //proba odczytu z pliku MDPrefabrykacja
                     XmlSerializer serializer = new XmlSerializer(typeof(XMLs.MDPrefabrykacja.EDocument));
-                    using (FileStream stream = new FileStream(sciezka, FileMode.Open))
+                    using (FileStream stream = new FileStream(sciezka, FileMode.Open, FileAccess.Read))
                     {
                         XMLs.MDPrefabrykacja.EDocument ff = (XMLs.MDPrefabrykacja.EDocument)serializer.Deserialize(stream);
                         DocumentsErpLinkerXML = PreDokumentConverter.Convert(ff);
@@ -3269,7 +3270,7 @@ namespace zensatia
                 {
                     //proba odczytu z pliku DocumentOrder2.DocumentOrder
                     XmlSerializer serializer = new XmlSerializer(typeof(XMLs.DocumentOrder2.DocumentOrder));
-                    using (FileStream stream = new FileStream(sciezka, FileMode.Open))
+                    using (FileStream stream = new FileStream(sciezka, FileMode.Open, FileAccess.Read))
                     {
                         XMLs.DocumentOrder2.DocumentOrder ff = (XMLs.DocumentOrder2.DocumentOrder)serializer.Deserialize(stream);
                         DocumentsErpLinkerXML = PreDokumentConverter.Convert(ff);
@@ -3287,7 +3288,7 @@ namespace zensatia
                 {
                     //proba odczytu z pliku DocumentOrder3.Order
                     XmlSerializer serializer = new XmlSerializer(typeof(XMLs.DocumentOrder3.Order));
-                    using (FileStream stream = new FileStream(sciezka, FileMode.Open))
+                    using (FileStream stream = new FileStream(sciezka, FileMode.Open, FileAccess.Read))
                     {
                         XMLs.DocumentOrder3.Order ff = (XMLs.DocumentOrder3.Order)serializer.Deserialize(stream);
                         DocumentsErpLinkerXML = PreDokumentConverter.Convert(ff);
@@ -3305,7 +3306,7 @@ namespace zensatia
                 {
                     //proba odczytu z pliku BRStalco.DOKUMENT_WZ
                     XmlSerializer serializer = new XmlSerializer(typeof(XMLs.BRStalco.DOKUMENT_WZ));
-                    using (FileStream stream = new FileStream(sciezka, FileMode.Open))
+                    using (FileStream stream = new FileStream(sciezka, FileMode.Open, FileAccess.Read))
                     {
                         XMLs.BRStalco.DOKUMENT_WZ ff = (XMLs.BRStalco.DOKUMENT_WZ)serializer.Deserialize(stream);
                         DocumentsErpLinkerXML = PreDokumentConverter.Convert(ff);
@@ -3323,7 +3324,7 @@ namespace zensatia
                 {
                     //proba odczytu z pliku EETurbo.Invoice
                     XmlSerializer serializer = new XmlSerializer(typeof(XMLs.EETurbo.Invoice));
-                    using (FileStream stream = new FileStream(sciezka, FileMode.Open))
+                    using (FileStream stream = new FileStream(sciezka, FileMode.Open, FileAccess.Read))
                     {
                         XMLs.EETurbo.Invoice ff = (XMLs.EETurbo.Invoice)serializer.Deserialize(stream);
                         DocumentsErpLinkerXML = PreDokumentConverter.Convert(ff);

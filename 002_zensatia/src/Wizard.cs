@@ -609,7 +609,7 @@ namespace zensatia
             {
                 try
                 {
-                    using (FileStream fs = new FileStream(schematyDoWczytania_SciezkiDoPlikow[i], FileMode.Open))
+                    using (FileStream fs = new FileStream(schematyDoWczytania_SciezkiDoPlikow[i], FileMode.Open, FileAccess.Read))
                     {
                         SchematImportu tworzonySchemat = (SchematImportu)xmlSerializer.Deserialize(fs);
                         schematyDoWczytania_Obiekty.Add(tworzonySchemat);
@@ -822,9 +822,10 @@ namespace zensatia
                 {
                     if (MessageBox.Show("Czy na pewno chcesz usunąć ten schemat?", "Czy na pewno usunąć?", MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.Yes)
                     {
-                        // The file path is built from the raw scheme name. Import from file saves
-                        // schemes under the name passed through CzyscDlaNazwyPliku.
-                        File.Delete(UstawieniaGlobalne.FolderSchematow + WybranySchematImportu.Nazwa + ".xml");
+                        // The editor saves a scheme under its raw name, import from file under the
+                        // name passed through CzyscDlaNazwyPliku; the file that exists is deleted.
+                        string plikSchematu = UstawieniaGlobalne.FolderSchematow + WybranySchematImportu.Nazwa + ".xml";
+                        File.Delete(File.Exists(plikSchematu) ? plikSchematu : UstawieniaGlobalne.FolderSchematow + WybranySchematImportu.Nazwa.CzyscDlaNazwyPliku() + ".xml");
 
                         WybranySchematImportu = null;
                         this.WczytajSchematy();
@@ -1041,12 +1042,14 @@ namespace zensatia
 
         /// <summary>
         /// Turning auto-import on or off also starts or stops the timer and resets the second
-        /// counter, so every enable begins a full interval.
+        /// counter, so every enable begins a full interval. While an import runs the timer stays
+        /// off, and RunWorkerCompleted starts it when auto-import is on.
         /// </summary>
         private void checkBoxTimer_CheckedChanged(object sender, EventArgs e)
         {
             groupBoxTimer.Enabled = checkBoxAutoImport.Checked;
-            timer1.Enabled = checkBoxAutoImport.Checked;
+            UstawieniaImportera.AutoImport = checkBoxAutoImport.Checked;
+            timer1.Enabled = checkBoxAutoImport.Checked && !bgWorkerImportuj.IsBusy;
             SekundUplynelo = 0;
 
             UI_Kontrolka_CheckedChanged(null, null);
@@ -1093,14 +1096,19 @@ namespace zensatia
                             // Ustawienie nowego
                             UstawieniaGlobalne.ERPHelper.Sub.MagazynId = wybranyMagazyn.Id;
 
-                            // Pokazanie okna eksportu
-                            using (var form = new FormEksportDokumentow(sciezka))
+                            try
                             {
-                                form.ShowDialog();
+                                // Pokazanie okna eksportu
+                                using (var form = new FormEksportDokumentow(sciezka))
+                                {
+                                    form.ShowDialog();
+                                }
                             }
-
-                            // Przywrocenie magazynu na poczatek operacji
-                            UstawieniaGlobalne.ERPHelper.Sub.MagazynId = poprzedniMagazyn;
+                            finally
+                            {
+                                // Przywrocenie magazynu na poczatek operacji
+                                UstawieniaGlobalne.ERPHelper.Sub.MagazynId = poprzedniMagazyn;
+                            }
                         }
                     }
                 }
@@ -1204,7 +1212,7 @@ namespace zensatia
                             SchematImportu importowany = null;
                             string sciezkaPlikuDocelowego = "";
 
-                            using (FileStream fs = new FileStream(openFileDialog1.FileNames[i], FileMode.Open))
+                            using (FileStream fs = new FileStream(openFileDialog1.FileNames[i], FileMode.Open, FileAccess.Read))
                             {
                                 importowany = (SchematImportu)xs.Deserialize(fs);
                                 sciezkaPlikuDocelowego = UstawieniaGlobalne.FolderSchematow + importowany.Nazwa.CzyscDlaNazwyPliku() + ".xml";

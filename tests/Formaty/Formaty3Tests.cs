@@ -84,6 +84,21 @@ namespace Tests
         }
 
         /// <summary>
+        /// A purchase line with only the gross total keeps it as the gross value, not the net.
+        /// </summary>
+        [Fact]
+        public void HbmZakup_PozycjaTylkoZBruttoZostajeBrutto()
+        {
+            string xml = "<BusinessManager><Invoices><Invoice Ref=\"ZAK/5\"><DocumentDate>2024-03-01</DocumentDate>"
+                + "<TotalInclusiveAmount><Amount>123.00</Amount></TotalInclusiveAmount><TaxableAmount><Amount>100.00</Amount></TaxableAmount>"
+                + "<InvoiceLines><InvoiceLine><Quantity>1</Quantity><TotalAmount><Amount>123.00</Amount></TotalAmount></InvoiceLine></InvoiceLines></Invoice></Invoices></BusinessManager>";
+            var plik = (zensatia.XMLs.HBM.Zakup.BusinessManager)new XmlSerializer(typeof(zensatia.XMLs.HBM.Zakup.BusinessManager)).Deserialize(new StringReader(xml));
+
+            DocumentItem pozycja = Assert.Single(Assert.Single(PreDokumentConverter.Convert(plik).Documents).Items);
+            Assert.Equal((123m, -1m), (pozycja.AmountWithTax, pozycja.Amount));
+        }
+
+        /// <summary>
         /// The root Invoice is shared with formats of the other chain; an invoice without the
         /// format's lines is rejected, so the chain moves on.
         /// </summary>

@@ -129,7 +129,13 @@ namespace Tests
         {
             Kopiuj(pliki, "Program/Xml/dok1.xml", "Program/Xml/dok2.xml", "Program/Xml/zly.xml");
 
-            Importer importer = Importuj(Schemat(ETypPliku.PlikPerDokument, pliki), out int wczytanych);
+            Importer importer;
+            int wczytanych;
+            // Plik otwarty do odczytu w innym programie też jest wczytany.
+            using (new FileStream(Path.Combine(pliki, "dok1.xml"), FileMode.Open, FileAccess.Read, FileShare.Read))
+            {
+                importer = Importuj(Schemat(ETypPliku.PlikPerDokument, pliki), out wczytanych);
+            }
 
             Assert.Equal(3, wczytanych);
             Assert.Equal(2, Liczba("SELECT COUNT(*) FROM dok__Dokument"));

@@ -111,8 +111,8 @@ namespace zensatia.XMLs
             {
                 NumerZewnetrzny = xml.ID,
                 TerminPlatnosci = zenrilor.PreEncjeERP.Funkcje.PobierzDate(xml.PaymentMeans?.Payment?.FirstOrDefault()?.Details?.PaymentDueDate),
-                DataUtworzenia = zenrilor.PreEncjeERP.Funkcje.PobierzDate(xml.TaxPointDate).Value,
-                DataDostawy = zenrilor.PreEncjeERP.Funkcje.PobierzDate(xml.IssueDate).Value,
+                DataUtworzenia = zenrilor.PreEncjeERP.Funkcje.PobierzDate(xml.IssueDate).Value,
+                DataDostawy = zenrilor.PreEncjeERP.Funkcje.PobierzDate(xml.TaxPointDate).Value,
 
             };
 
@@ -522,15 +522,24 @@ namespace zensatia.XMLs
                     if (xmlLine.TaxableAmount == null && xmlLine.TotalAmount == null)
                         throw new Exception($"Faktura zakupu {preDokument.NumberExternal}, pozycja {lineIndex}: Brak wartości netto i brutto.");
 
-                    // Zakup FV zazwyczaj nie zawiera bezpośrednio DetailsPrice per unit w XML, obliczamy cenę na podstawie netto / ilość
-                    decimal preciseNetAmount = xmlLine.TaxableAmount != null ? PobierzDecimal(xmlLine.TaxableAmount.Amount) : PobierzDecimal(xmlLine.TotalAmount.Amount);
-                    pozycja.Amount = preciseNetAmount;
+                    // A line with only the gross total keeps it as the gross value; Subiekt works
+                    // out its net from the VAT rate.
+                    if (xmlLine.TaxableAmount == null)
+                    {
+                        pozycja.AmountWithTax = PobierzDecimal(xmlLine.TotalAmount.Amount);
+                    }
+                    else
+                    {
+                        // Zakup FV zazwyczaj nie zawiera bezpośrednio DetailsPrice per unit w XML, obliczamy cenę na podstawie netto / ilość
+                        decimal preciseNetAmount = PobierzDecimal(xmlLine.TaxableAmount.Amount);
+                        pozycja.Amount = preciseNetAmount;
 
-                    // The unit price comes from the line value divided by quantity, for example
-                    // 100 / 4 = 25. A quantity of 0 throws DivideByZeroException.
-                    decimal unitPrice = preciseNetAmount / pozycja.Quantity;
-                    pozycja.UnitPrice = unitPrice;
-                    pozycja.UnitPriceAfterDiscount = unitPrice;
+                        // The unit price comes from the line value divided by quantity, for example
+                        // 100 / 4 = 25. A quantity of 0 throws DivideByZeroException.
+                        decimal unitPrice = preciseNetAmount / pozycja.Quantity;
+                        pozycja.UnitPrice = unitPrice;
+                        pozycja.UnitPriceAfterDiscount = unitPrice;
+                    }
 
                     preDokument.Items.Add(pozycja);
                 }
