@@ -339,7 +339,7 @@ namespace zensatia
                             // starts [0,3,7] and 10 rows, the groups are rows 0–2, 3–6 and 7–9.
                             if (i == ListaWierszy.Count - 1)
                             {
-                                PreDokument pre1 = PobierzZWireszy(ListaWierszy[i], -1);
+                                PreDokument pre1 = PobierzZWierszy(ListaWierszy[i], -1);
                                 if (pre1 is not null)
                                 {
                                     parsedDocumentList.Add(pre1);
@@ -347,7 +347,7 @@ namespace zensatia
                             }
                             else
                             {
-                                PreDokument pre2 = PobierzZWireszy(ListaWierszy[i], ListaWierszy[i + 1] - ListaWierszy[i]);
+                                PreDokument pre2 = PobierzZWierszy(ListaWierszy[i], ListaWierszy[i + 1] - ListaWierszy[i]);
                                 if (pre2 is not null)
                                 {
                                     parsedDocumentList.Add(pre2);
@@ -458,7 +458,7 @@ namespace zensatia
                         {
                             Worker?.ReportProgress(zenrilor.PreEncjeERP.Funkcje.LiczProcent(i, ListaPlikow.Count), new WiadomoscLoga(UstawieniaGlobalne.ERPHelper.HResultTlumacz.ZnajdzBlad(e.Message), ERodzajInfo.Blad));
                         }
-                        else if (ListaWierszy != null)
+                        else
                         {
                             Worker?.ReportProgress(zenrilor.PreEncjeERP.Funkcje.LiczProcent(i, ListaWierszy.Count), new WiadomoscLoga(UstawieniaGlobalne.ERPHelper.HResultTlumacz.ZnajdzBlad(e.Message), ERodzajInfo.Blad));
                         }
@@ -469,7 +469,7 @@ namespace zensatia
                     {
                         Worker?.ReportProgress(zenrilor.PreEncjeERP.Funkcje.LiczProcent(i + 1, ListaPlikow.Count), new WiadomoscLoga(i + 1, ListaPlikow.Count, ""));
                     }
-                    else if (ListaWierszy != null)
+                    else
                     {
                         Worker?.ReportProgress(zenrilor.PreEncjeERP.Funkcje.LiczProcent(i + 1, ListaWierszy.Count), new WiadomoscLoga(i + 1, ListaWierszy.Count, ""));
                     }
@@ -585,10 +585,10 @@ namespace zensatia
                 }
 
                 //Szukam pola wyznaczającego nowe zamówienie
-                ZmapowanePoleSchematu nrIdentyfikacyjny = ZnajdzPoleIdentyfikacyjne();
+                ZmapowanePoleSchematu poleIdentyfikacyjne = ZnajdzPoleIdentyfikacyjne();
                 // Without an identifying column there is no way to tell where one document ends
                 // and the next begins in a shared sheet.
-                if (nrIdentyfikacyjny == null)
+                if (poleIdentyfikacyjne == null)
                 {
                     throw new Exception("Na schemacie nie wybrano pola, które identyfikuje nowe zamówienie. Takimi polami są: Dokument-Numer;Klient-Symbol;Klient-NIP;Klient-Email;Klient-Nazwa");
                 }
@@ -604,8 +604,8 @@ namespace zensatia
                 }
                 for (int i = 1; i < DTwielu.Rows.Count; i++)
                 {
-                    string poprawny = DTwielu.Rows[i - 1][nrIdentyfikacyjny.NrKolumny].ToString();
-                    if (DTwielu.Rows[i][nrIdentyfikacyjny.NrKolumny].ToString() != poprawny)
+                    string poprzedni = DTwielu.Rows[i - 1][poleIdentyfikacyjne.NrKolumny].ToString();
+                    if (DTwielu.Rows[i][poleIdentyfikacyjne.NrKolumny].ToString() != poprzedni)
                     {
                         ListaWierszy.Add(i);
                     }
@@ -1545,7 +1545,7 @@ namespace zensatia
         /// odWiersza; otherwise it takes every row to the end of DTwielu. Returns null when every
         /// row in the group is empty.
         /// </summary>
-        private PreDokument PobierzZWireszy(int odWiersza, int ile)
+        private PreDokument PobierzZWierszy(int odWiersza, int ile)
         {
             PreDokument preDok = null;
             if (ile > 0)
@@ -1627,7 +1627,7 @@ namespace zensatia
                 // the row still loads.
                 try
                 {
-                    if (RowIsEmpy(row) == false)
+                    if (!RowIsEmpty(row))
                     {
                         if (preDok == null)
                         {
@@ -1882,8 +1882,7 @@ namespace zensatia
                                 {
                                     // The description is cut to 255 characters. For example, a
                                     // 300-character text keeps its first 255.
-                                    string limit255 = preDokument.Produkty[i].Towar.Opis.Length > 255 ? preDokument.Produkty[i].Towar.Opis.Substring(0, 255) : preDokument.Produkty[i].Towar.Opis;
-                                    towar.Opis = limit255;
+                                    towar.Opis = preDokument.Produkty[i].Towar.Opis.Length > 255 ? preDokument.Produkty[i].Towar.Opis.Substring(0, 255) : preDokument.Produkty[i].Towar.Opis;
                                 }
                                 towar.Zapisz();
                             }
@@ -2950,9 +2949,9 @@ namespace zensatia
         /// <summary>
         /// A row is empty when every cell stringifies to "". DBNull also gives "".
         /// </summary>
-        private bool RowIsEmpy(DataRow row)
+        private bool RowIsEmpty(DataRow row)
         {
-            for (int i = 0, coun = row.ItemArray.Count(); i < coun; i++)
+            for (int i = 0, liczbaKolumn = row.ItemArray.Count(); i < liczbaKolumn; i++)
             {
                 if (row[i].ToString() != "")
                 {
@@ -3053,11 +3052,10 @@ namespace zensatia
                 try
                 {
                     //proba odczytu z pliku z symfonii
-                    XmlSerializer serializer = new XmlSerializer(typeof(zensatia.XMLs.SymfoniaEFaktura.FormatXML));
+                    XmlSerializer serializer = new XmlSerializer(typeof(XMLs.SymfoniaEFaktura.FormatXML));
                     using (FileStream stream = new FileStream(sciezka, FileMode.Open, FileAccess.Read))
                     {
-                        XMLs.SymfoniaEFaktura.FormatXML ff = (XMLs.SymfoniaEFaktura.FormatXML)serializer.Deserialize(stream);
-                        DocumentsErpLinkerXML = PreDokumentConverter.Convert(ff);
+                        DocumentsErpLinkerXML = PreDokumentConverter.Convert((XMLs.SymfoniaEFaktura.FormatXML)serializer.Deserialize(stream));
                     }
                 }
                 catch (Exception)
@@ -3074,8 +3072,7 @@ namespace zensatia
                     XmlSerializer serializer = new XmlSerializer(typeof(XMLs.Netkom.Invoices));
                     using (FileStream stream = new FileStream(sciezka, FileMode.Open, FileAccess.Read))
                     {
-                        XMLs.Netkom.Invoices ff = (XMLs.Netkom.Invoices)serializer.Deserialize(stream);
-                        DocumentsErpLinkerXML = PreDokumentConverter.Convert(ff);
+                        DocumentsErpLinkerXML = PreDokumentConverter.Convert((XMLs.Netkom.Invoices)serializer.Deserialize(stream));
                     }
                 }
                 catch (Exception)
@@ -3092,8 +3089,7 @@ namespace zensatia
                     XmlSerializer serializer = new XmlSerializer(typeof(XMLs.Agromix.Dokument));
                     using (FileStream stream = new FileStream(sciezka, FileMode.Open, FileAccess.Read))
                     {
-                        XMLs.Agromix.Dokument ff = (XMLs.Agromix.Dokument)serializer.Deserialize(stream);
-                        DocumentsErpLinkerXML = PreDokumentConverter.Convert(ff);
+                        DocumentsErpLinkerXML = PreDokumentConverter.Convert((XMLs.Agromix.Dokument)serializer.Deserialize(stream));
                     }
                 }
                 catch (Exception)
@@ -3110,8 +3106,7 @@ namespace zensatia
                     XmlSerializer serializer = new XmlSerializer(typeof(XMLs.Alice.DATA));
                     using (FileStream stream = new FileStream(sciezka, FileMode.Open, FileAccess.Read))
                     {
-                        XMLs.Alice.DATA ff = (XMLs.Alice.DATA)serializer.Deserialize(stream);
-                        DocumentsErpLinkerXML = PreDokumentConverter.Convert(ff);
+                        DocumentsErpLinkerXML = PreDokumentConverter.Convert((XMLs.Alice.DATA)serializer.Deserialize(stream));
                     }
                 }
                 catch (Exception)
@@ -3128,8 +3123,7 @@ namespace zensatia
                     XmlSerializer serializer = new XmlSerializer(typeof(XMLs.HBM.Sprzedaz.BusinessManager));
                     using (FileStream stream = new FileStream(sciezka, FileMode.Open, FileAccess.Read))
                     {
-                        XMLs.HBM.Sprzedaz.BusinessManager ff = (XMLs.HBM.Sprzedaz.BusinessManager)serializer.Deserialize(stream);
-                        DocumentsErpLinkerXML = PreDokumentConverter.Convert(ff);
+                        DocumentsErpLinkerXML = PreDokumentConverter.Convert((XMLs.HBM.Sprzedaz.BusinessManager)serializer.Deserialize(stream));
                     }
                 }
                 catch (Exception)
@@ -3146,8 +3140,7 @@ namespace zensatia
                     XmlSerializer serializer = new XmlSerializer(typeof(XMLs.HBM.Zakup.BusinessManager));
                     using (FileStream stream = new FileStream(sciezka, FileMode.Open, FileAccess.Read))
                     {
-                        XMLs.HBM.Zakup.BusinessManager ff = (XMLs.HBM.Zakup.BusinessManager)serializer.Deserialize(stream);
-                        DocumentsErpLinkerXML = PreDokumentConverter.Convert(ff);
+                        DocumentsErpLinkerXML = PreDokumentConverter.Convert((XMLs.HBM.Zakup.BusinessManager)serializer.Deserialize(stream));
                     }
                 }
                 catch (Exception)
@@ -3164,8 +3157,7 @@ namespace zensatia
                     XmlSerializer serializer = new XmlSerializer(typeof(XMLs.Hasta.FAKTURA));
                     using (FileStream stream = new FileStream(sciezka, FileMode.Open, FileAccess.Read))
                     {
-                        XMLs.Hasta.FAKTURA ff = (XMLs.Hasta.FAKTURA)serializer.Deserialize(stream);
-                        DocumentsErpLinkerXML = PreDokumentConverter.Convert(ff);
+                        DocumentsErpLinkerXML = PreDokumentConverter.Convert((XMLs.Hasta.FAKTURA)serializer.Deserialize(stream));
                     }
                 }
                 catch (Exception)
@@ -3182,8 +3174,7 @@ namespace zensatia
                     XmlSerializer serializer = new XmlSerializer(typeof(XMLs.KamsoftOsozEdi2012.Stylesheet));
                     using (FileStream stream = new FileStream(sciezka, FileMode.Open, FileAccess.Read))
                     {
-                        XMLs.KamsoftOsozEdi2012.Stylesheet ff = (XMLs.KamsoftOsozEdi2012.Stylesheet)serializer.Deserialize(stream);
-                        DocumentsErpLinkerXML = PreDokumentConverter.Convert(ff);
+                        DocumentsErpLinkerXML = PreDokumentConverter.Convert((XMLs.KamsoftOsozEdi2012.Stylesheet)serializer.Deserialize(stream));
                     }
                 }
                 catch (Exception)
@@ -3200,8 +3191,7 @@ namespace zensatia
                     XmlSerializer serializer = new XmlSerializer(typeof(XMLs.KamsoftOsozEdi2012.Dokumenty));
                     using (FileStream stream = new FileStream(sciezka, FileMode.Open, FileAccess.Read))
                     {
-                        XMLs.KamsoftOsozEdi2012.Dokumenty ff = (XMLs.KamsoftOsozEdi2012.Dokumenty)serializer.Deserialize(stream);
-                        DocumentsErpLinkerXML = PreDokumentConverter.Convert(ff);
+                        DocumentsErpLinkerXML = PreDokumentConverter.Convert((XMLs.KamsoftOsozEdi2012.Dokumenty)serializer.Deserialize(stream));
                     }
                 }
                 catch (Exception)
@@ -3218,8 +3208,7 @@ namespace zensatia
                     XmlSerializer serializer = new XmlSerializer(typeof(XMLs.Baselinker.Invoices));
                     using (FileStream stream = new FileStream(sciezka, FileMode.Open, FileAccess.Read))
                     {
-                        XMLs.Baselinker.Invoices ff = (XMLs.Baselinker.Invoices)serializer.Deserialize(stream);
-                        DocumentsErpLinkerXML = PreDokumentConverter.Convert(ff);
+                        DocumentsErpLinkerXML = PreDokumentConverter.Convert((XMLs.Baselinker.Invoices)serializer.Deserialize(stream));
                     }
                 }
                 catch (Exception)
@@ -3236,8 +3225,7 @@ namespace zensatia
                     XmlSerializer serializer = new XmlSerializer(typeof(XMLs.Proman.DocumentInvoice));
                     using (FileStream stream = new FileStream(sciezka, FileMode.Open, FileAccess.Read))
                     {
-                        XMLs.Proman.DocumentInvoice ff = (XMLs.Proman.DocumentInvoice)serializer.Deserialize(stream);
-                        DocumentsErpLinkerXML = PreDokumentConverter.Convert(ff);
+                        DocumentsErpLinkerXML = PreDokumentConverter.Convert((XMLs.Proman.DocumentInvoice)serializer.Deserialize(stream));
                     }
                 }
                 catch (Exception)
@@ -3254,8 +3242,7 @@ namespace zensatia
                     XmlSerializer serializer = new XmlSerializer(typeof(XMLs.MDPrefabrykacja.EDocument));
                     using (FileStream stream = new FileStream(sciezka, FileMode.Open, FileAccess.Read))
                     {
-                        XMLs.MDPrefabrykacja.EDocument ff = (XMLs.MDPrefabrykacja.EDocument)serializer.Deserialize(stream);
-                        DocumentsErpLinkerXML = PreDokumentConverter.Convert(ff);
+                        DocumentsErpLinkerXML = PreDokumentConverter.Convert((XMLs.MDPrefabrykacja.EDocument)serializer.Deserialize(stream));
                     }
                 }
                 catch (Exception)
@@ -3272,8 +3259,7 @@ namespace zensatia
                     XmlSerializer serializer = new XmlSerializer(typeof(XMLs.DocumentOrder2.DocumentOrder));
                     using (FileStream stream = new FileStream(sciezka, FileMode.Open, FileAccess.Read))
                     {
-                        XMLs.DocumentOrder2.DocumentOrder ff = (XMLs.DocumentOrder2.DocumentOrder)serializer.Deserialize(stream);
-                        DocumentsErpLinkerXML = PreDokumentConverter.Convert(ff);
+                        DocumentsErpLinkerXML = PreDokumentConverter.Convert((XMLs.DocumentOrder2.DocumentOrder)serializer.Deserialize(stream));
                     }
                 }
                 catch (Exception)
@@ -3290,8 +3276,7 @@ namespace zensatia
                     XmlSerializer serializer = new XmlSerializer(typeof(XMLs.DocumentOrder3.Order));
                     using (FileStream stream = new FileStream(sciezka, FileMode.Open, FileAccess.Read))
                     {
-                        XMLs.DocumentOrder3.Order ff = (XMLs.DocumentOrder3.Order)serializer.Deserialize(stream);
-                        DocumentsErpLinkerXML = PreDokumentConverter.Convert(ff);
+                        DocumentsErpLinkerXML = PreDokumentConverter.Convert((XMLs.DocumentOrder3.Order)serializer.Deserialize(stream));
                     }
                 }
                 catch (Exception)
@@ -3308,8 +3293,7 @@ namespace zensatia
                     XmlSerializer serializer = new XmlSerializer(typeof(XMLs.BRStalco.DOKUMENT_WZ));
                     using (FileStream stream = new FileStream(sciezka, FileMode.Open, FileAccess.Read))
                     {
-                        XMLs.BRStalco.DOKUMENT_WZ ff = (XMLs.BRStalco.DOKUMENT_WZ)serializer.Deserialize(stream);
-                        DocumentsErpLinkerXML = PreDokumentConverter.Convert(ff);
+                        DocumentsErpLinkerXML = PreDokumentConverter.Convert((XMLs.BRStalco.DOKUMENT_WZ)serializer.Deserialize(stream));
                     }
                 }
                 catch (Exception)
@@ -3326,8 +3310,7 @@ namespace zensatia
                     XmlSerializer serializer = new XmlSerializer(typeof(XMLs.EETurbo.Invoice));
                     using (FileStream stream = new FileStream(sciezka, FileMode.Open, FileAccess.Read))
                     {
-                        XMLs.EETurbo.Invoice ff = (XMLs.EETurbo.Invoice)serializer.Deserialize(stream);
-                        DocumentsErpLinkerXML = PreDokumentConverter.Convert(ff);
+                        DocumentsErpLinkerXML = PreDokumentConverter.Convert((XMLs.EETurbo.Invoice)serializer.Deserialize(stream));
                     }
                 }
                 catch (Exception)
@@ -3430,8 +3413,7 @@ namespace zensatia
                                 // PreDokument path.
                                 if (!string.IsNullOrWhiteSpace(listaPozycji[i].Description))
                                 {
-                                    string limit255 = listaPozycji[i].Description.Length > 255 ? listaPozycji[i].Description.Substring(0, 255) : listaPozycji[i].Description;
-                                    towar.Opis = limit255;
+                                    towar.Opis = listaPozycji[i].Description.Length > 255 ? listaPozycji[i].Description.Substring(0, 255) : listaPozycji[i].Description;
                                 }
                                 towar.Zapisz();
                             }
