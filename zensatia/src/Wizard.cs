@@ -272,7 +272,7 @@ namespace zensatia
             {
                 // Tells apart "no schemes exist" (empty combo box) from "schemes exist but none
                 // selected", so each case gets its own message.
-                if ((this.comboBoxSchematy.Items == null || (this.comboBoxSchematy.Items != null && this.comboBoxSchematy.Items.Count == 0)))
+                if (this.comboBoxSchematy.Items == null || this.comboBoxSchematy.Items.Count == 0)
                 {
                     if (sender != null)
                     {
@@ -732,7 +732,7 @@ namespace zensatia
             }
             else
             {
-                if ((this.comboBoxSchematy.Items == null || (this.comboBoxSchematy.Items != null && this.comboBoxSchematy.Items.Count == 0)))
+                if (this.comboBoxSchematy.Items == null || this.comboBoxSchematy.Items.Count == 0)
                 {
                     if (sender != null)
                     {
@@ -1076,7 +1076,7 @@ namespace zensatia
             }
             catch (Exception exc)
             {
-                System.Windows.Forms.MessageBox.Show("Błąd podczas wybierania magazynu:\n\n" + exc.Message, "Błąd", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
+                MessageBox.Show("Błąd podczas wybierania magazynu:\n\n" + exc.Message, "Błąd", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
 
             if (wybranyMagazyn != null)
@@ -1255,7 +1255,7 @@ namespace zensatia
         {
             try
             {
-                System.Windows.Forms.Clipboard.SetText(KopiujLogi());
+                Clipboard.SetText(KopiujLogi());
             }
             catch (Exception exc)
             {
@@ -1292,9 +1292,8 @@ namespace zensatia
                 // Remaining time is the interval in seconds minus the seconds already counted. For
                 // example, 5 minutes with 1 second counted is 300 - 1 = 299 s, shown as
                 // "00g:04m:59s".
-                TimeSpan t = TimeSpan.FromSeconds((double)((minutyMax * 60) - SekundUplynelo));
-                string answer = string.Format("{0:D2}g:{1:D2}m:{2:D2}s", t.Hours, t.Minutes, t.Seconds);
-                labelPozostaloCzasu.Text = answer;
+                TimeSpan t = TimeSpan.FromSeconds((minutyMax * 60) - SekundUplynelo);
+                labelPozostaloCzasu.Text = string.Format("{0:D2}g:{1:D2}m:{2:D2}s", t.Hours, t.Minutes, t.Seconds);
             }
             catch (Exception)
             {
@@ -1304,7 +1303,7 @@ namespace zensatia
 
         private void buttonUstawieniaSmtp_Click(object sender, EventArgs e)
         {
-            using (ForumUstawieniaSmtp form = new ForumUstawieniaSmtp())
+            using (FormUstawieniaSmtp form = new FormUstawieniaSmtp())
             {
                 form.ShowDialog();
             }

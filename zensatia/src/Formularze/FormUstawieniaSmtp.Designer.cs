@@ -1,6 +1,6 @@
 namespace zensatia
 {
-    partial class ForumUstawieniaSmtp
+    partial class FormUstawieniaSmtp
     {
         /// <summary>
         /// Required designer variable.
@@ -143,7 +143,7 @@ namespace zensatia
             this.buttonAnuluj.TabIndex = 7;
             this.buttonAnuluj.Text = "Anuluj";
             // 
-            // ForumUstawieniaSmtp
+            // FormUstawieniaSmtp
             // 
             this.AcceptButton = this.buttonZapisz;
             this.CancelButton = this.buttonAnuluj;
@@ -164,7 +164,7 @@ namespace zensatia
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
             this.MaximizeBox = false;
             this.MinimizeBox = false;
-            this.Name = "ForumUstawieniaSmtp";
+            this.Name = "FormUstawieniaSmtp";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
             this.Text = "Ustawienia SMTP";
             ((System.ComponentModel.ISupportInitialize)(this.numericUpDownPort)).EndInit();

@@ -8,12 +8,12 @@ namespace zensatia
     /// Ustawienia serwera SMTP, przez który MailSender wysyła logi. Zapisywane w ustawieniach
     /// użytkownika.
     /// </summary>
-    public partial class ForumUstawieniaSmtp : Form
+    public partial class FormUstawieniaSmtp : Form
     {
         /// <summary>
         /// Wczytuje zapisane ustawienia do pól okna.
         /// </summary>
-        public ForumUstawieniaSmtp()
+        public FormUstawieniaSmtp()
         {
             InitializeComponent();
             Settings ustawienia = Settings.Default;

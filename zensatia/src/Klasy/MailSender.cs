@@ -8,7 +8,7 @@ using zensatia.Properties;
 namespace zensatia
 {
     /// <summary>
-    /// Wysyła wiadomości przez serwer SMTP z ustawień użytkownika (okno ForumUstawieniaSmtp).
+    /// Wysyła wiadomości przez serwer SMTP z ustawień użytkownika (okno FormUstawieniaSmtp).
     /// </summary>
     public static class MailSender
     {
