@@ -102,7 +102,7 @@ namespace zensatia.XMLs
         /// </summary>
         public static zenrilor.PreEncjeERP.PreDokument Convert(XMLs.ISDOC_CZ.Invoice xml)
         {
-            if (xml == null || xml?.InvoiceLines == null)
+            if (xml == null || xml.InvoiceLines == null)
             {
                 throw new Exception("Błędny plik XML");
             }
@@ -182,7 +182,7 @@ namespace zensatia.XMLs
         /// </summary>
         public static zenrilor.PreEncjeERP.PreDokument Convert(XMLs.WortmannInvoice.INVOICES xml)
         {
-            if (xml == null || xml?.INVOICE == null || xml?.INVOICE?.HEADER == null)
+            if (xml == null || xml.INVOICE == null || xml.INVOICE.HEADER == null)
             {
                 throw new Exception("Błędny plik XML");
             }
@@ -422,8 +422,7 @@ namespace zensatia.XMLs
                         if (xmlLine.TaxableAmount == null)
                             throw new Exception($"Faktura {preDokument.NumberExternal}, pozycja {lineIndex}: Brak wartości netto.");
 
-                        decimal preciseNetAmount = PobierzDecimal(xmlLine.TaxableAmount.Amount);
-                        pozycja.Amount = preciseNetAmount;
+                        pozycja.Amount = PobierzDecimal(xmlLine.TaxableAmount.Amount);
 
 
                         preDokument.Items.Add(pozycja);
@@ -575,12 +574,12 @@ namespace zensatia.XMLs
                 // comma as the decimal separator.
                 if (!decimal.TryParse(nettoStr.Trim().Replace(".", ","), out decimal netto))
                 {
-                    throw new Exception($"Wartość netto nie była liczbą");
+                    throw new Exception("Wartość netto nie była liczbą");
                 }
 
                 if (!decimal.TryParse(bruttoStr.Trim().Replace(".", ","), out decimal brutto))
                 {
-                    throw new Exception($"Wartość brutto nie była liczbą");
+                    throw new Exception("Wartość brutto nie była liczbą");
                 }
 
                 return Math.Round((brutto / netto) - 1, 2);
