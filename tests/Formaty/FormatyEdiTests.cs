@@ -11,7 +11,7 @@ namespace Tests
     /// The converted EDI formats that Importer.PobierzErpLinkerXML tries, each read from its
     /// sample file with the XmlSerializer and Convert call that Importer makes.
     /// </summary>
-    public class Formaty3Tests
+    public class FormatyEdiTests
     {
         private static string Plik(string nazwa)
         {
@@ -73,7 +73,7 @@ namespace Tests
         /// format.
         /// </summary>
         [Fact]
-        public void HbmZakup_PrzechodziPrzezKonwerterSprzedazy()
+        public void HbmZakup_OdrzuconyPrzezKonwerterSprzedazy()
         {
             XmlSerializer serializer = new XmlSerializer(typeof(zensatia.XMLs.HBM.Sprzedaz.BusinessManager));
             using (FileStream stream = new FileStream(Plik("HBMZakup.xml"), FileMode.Open))

@@ -9,10 +9,10 @@ using zensatia.XMLs;
 namespace Tests
 {
     /// <summary>
-    /// The formats 22-42 that Importer.PobierzXML tries, each read from its sample file with the
+    /// The later formats that Importer.PobierzXML tries, from Bagpol to WortmannInvoice, each read from its sample file with the
     /// XmlSerializer and Convert call that Importer makes.
     /// </summary>
-    public class Formaty2Tests
+    public class FormatyXmlDalszeTests
     {
         /// <summary>
         /// Deserializes the file as the given type and calls the Convert overload of that type;

@@ -8,10 +8,10 @@ using zensatia.XMLs;
 namespace Tests
 {
     /// <summary>
-    /// The first nineteen formats that Importer.PobierzXML tries, each read from its sample file
+    /// The formats that Importer.PobierzXML tries first, from ComarchXL to Inv, each read from its sample file
     /// with the XmlSerializer and Convert call that Importer makes.
     /// </summary>
-    public class Formaty1Tests
+    public class FormatyXmlPierwszeTests
     {
         private static string Plik(string nazwa)
         {

@@ -10,7 +10,7 @@ namespace Tests
     /// <summary>
     /// Dokumenty, kontrahenci i towary zakładane przez NormeTor w świeżej bazie zastępnika Subiekta.
     /// </summary>
-    public class DokumentyTesty : IDisposable
+    public class DokumentyTests : IDisposable
     {
         private readonly Srodowisko s = new Srodowisko();
 
