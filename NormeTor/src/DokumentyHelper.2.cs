@@ -135,7 +135,7 @@ namespace NormeTor
 
                 try
                 {
-                    subDok = DokManager.Wczytaj((object)id);
+                    subDok = DokManager.Wczytaj(id);
                     subDok.Usun(false);
                     // Closing is best-effort after deletion; a failure here must not turn a
                     // successful deletion into an error log.
@@ -160,7 +160,7 @@ namespace NormeTor
         /// </summary>
         public string DodajEpp(string sciezka, ETypDokumentu_HandloMag typDok)
         {
-            var imp = default(InsERT.Importer);
+            InsERT.Importer imp = null;
 
             try
             {
@@ -192,7 +192,7 @@ namespace NormeTor
             {
                 // Always releases the importer, even on failure; the null case is swallowed.
                 try { imp.Zamknij(); } catch { }
-                imp = default(InsERT.Importer);
+                imp = null;
             }
         }
 
@@ -204,7 +204,7 @@ namespace NormeTor
         {
             if (preDokument != null)
             {
-                var dokument = default(InsERT.SuDokument);
+                InsERT.SuDokument dokument = null;
                 string nrSub = "";
 
                 try
@@ -233,7 +233,7 @@ namespace NormeTor
 
                         if (td != null)
                         {
-                            dynamic dokExist = null;
+                            DbRetUni dokExist = null;
 
                             // For FS, PA, PF and PP the original number must be unique in the
                             // warehouse; for the other types only per customer.
@@ -279,9 +279,9 @@ namespace NormeTor
                         // Shortages are read before Zamknij, since the document is closed right
                         // after; dokument can be null if preparation failed, which the empty catch
                         // absorbs.
-                        foreach (InsERT.SuBrak bbb in dokument.PozycjeBrakujace)
+                        foreach (InsERT.SuBrak brak in dokument.PozycjeBrakujace)
                         {
-                            braki += "[" + bbb.TowarSymbol + "] " + "-brakuje " + bbb.Brak.ToString() + " " + bbb.Jm.ToString() + " | ";
+                            braki += "[" + brak.TowarSymbol + "] -brakuje " + brak.Brak.ToString() + " " + brak.Jm.ToString() + " | ";
                         }
                         if (braki.EndsWith(" | "))
                             braki = braki.Substring(0, braki.Length - 3);

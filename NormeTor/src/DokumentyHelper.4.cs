@@ -103,9 +103,9 @@ namespace NormeTor
                     {
                         // If the failure came from PrzygotujDokument, dok is still null; the
                         // resulting exception is swallowed here and the report has no shortages.
-                        foreach (SuBrak pom in dok.PozycjeBrakujace)
+                        foreach (SuBrak brak in dok.PozycjeBrakujace)
                         {
-                            zBrakami += "[" + pom.TowarSymbol + "] " + pom.TowarNazwa + " - brakuje " + pom.Brak.ToString() + " | ";
+                            zBrakami += "[" + brak.TowarSymbol + "] " + brak.TowarNazwa + " - brakuje " + brak.Brak.ToString() + " | ";
                         }
                     }
                     catch (Exception)

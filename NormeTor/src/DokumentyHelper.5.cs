@@ -24,7 +24,7 @@ namespace NormeTor
           // ustawienie podstawowych pól, kontrahenta i magazynu oraz typu ceny
           dokument = PrzygotujDokument(preDokument);
 
-          dokument.PoziomCenyId = -4;
+          dokument.PoziomCenyId = (int)EPoziomCen.CenaNajstarszejIstniejącejDostawy;
 
           // dodawanie pozycji
           DodajPozycje(dokument, preDokument);
@@ -359,7 +359,7 @@ namespace NormeTor
           // Only logged. Processing continues and the customer id is still -1.
           if (NormeTor.Ustawienia.Kontrahenci_NieDodawajAutomatycznie)
           {
-            Worker?.ReportProgress(-1, new WiadomoscLoga($"Zaznaczono blokadę automatycznego dodawania kontrahenta, więc nie został dodany", ERodzajInfo.Blad));
+            Worker?.ReportProgress(-1, new WiadomoscLoga("Zaznaczono blokadę automatycznego dodawania kontrahenta, więc nie został dodany", ERodzajInfo.Blad));
           }
           else
           {
@@ -386,7 +386,7 @@ namespace NormeTor
           {
             // The payer field may hold DBNull. Any error while reading it is ignored and the payer
             // stays -1.
-            if (DBNull.Value.Equals(kontrahent.NabywcaPlatnikId) == false)
+            if (!DBNull.Value.Equals(kontrahent.NabywcaPlatnikId))
             {
               platnikId = kontrahent.NabywcaPlatnikId;
             }

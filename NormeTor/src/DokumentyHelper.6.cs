@@ -17,8 +17,8 @@ namespace NormeTor
         {
             // A VAT value below 1 is taken as a fraction and multiplied by 100. For example, 0.23
             // becomes 23, so fractional and percentage inputs match the same rate.
-            int poprawnaStawkaVATValue = 1;
-            int poprawnaStawkaVATValueZero = 100;
+            int progStawkiUlamkowej = 1;
+            int mnoznikStawkiVAT = 100;
             // Any price or value that is not greater than -1 is treated as "not given" and is not
             // written to the position. Zero counts as given.
             int CenyMinusJednaDecymla = -1;
@@ -57,7 +57,6 @@ namespace NormeTor
                         }
                         else
                         {
-#pragma warning disable 162
                             // This setting decides whether a missing catalogue item stops the
                             // whole import or is downgraded to a one-off service with a warning.
                             if (NormeTor.Ustawienia.Towary_GdyNieZnaleziono == ETowaryAkcjaGdyNieZnaleziono.DodajJakoUslugaJednorazowa)
@@ -69,7 +68,6 @@ namespace NormeTor
                             {
                                 throw new SystemException("Błąd wyszukiwania: " + informacjaZBledu + ": Subiekt nie wczytał wymaganej kartoteki mimo, że przed próbą importu została poprawnie dodana lub wyszukana.");
                             }
-#pragma warning restore 162
                         }
                     }
                     else
@@ -206,9 +204,9 @@ namespace NormeTor
 
                             // Vat is stored back into the input product, so the multiplied value
                             // is what all later code sees.
-                            if (preDokument.Produkty[idx_prod].Vat < poprawnaStawkaVATValue)
+                            if (preDokument.Produkty[idx_prod].Vat < progStawkiUlamkowej)
                             {
-                                preDokument.Produkty[idx_prod].Vat = preDokument.Produkty[idx_prod].Vat * poprawnaStawkaVATValueZero;
+                                preDokument.Produkty[idx_prod].Vat = preDokument.Produkty[idx_prod].Vat * mnoznikStawkiVAT;
                             }
 
                             if (!string.IsNullOrWhiteSpace(preDokument.Produkty[idx_prod].VatSymbol))
@@ -244,13 +242,12 @@ namespace NormeTor
                                 var panstwaNazw = "Polska";
                                 if (idpanstwa != null)
                                 {
-                                    var idpanstwa2 = NormeTor.Panstwa().Where(x => x.ID == idpanstwa).FirstOrDefault();
-                                    if (idpanstwa2 != null)
+                                    var panstwo = NormeTor.Panstwa().Where(x => x.ID == idpanstwa).FirstOrDefault();
+                                    if (panstwo != null)
                                     {
-                                        panstwaNazw = idpanstwa2.Nazwa;
+                                        panstwaNazw = panstwo.Nazwa;
                                     }
                                 }
-#pragma warning disable 162
                                 var stawkaVATnazw = string.IsNullOrWhiteSpace(preDokument.Produkty[idx_prod].VatSymbol) ? (preDokument.Produkty[idx_prod].Vat != null ? preDokument.Produkty[idx_prod].Vat.ToString() : null) : preDokument.Produkty[idx_prod].VatSymbol;
                                 Worker?.ReportProgress(-1, new WiadomoscLoga("Nie znaleziono w Subiekcie stawki VAT: " + stawkaVATnazw + ", dla państwa " + panstwaNazw, ERodzajInfo.INFORMACJA));
 
@@ -258,7 +255,6 @@ namespace NormeTor
                                 {
                                     subPozycjaDokumentu.VatId = subStawkaVATMozliweBezPanstwa.ID;
                                 }
-#pragma warning restore 162
                             }
                         }
 
@@ -285,9 +281,9 @@ namespace NormeTor
                                 }
                             }
                         }
-                        catch (Exception wyjafek)
+                        catch (Exception wyjatek)
                         {
-                            Worker?.ReportProgress(-1, new WiadomoscLoga("Błąd podczas ustawiania jm " + preDokument.Produkty[idx_prod].JM + ": " + wyjafek.Message, ERodzajInfo.OSTRZEZENIE));
+                            Worker?.ReportProgress(-1, new WiadomoscLoga("Błąd podczas ustawiania jm " + preDokument.Produkty[idx_prod].JM + ": " + wyjatek.Message, ERodzajInfo.OSTRZEZENIE));
                         }
 
                         if (preDokument.Produkty[idx_prod].CenaNettoPrzedRabatem > CenyMinusJednaDecymla)

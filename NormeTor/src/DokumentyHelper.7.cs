@@ -52,7 +52,7 @@ namespace NormeTor
                         // complete.
                         dok.AutoPrzeliczanie = false;
                         // Lookup order is description, then name, then symbol; the first hit wins.
-                        Towar? towarTransport = NormeTor.Towary.Znajdz(preDokument.UslugaTransportu, ERozpoznajTowarWg.Opis, true);
+                        Towar towarTransport = NormeTor.Towary.Znajdz(preDokument.UslugaTransportu, ERozpoznajTowarWg.Opis, true);
                         if (towarTransport == null)
                             towarTransport = NormeTor.Towary.Znajdz(preDokument.UslugaTransportu, ERozpoznajTowarWg.NazwaTowaru, true);//Próbujemy po nazwie...
                         if (towarTransport == null)
@@ -104,7 +104,7 @@ namespace NormeTor
                             //Jeżeli mamy dostępną stawkę VAT...
                             if (!string.IsNullOrWhiteSpace(preDokument.UslugaTransportuStawkaVat))
                             {
-                                StawkaVAT? stawka = NormeTor.StawkiVAT().Where(s => s.Nazwa.ToLower() == preDokument.UslugaTransportuStawkaVat.ToLower() ||
+                                StawkaVAT stawka = NormeTor.StawkiVAT().Where(s => s.Nazwa.ToLower() == preDokument.UslugaTransportuStawkaVat.ToLower() ||
                                                                                      s.Symbol.ToLower() == preDokument.UslugaTransportuStawkaVat.ToLower()).FirstOrDefault();
 
                                 if (stawka == null)//Jeżeli nie znaleziono po nazwie...
@@ -168,9 +168,9 @@ namespace NormeTor
             if (preDokument.RodzajPlatnosci.IsNotEmpty())
             {
                 // The name is matched without regard to case; the first match wins.
-                FormaPlatnosci? kfs = NormeTor.FormyPlatnosci().Where(f => f.Nazwa.ToLower() == preDokument.RodzajPlatnosci.ToLower()).FirstOrDefault();//Umowa jest taka, że nazwy wysyłamy dokładnie takie same jak w Subiekcie
+                FormaPlatnosci subFormaPlatnosci = NormeTor.FormyPlatnosci().Where(f => f.Nazwa.ToLower() == preDokument.RodzajPlatnosci.ToLower()).FirstOrDefault();//Umowa jest taka, że nazwy wysyłamy dokładnie takie same jak w Subiekcie
 
-                if (kfs != null)
+                if (subFormaPlatnosci != null)
                 {
                     // All amounts are cleared first so that only the chosen method carries the
                     // amount due; a type code not handled below leaves every amount at zero.
@@ -180,12 +180,12 @@ namespace NormeTor
                     dok.PlatnoscPrzelewKwota = 0;
                     dok.PlatnoscRatyKwota = 0;
 
-                    if (kfs.Typ == 0)//Termin
+                    if (subFormaPlatnosci.Typ == 0)//Termin
                     {
                         // Only this branch checks the ID; the card and instalment branches assign
                         // it as given.
-                        if (kfs.ID > 0)
-                            dok.PlatnoscKredytId = kfs.ID;
+                        if (subFormaPlatnosci.ID > 0)
+                            dok.PlatnoscKredytId = subFormaPlatnosci.ID;
                         // Reads the amount due as it stands now, so this must run after the total
                         // and the transport line are set.
                         dok.PlatnoscKredytKwota = dok.KwotaDoZaplaty;
@@ -194,21 +194,21 @@ namespace NormeTor
                             dok.PlatnoscKredytTermin = preDokument.TerminPlatnosci;
                         }
                     }
-                    else if (kfs.Typ == 1 || kfs.Typ == 2) //Karta
+                    else if (subFormaPlatnosci.Typ == 1 || subFormaPlatnosci.Typ == 2) //Karta
                     {
-                        dok.PlatnoscKartaId = kfs.ID;
+                        dok.PlatnoscKartaId = subFormaPlatnosci.ID;
                         dok.PlatnoscKartaKwota = dok.KwotaDoZaplaty;
                     }
-                    else if (kfs.Typ == 3) //Raty
+                    else if (subFormaPlatnosci.Typ == 3) //Raty
                     {
-                        dok.PlatnoscRatyId = kfs.ID;
+                        dok.PlatnoscRatyId = subFormaPlatnosci.ID;
                         dok.PlatnoscRatyKwota = dok.KwotaDoZaplaty;
                     }
-                    else if (kfs.Typ == 98) //Przelew
+                    else if (subFormaPlatnosci.Typ == 98) //Przelew
                     {
                         dok.PlatnoscPrzelewKwota = dok.KwotaDoZaplaty;
                     }
-                    else if (kfs.Typ == 99) //Gotówka
+                    else if (subFormaPlatnosci.Typ == 99) //Gotówka
                     {
                         dok.PlatnoscGotowkaKwota = dok.KwotaDoZaplaty;
                     }
@@ -258,7 +258,7 @@ namespace NormeTor
         {
             // Starts as null, so the close in finally throws if loading fails; that error is
             // swallowed there.
-            Kontrahent kh = null!;
+            Kontrahent kh = null;
 
             try
             {
@@ -275,7 +275,7 @@ namespace NormeTor
                     teksPanstwo = Funkcje.PrzelumaczKraj(teksPanstwo).ToLower();
                     if (teksPanstwo != "polska" && teksPanstwo != "pl" && teksPanstwo != "poland" && teksPanstwo != "pl-pl")
                     {
-                        Panstwo? panstwo = NormeTor.Panstwa().Where(p => p.Nazwa.ToLower() == teksPanstwo || p.KodUE.ToLower() == teksPanstwo).FirstOrDefault();
+                        Panstwo panstwo = NormeTor.Panstwa().Where(p => p.Nazwa.ToLower() == teksPanstwo || p.KodUE.ToLower() == teksPanstwo).FirstOrDefault();
                         if (panstwo != null)
                         {
                             idPanstwa = panstwo.ID;
@@ -330,11 +330,6 @@ namespace NormeTor
                     catch (Exception ex) { throw new Exception("Błąd dodawania adresu dostawy: " + ex.Message); }
                 }
             }
-            catch (Exception ex)
-            {
-                // A bare throw keeps the original stack trace.
-                throw;
-            }
             finally
             {
                 //Patrz uwaga powyżej
@@ -360,8 +355,8 @@ namespace NormeTor
                 while (!retrieveRS.EOF)
                 {
                     // These are address history IDs, which are what the match query filters on.
-                    int idExistingWarehouseDocDetail = (int)retrieveRS.Fields["adk_IdAdresuHist"].Value;
-                    lista.Add(idExistingWarehouseDocDetail);
+                    int idAdresuHist = (int)retrieveRS.Fields["adk_IdAdresuHist"].Value;
+                    lista.Add(idAdresuHist);
                     retrieveRS.MoveNext();
                 }
 

@@ -23,24 +23,24 @@ namespace NormeTor
                     var preDok = new PreDokument();
                     // When no type matches dok.Typ, TypDokumentu keeps its default unless the
                     // Typ/Podtyp rule below sets it.
-                    var TypyDok = TypyDokumentow_HandloMag.Wszystkie().Where(t => t.Typ_GT == dok.Typ).FirstOrDefault();
-                    if(TypyDok != null)
+                    var typDok = TypyDokumentow_HandloMag.Wszystkie().Where(t => t.Typ_GT == dok.Typ).FirstOrDefault();
+                    if(typDok != null)
                     {
                         // An RO document with a customer is reported as WZ, and an RO without one
                         // stays RO.
-                        if( TypyDok.Typ == ETypDokumentu_HandloMag.RO &&
+                        if( typDok.Typ == ETypDokumentu_HandloMag.RO &&
                             !DBNull.Value.Equals(dok.KontrahentId))
                         {
                             preDok.TypDokumentu = ETypDokumentu_HandloMag.WZ;
                         } else
                         {
-                            preDok.TypDokumentu = TypyDok.Typ;
+                            preDok.TypDokumentu = typDok.Typ;
                         }
                     }
                     // Runs after the type mapping on purpose: a document with Typ 1 and Podtyp 1 is
                     // always reported with the RR type, whatever the mapping chose. Moving it earlier
                     // would let the mapping overwrite it.
-                    if(dok.Typ == 1 && dok.Podtyp == 1)
+                    if(dok.Typ == TypyDokumentow_HandloMag.RR.Typ_GT && dok.Podtyp == 1)
                     {
                         preDok.TypDokumentu = TypyDokumentow_HandloMag.RR.Typ;
                     }
@@ -204,47 +204,47 @@ namespace NormeTor
                         // used for other documents.
                         foreach(SuPozycjaKorekty poz in dok.Pozycje)
                         {
-                            var prodRR = new PrePozycja();
-                            prodRR.Towar = NormeTor.Towary.PobierzPodstawowe(poz.TowarId);
-                            prodRR.Ilosc = poz.IloscJm;
-                            prodRR.Vat = poz.VatProcent;
+                            var prod = new PrePozycja();
+                            prod.Towar = NormeTor.Towary.PobierzPodstawowe(poz.TowarId);
+                            prod.Ilosc = poz.IloscJm;
+                            prod.Vat = poz.VatProcent;
                             try
                             {
                                 var stawkaVat = NormeTor.StawkiVAT().FirstOrDefault(x => x.ID == poz.VatId);
                                 if(stawkaVat != null)
                                 {
-                                    prodRR.VatSymbol = stawkaVat.Symbol;
+                                    prod.VatSymbol = stawkaVat.Symbol;
                                 }
                             } catch(Exception ex)
                             {
                             }
-                            prodRR.CenaNettoPrzedRabatem = poz.CenaNettoPrzedRabatem;
-                            prodRR.CenaBruttoPrzedRabatem = poz.CenaBruttoPrzedRabatem;
-                            prodRR.CenaNettoPoRabacie = poz.CenaNettoPoRabacie;
-                            prodRR.CenaBruttoPoRabacie = poz.CenaBruttoPoRabacie;
+                            prod.CenaNettoPrzedRabatem = poz.CenaNettoPrzedRabatem;
+                            prod.CenaBruttoPrzedRabatem = poz.CenaBruttoPrzedRabatem;
+                            prod.CenaNettoPoRabacie = poz.CenaNettoPoRabacie;
+                            prod.CenaBruttoPoRabacie = poz.CenaBruttoPoRabacie;
                             // Whole-line values map from the before-discount amounts, and the ZRabatem
                             // values from the after-discount ones.
-                            prodRR.WartoscCalejPozycjiNetto = poz.WartoscNettoPrzedRabatem;
-                            prodRR.WartoscCalejPozycjiBrutto = poz.WartoscBruttoPrzedRabatem;
-                            prodRR.WartoscCalejPozycjiNettoZRabatem = poz.WartoscNettoPoRabacie;
-                            prodRR.WartoscCalejPozycjiBruttoZRabatem = poz.WartoscBruttoPoRabacie;
-                            prodRR.RabatProcent = poz.RabatProcent;
+                            prod.WartoscCalejPozycjiNetto = poz.WartoscNettoPrzedRabatem;
+                            prod.WartoscCalejPozycjiBrutto = poz.WartoscBruttoPrzedRabatem;
+                            prod.WartoscCalejPozycjiNettoZRabatem = poz.WartoscNettoPoRabacie;
+                            prod.WartoscCalejPozycjiBruttoZRabatem = poz.WartoscBruttoPoRabacie;
+                            prod.RabatProcent = poz.RabatProcent;
                             try
                             {
                                 // The delivery code and description are copied only when not DBNull.
                                 // If reading the code throws, the description is skipped as well.
                                 if(!DBNull.Value.Equals(poz.KodDostawy))
                                 {
-                                    prodRR.KodDostawy = poz.KodDostawy;
+                                    prod.KodDostawy = poz.KodDostawy;
                                 }
                                 if(!DBNull.Value.Equals(poz.Opis))
                                 {
-                                    prodRR.OpisPozycji = poz.Opis;
+                                    prod.OpisPozycji = poz.Opis;
                                 }
                             } catch
                             {
                             }
-                            preDok.Produkty.Add(prodRR);
+                            preDok.Produkty.Add(prod);
                         }
                     } else
                     {
@@ -254,7 +254,7 @@ namespace NormeTor
                             // A line maps to a catalog product when TowarId is set. Otherwise it maps
                             // to a one-off service with no Towar, or else to a product built only from
                             // the symbol and name stored on the line.
-                            if(DBNull.Value.Equals(poz.TowarId) == false)
+                            if(!DBNull.Value.Equals(poz.TowarId))
                             {
                                 prod.Towar = NormeTor.Towary.PobierzPodstawowe(poz.TowarId);
                             } else if(poz.UslugaJednorazowa)
