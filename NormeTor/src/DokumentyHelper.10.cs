@@ -13,15 +13,13 @@ namespace NormeTor
     {
         private string UtworzDokSprzedazowy(erpLinker_EDI_XML.EDocument eDocument)
         {
-            string str;
+            string numerDok;
             if (eDocument == null)
             {
                 throw new Exception("Nie podano danych dokumentu");
             }
             SuDokument doc = null;
-            int num;
-            int? number;
-            int num3;
+            int kontrahentId;
             try
             {
                 doc = this.PrzygotujDokument(eDocument);
@@ -41,13 +39,13 @@ namespace NormeTor
                 this.UstawStatus(doc, eDocument);
                 if (!string.IsNullOrWhiteSpace(eDocument.NumberExternal))
                 {
-                    num = 0;
+                    kontrahentId = 0;
                     // A document without a contractor is checked against contractor id 0.
                     if (!DBNull.Value.Equals(doc.KontrahentId))
                     {
-                        num = doc.KontrahentId;
+                        kontrahentId = doc.KontrahentId;
                     }
-                    dynamic znaleziony = this.ZnajdzWgNrOryg(eDocument.NumberExternal, this.PobierzTypDokumentu(eDocument.Type.Value), Sub.MagazynId, num);
+                    DbRetUni znaleziony = this.ZnajdzWgNrOryg(eDocument.NumberExternal, this.PobierzTypDokumentu(eDocument.Type.Value), Sub.MagazynId, kontrahentId);
                     if (znaleziony != null)
                     {
                         throw new Exception("Istnieje już taki dokument na tym magazynie - " + znaleziony.Numer);
@@ -57,22 +55,19 @@ namespace NormeTor
                 // contractor is set.
                 if (!string.IsNullOrWhiteSpace(eDocument.NumberFull) && !DBNull.Value.Equals(doc.KontrahentId))
                 {
-                    dynamic duplikat = this.ZnajdzDuplikatFs(eDocument.NumberFull, eDocument.CreationDateField, Sub.MagazynId, doc.KontrahentId);
+                    DbRetUni duplikat = this.ZnajdzDuplikatFs(eDocument.NumberFull, eDocument.CreationDateField, Sub.MagazynId, doc.KontrahentId);
                     if (duplikat != null)
                     {
                         throw new Exception("Istnieje już taki dokument na tym magazynie - " + duplikat.Numer);
                     }
                 }
-                number = eDocument.Number;
-                num3 = 0;
                 // Only a positive imported number is applied. If Subiekt rejects it, a warning is
                 // logged and saving goes on.
-                if ((number.GetValueOrDefault() > num3) && (number != null))
+                if (eDocument.Number > 0)
                 {
                     try
                     {
-                        number = eDocument.Number;
-                        doc.Numer = number.Value;
+                        doc.Numer = eDocument.Number.Value;
                     }
                     catch (Exception)
                     {
@@ -90,20 +85,19 @@ namespace NormeTor
                 }
                 doc.Zapisz();
                 // The full number is read before Zamknij because it is the value returned.
-                string str2 = doc.NumerPelny;
+                numerDok = doc.NumerPelny;
                 doc.Zamknij();
-                str = str2;
             }
             catch (Exception exception2)
             {
-                string brak = "";
+                string braki = "";
                 try
                 {
                     // doc is still null if PrzygotujDokument threw, so the stock listing and
                     // Zamknij are each wrapped to keep the original error from being masked.
-                    foreach (SuBrak brak2 in doc.PozycjeBrakujace)
+                    foreach (SuBrak brak in doc.PozycjeBrakujace)
                     {
-                        brak = brak + "[" + brak2.TowarSymbol + "] " + brak2.TowarNazwa + " - brakuje " + brak2.Brak.ToString() + " | ";
+                        braki = braki + "[" + brak.TowarSymbol + "] " + brak.TowarNazwa + " - brakuje " + brak.Brak.ToString() + " | ";
                     }
                 }
                 catch (Exception)
@@ -119,13 +113,13 @@ namespace NormeTor
                 // The error is translated, and any missing items are appended as "[symbol] name -
                 // brakuje n | ".
                 string msg = this.NormeTor.HResultTlumacz.ZnajdzBlad(exception2.Message);
-                if (!string.IsNullOrWhiteSpace(brak))
+                if (!string.IsNullOrWhiteSpace(braki))
                 {
-                    msg = msg + ". BRAKI: " + brak;
+                    msg = msg + ". BRAKI: " + braki;
                 }
                 throw new Exception("Błąd podczas tworzenia/zapisu dokumentu sprzedaży: " + msg);
             }
-            return str;
+            return numerDok;
         }
     }
 }

@@ -56,11 +56,11 @@ namespace NormeTor
                     // number skips the check entirely.
                     if(!string.IsNullOrWhiteSpace(eDocument.NumberExternal))
                     {
-                        DbRetUni IstniejeJuzDok = ZnajdzWgNrOryg(eDocument.NumberExternal, PobierzTypDokumentu(eDocument.Type.Value), Sub.MagazynId);
+                        DbRetUni istniejacyDok = ZnajdzWgNrOryg(eDocument.NumberExternal, PobierzTypDokumentu(eDocument.Type.Value), Sub.MagazynId);
 
-                        if (IstniejeJuzDok != null)
+                        if (istniejacyDok != null)
                         {
-                            throw new Exception("Istnieje już taki dokument na tym magazynie - " + IstniejeJuzDok.Numer);
+                            throw new Exception("Istnieje już taki dokument na tym magazynie - " + istniejacyDok.Numer);
                         }
                     }
 
@@ -134,11 +134,11 @@ namespace NormeTor
 
                     if (!string.IsNullOrWhiteSpace(eDocument.NumberExternal))
                     {
-                        DbRetUni IstniejeJuzDok = ZnajdzWgNrOryg(eDocument.NumberExternal, PobierzTypDokumentu(eDocument.Type.Value), Sub.MagazynId);
+                        DbRetUni istniejacyDok = ZnajdzWgNrOryg(eDocument.NumberExternal, PobierzTypDokumentu(eDocument.Type.Value), Sub.MagazynId);
 
-                        if (IstniejeJuzDok != null)
+                        if (istniejacyDok != null)
                         {
-                            throw new Exception("Istnieje już taki dokument na tym magazynie - " + IstniejeJuzDok.Numer);
+                            throw new Exception("Istnieje już taki dokument na tym magazynie - " + istniejacyDok.Numer);
                         }
                     }
 
@@ -208,13 +208,13 @@ namespace NormeTor
                     {
                         // The counterparty id is read from the prepared document, so this lookup
                         // must stay after PrzygotujDokument.
-                        DbRetUni IstniejeJuzDok = ZnajdzWgNrOryg(eDocument.NumberExternal, PobierzTypDokumentu(eDocument.Type.Value), Sub.MagazynId, dok.KontrahentId);
+                        DbRetUni istniejacyDok = ZnajdzWgNrOryg(eDocument.NumberExternal, PobierzTypDokumentu(eDocument.Type.Value), Sub.MagazynId, dok.KontrahentId);
 
                         // A result only counts as a duplicate when its ID is positive, so a
                         // returned record with ID 0 or less does not block saving.
-                        if (IstniejeJuzDok != null && IstniejeJuzDok.ID > 0)
+                        if (istniejacyDok != null && istniejacyDok.ID > 0)
                         {
-                            throw new Exception("Istnieje już taki dokument na tym magazynie - " + IstniejeJuzDok.Numer);
+                            throw new Exception("Istnieje już taki dokument na tym magazynie - " + istniejacyDok.Numer);
                         }
                     }
 

@@ -41,10 +41,10 @@ namespace NormeTor
                 // document type, warehouse and contractor.
                 if (!string.IsNullOrWhiteSpace(eDocument.NumberExternal))
                 {
-                    DbRetUni x = this.ZnajdzWgNrOryg(eDocument.NumberExternal, this.PobierzTypDokumentu(eDocument.Type.Value), this.Sub.MagazynId, sud.KontrahentId);
-                    if (x != null)
+                    DbRetUni istniejacyDok = this.ZnajdzWgNrOryg(eDocument.NumberExternal, this.PobierzTypDokumentu(eDocument.Type.Value), this.Sub.MagazynId, sud.KontrahentId);
+                    if (istniejacyDok != null)
                     {
-                        throw new Exception("Istnieje już taki dokument na tym magazynie - " + x.Numer);
+                        throw new Exception("Istnieje już taki dokument na tym magazynie - " + istniejacyDok.Numer);
                     }
                 }
 
@@ -55,11 +55,11 @@ namespace NormeTor
                 sud.Zapisz();
 
                 // The number is read before the document is closed.
-                string numerRoboczy = sud.NumerPelny;
+                string numerDok = sud.NumerPelny;
 
                 sud.Zamknij();
 
-                return numerRoboczy;
+                return numerDok;
             }
             catch (Exception ex)
             {
@@ -70,7 +70,7 @@ namespace NormeTor
                     // lands in the empty catch below.
                     foreach (SuBrak item in sud.PozycjeBrakujace)
                     {
-                        braki += ("[" + item.TowarSymbol + "] " + item.TowarNazwa ) + " - brakuje " + item.Brak.ToString() +" | ";
+                        braki += "[" + item.TowarSymbol + "] " + item.TowarNazwa + " - brakuje " + item.Brak.ToString() +" | ";
                     }
                 }
                 catch (Exception)
@@ -84,11 +84,11 @@ namespace NormeTor
                 }
                 catch { }
 
-                var realny = this.NormeTor.HResultTlumacz.ZnajdzBlad(ex.Message);
+                var komunikat = this.NormeTor.HResultTlumacz.ZnajdzBlad(ex.Message);
                 if (!string.IsNullOrWhiteSpace(braki)) {
-                    realny = realny + ". BRAKI: " + braki;
+                    komunikat = komunikat + ". BRAKI: " + braki;
                 }
-                throw new Exception("Błąd podczas tworzenia/zapisu dokumentu magazynowego: " + realny);
+                throw new Exception("Błąd podczas tworzenia/zapisu dokumentu magazynowego: " + komunikat);
             }
             
         }

@@ -24,7 +24,7 @@ namespace NormeTor
             try
             {
                 dokument = PrzygotujDokument(eDocument);
-                dokument.PoziomCenyId = -4;
+                dokument.PoziomCenyId = (int)EPoziomCen.CenaNajstarszejIstniejącejDostawy;
                 DodajPozycje(dokument, eDocument);
                 DodajUslugeTransportu(dokument, eDocument);
                 try
@@ -58,9 +58,8 @@ namespace NormeTor
                 dokument.Zapisz();
                 // The full number is read before Zamknij, after which the document object is no
                 // longer used.
-                string num = dokument.NumerPelny;
+                result = dokument.NumerPelny;
                 dokument.Zamknij();
-                result = num;
             }
             catch (Exception ex)
             {
@@ -88,7 +87,7 @@ namespace NormeTor
                 // The original message is translated first, and the shortage list is appended only
                 // when at least one shortage was read.
                 string komunikat = NormeTor.HResultTlumacz.ZnajdzBlad(ex.Message);
-                if (!System.String.IsNullOrWhiteSpace(braki))
+                if (!string.IsNullOrWhiteSpace(braki))
                 {
                     komunikat = komunikat + ". BRAKI: " + braki;
                 }
@@ -190,24 +189,24 @@ namespace NormeTor
                 // Each later successful read overwrites the earlier one, so the date shown in the
                 // currency message is the issue date when readable, otherwise the warehouse date,
                 // otherwise the delivery end date.
-                string nullOrNoneText = "";
+                string dataKursu = "";
                 try
                 {
-                    nullOrNoneText = ((DateTime)dokument.DataZakonczeniaDostawy).ToShortDateString();
+                    dataKursu = ((DateTime)dokument.DataZakonczeniaDostawy).ToShortDateString();
                 }
                 catch (Exception)
                 {
                 }
                 try
                 {
-                    nullOrNoneText = ((DateTime)dokument.DataMagazynowa).ToShortDateString();
+                    dataKursu = ((DateTime)dokument.DataMagazynowa).ToShortDateString();
                 }
                 catch (Exception)
                 {
                 }
                 try
                 {
-                    nullOrNoneText = ((DateTime)dokument.DataWystawienia).ToShortDateString();
+                    dataKursu = ((DateTime)dokument.DataWystawienia).ToShortDateString();
                 }
                 catch (Exception)
                 {
@@ -290,7 +289,7 @@ namespace NormeTor
                     }
                     catch (Exception ex)
                     {
-                        Worker?.ReportProgress(-1, new WiadomoscLoga($"{numerDokumentu}: Nie ustawiono kursy waluty {eDocument.Currency} - {ex.Message} Prawdopodobnie brak dodanego kursu w słowniku Kursy Walut na dzień {nullOrNoneText} w Subiekcie.", ERodzajInfo.Error));
+                        Worker?.ReportProgress(-1, new WiadomoscLoga($"{numerDokumentu}: Nie ustawiono kursy waluty {eDocument.Currency} - {ex.Message} Prawdopodobnie brak dodanego kursu w słowniku Kursy Walut na dzień {dataKursu} w Subiekcie.", ERodzajInfo.Error));
                     }
                 }
                 try

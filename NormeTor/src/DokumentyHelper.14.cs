@@ -16,9 +16,9 @@ namespace NormeTor
         /// Jeśli kontrahent nie istnieje w systemie, tworzy go na podstawie podanego obiektu.
         /// Jeśli kontrahent istnieje, a włączona jest automatyczna aktualizacja, to aktualizuje kontrahenta danymi z podanego obiektu
         /// </summary>
-        /// <param name="preKlient">Dane potencjalnie do zapisania / aktualizacji w bazie</param>
+        /// <param name="adresKontrahenta">Dane potencjalnie do zapisania / aktualizacji w bazie</param>
         /// <returns>ID kontrahenta oraz skojarzonego kontrahenta płatnika (o ile został to skojarzony klient)</returns>
-        private (int, int) PodajKontrahenta(AddressData preKlient)
+        private (int, int) PodajKontrahenta(AddressData adresKontrahenta)
         {
             // -1 marks "no customer" and "no payer"; it is returned unchanged when automatic
             // adding is blocked, so callers must handle -1.
@@ -28,7 +28,7 @@ namespace NormeTor
             Kontrahent klient = null;
             try
             {
-                klient = this.NormeTor.Klienci.Znajdz(preKlient);
+                klient = this.NormeTor.Klienci.Znajdz(adresKontrahenta);
                 if (klient == null)
                 {
                     // When no match is found and automatic adding is blocked, only an error is
@@ -43,14 +43,14 @@ namespace NormeTor
                         {
                             // Registry data is filled in before adding, so the new record gets the
                             // registry name and address rather than the document's.
-                            this.UzupelniDaneZGus(preKlient);
+                            this.UzupelniDaneZGus(adresKontrahenta);
                         }
-                        identyfikatorKontrahenta = this.NormeTor.Klienci.Dodaj(preKlient);
+                        identyfikatorKontrahenta = this.NormeTor.Klienci.Dodaj(adresKontrahenta);
                         // Any identifier below 1 counts as a failed add and aborts the whole
                         // lookup.
                         if (identyfikatorKontrahenta < 1)
                             throw new Exception("Wystąpił błąd podczas dodawania kontrahenta.");
-                        this.Worker?.ReportProgress(-1, new WiadomoscLoga("Dodano kontrahenta " + this.NormeTor.Klienci.PobierzNazweKh(preKlient), ERodzajInfo.Info));
+                        this.Worker?.ReportProgress(-1, new WiadomoscLoga("Dodano kontrahenta " + this.NormeTor.Klienci.PobierzNazweKh(adresKontrahenta), ERodzajInfo.Info));
                     }
                 }
                 else
@@ -60,7 +60,7 @@ namespace NormeTor
                     {
                         // The payer identifier stays -1 when the field holds DBNull; any error
                         // while reading it is swallowed, leaving -1.
-                        if (DBNull.Value.Equals(klient.NabywcaPlatnikId) == false)
+                        if (!DBNull.Value.Equals(klient.NabywcaPlatnikId))
                         {
                             identyfikatorKontrahentaPlatnika = klient.NabywcaPlatnikId;
                         }
@@ -71,13 +71,13 @@ namespace NormeTor
                 // the registry a second time.
                 if (this.NormeTor.Ustawienia.Kontrahenci_PobierajDaneZGus)
                 {
-                    this.UzupelniDaneZGus(preKlient);
+                    this.UzupelniDaneZGus(adresKontrahenta);
                 }
                 if (this.NormeTor.Ustawienia.Kontrahenci_Aktualizuj)
                 {
                     // Update runs even when no customer was found or added, in which case it
                     // receives -1 as the identifier.
-                    this.NormeTor.Klienci.Aktualizuj(preKlient, identyfikatorKontrahenta);
+                    this.NormeTor.Klienci.Aktualizuj(adresKontrahenta, identyfikatorKontrahenta);
                 }
             }
             catch (Exception e) { throw e; }
@@ -100,29 +100,29 @@ namespace NormeTor
         /// <summary>
         /// Funkcja uzupelnia dane w przekazanym obiekcie typu AddressData na podstawie pobranych danych z GUS.
         /// </summary>
-        /// <param name="preKlient">Dane wg których odpytywany jest GUS</param>
-        private void UzupelniDaneZGus(AddressData preKlient)
+        /// <param name="adresKontrahenta">Dane wg których odpytywany jest GUS</param>
+        private void UzupelniDaneZGus(AddressData adresKontrahenta)
         {
-            if (!string.IsNullOrWhiteSpace(preKlient.TaxID))
+            if (!string.IsNullOrWhiteSpace(adresKontrahenta.TaxID))
             {
                 try
                 {
                     // Blocks synchronously on the registry call; failures are logged and leave the
                     // document data as it was.
-                    var k = GusGetter.GetByNIP(preKlient.TaxID).Result;
-                    if (k != null)
+                    var daneGus = GusGetter.GetByNIP(adresKontrahenta.TaxID).Result;
+                    if (daneGus != null)
                     {
-                        preKlient.CompanyName = k.Nazwa;
-                        preKlient.Region = k.Wojewodztwo;
-                        preKlient.City = k.MiejscowoscPoczty;
-                        preKlient.PostCode = k.KodPocztowy;
-                        preKlient.Street = k.Ulica;
+                        adresKontrahenta.CompanyName = daneGus.Nazwa;
+                        adresKontrahenta.Region = daneGus.Wojewodztwo;
+                        adresKontrahenta.City = daneGus.MiejscowoscPoczty;
+                        adresKontrahenta.PostCode = daneGus.KodPocztowy;
+                        adresKontrahenta.Street = daneGus.Ulica;
                         // Joins building and unit numbers, e.g. "12" and "" give "12/", which the
                         // trims below reduce to "12".
-                        preKlient.StreetNumber = k.NrNieruchomosci + "/" + k.NrLokalu;
-                        if (preKlient.StreetNumber.EndsWith(" /")) { preKlient.StreetNumber = preKlient.StreetNumber.Substring(0, preKlient.StreetNumber.Length - 2); }
-                        if (preKlient.StreetNumber.EndsWith(" ")) { preKlient.StreetNumber = preKlient.StreetNumber.Substring(0, preKlient.StreetNumber.Length - 1); }
-                        if (preKlient.StreetNumber.EndsWith("/")) { preKlient.StreetNumber = preKlient.StreetNumber.Substring(0, preKlient.StreetNumber.Length - 1); }
+                        adresKontrahenta.StreetNumber = daneGus.NrNieruchomosci + "/" + daneGus.NrLokalu;
+                        if (adresKontrahenta.StreetNumber.EndsWith(" /")) { adresKontrahenta.StreetNumber = adresKontrahenta.StreetNumber.Substring(0, adresKontrahenta.StreetNumber.Length - 2); }
+                        if (adresKontrahenta.StreetNumber.EndsWith(" ")) { adresKontrahenta.StreetNumber = adresKontrahenta.StreetNumber.Substring(0, adresKontrahenta.StreetNumber.Length - 1); }
+                        if (adresKontrahenta.StreetNumber.EndsWith("/")) { adresKontrahenta.StreetNumber = adresKontrahenta.StreetNumber.Substring(0, adresKontrahenta.StreetNumber.Length - 1); }
                     }
                 }
                 catch (Exception ex)

@@ -14,61 +14,58 @@ namespace NormeTor
 		/// <summary>
 		/// Two passes: the first resolves every item to a product id or a marker and fails before
 		/// the document is touched; the second writes positions with auto-recalculation off. The
-		/// list holds one entry per item, so list[i] always matches Items[i].
+		/// idTowarow list holds one entry per item, so idTowarow[i] always matches Items[i].
 		/// </summary>
-		private void DodajPozycje(SuDokument dok, EDocument preDokument) {
-			decimal d = 1m;
-			decimal num = 100m;
-			decimal num2 = -1m;
-			List<int> list = new List<int>();
+		private void DodajPozycje(SuDokument dok, EDocument eDocument) {
+			List<int> idTowarow = new List<int>();
 			Towar towar = null;
 			SuPozycje pozycje;
 			SuPozycja suPozycja;
 			SuPozycja suPozycja2;
-			for (int i = 0; i < preDokument.Items.Count; i++)
+			for (int i = 0; i < eDocument.Items.Count; i++)
 			{
 				
-				DocumentItem documentItem = preDokument.Items[i];
+				DocumentItem documentItem = eDocument.Items[i];
 				if (documentItem != null)
 				{
 					if (!documentItem.IsOneTimeService)
 					{
-						string text = "[" + preDokument.Items[i].SKU + "] " + preDokument.Items[i].Name;
+						string nazwaPozycji = "[" + eDocument.Items[i].SKU + "] " + eDocument.Items[i].Name;
 
 
 						towar = this.NormeTor.Towary.Znajdz(documentItem);
 
 						if (towar != null)
 						{
-							list.Add(towar.Identyfikator);
+							idTowarow.Add(towar.Identyfikator);
 							towar.Zamknij();
 						}
 						else if (this.NormeTor.Ustawienia.Towary_GdyNieZnaleziono == ETowaryAkcjaGdyNieZnaleziono.DodajJakoUslugaJednorazowa)
 						{
-							Worker?.ReportProgress(-1, new WiadomoscLoga("Nie znaleziono: " + text + ": zostanie dodana jako usługa jednorazowa", ERodzajInfo.Ostrzezenie));
+							Worker?.ReportProgress(-1, new WiadomoscLoga("Nie znaleziono: " + nazwaPozycji + ": zostanie dodana jako usługa jednorazowa", ERodzajInfo.Ostrzezenie));
 							// -2 marks an item to go on as a one-time service; -1 marks a null
 							// item. Both are skipped by pozycje.Dodaj, which only ever gets a
 							// found product id.
-							list.Add(-2);
+							idTowarow.Add(-2);
 						}
 						else
 						{
-							throw new SystemException("Błąd wyszukiwania: " + text + ": Subiekt nie wczytał wymaganej kartoteki mimo, że przed próbą importu została poprawnie dodana lub wyszukana.");
+							throw new SystemException("Błąd wyszukiwania: " + nazwaPozycji + ": Subiekt nie wczytał wymaganej kartoteki mimo, że przed próbą importu została poprawnie dodana lub wyszukana.");
 						}
 					}
 					else
 					{
-						list.Add(-2);
+						idTowarow.Add(-2);
 					}
 				}
 				else
 				{
-					list.Add(-1);
+					idTowarow.Add(-1);
 				}
 				if (Worker != null)
 				{
-					Worker?.ReportProgress(Funkcje.LiczProcent(i, preDokument.Items.Count), new WiadomoscLoga(i, preDokument.Items.Count, "Weryfikacja pozycji..."));
-					if (Worker?.CancellationPending ?? false)
+					Worker.ReportProgress(Funkcje.LiczProcent(i, eDocument.Items.Count), new WiadomoscLoga(i, eDocument.Items.Count, "Weryfikacja pozycji..."));
+					if (Worker.CancellationPending)
 					{
 						throw new Exception("Zatrzymano przez użytkownika");
 					}
@@ -78,7 +75,7 @@ namespace NormeTor
 
 			// An all-null item list throws here, so the second pass always has at least one
 			// non-null item.
-			if (list.Count == 0 || list.All((int a) => a == -1))
+			if (idTowarow.Count == 0 || idTowarow.All((int a) => a == -1))
 			{
 				throw new Exception("Nie znaleziono pasujących pozycji");
 			}
@@ -86,31 +83,31 @@ namespace NormeTor
 			pozycje = dok.Pozycje;
 			suPozycja = null;
 			suPozycja2 = null;
-			for (int i = 0; i < preDokument.Items.Count; i++)
+			for (int i = 0; i < eDocument.Items.Count; i++)
 			{
-				DocumentItem documentItem = preDokument.Items[i];
+				DocumentItem documentItem = eDocument.Items[i];
 				if (documentItem != null)
 				{
 				try
 				{
 					int count = pozycje.Liczba;
-					if (list[i] == -2)
+					if (idTowarow[i] == -2)
 					{
-						string text2 = PobierzNazweDlaUslugiJednorazowej(preDokument.Items[i]);
-						if (preDokument.Items[i] == null || string.IsNullOrEmpty(text2))
+						string nazwaUslugi = PobierzNazweDlaUslugiJednorazowej(eDocument.Items[i]);
+						if (eDocument.Items[i] == null || string.IsNullOrEmpty(nazwaUslugi))
 						{
 							throw new Exception("Błąd dodawania jako usługa jednorazowa nieznalezionej pozycji - Brak nazwy lub symbolu. Uzupełnij dane pozycji nr: " + (i + 1));
 						}
 						suPozycja = pozycje.DodajUslugeJednorazowa();
-						suPozycja.UslJednNazwa = text2;
-						if (!string.IsNullOrWhiteSpace(preDokument.Items[i].PKWiU))
+						suPozycja.UslJednNazwa = nazwaUslugi;
+						if (!string.IsNullOrWhiteSpace(eDocument.Items[i].PKWiU))
 						{
-							suPozycja.UslJednPKWiU = preDokument.Items[i].PKWiU;
+							suPozycja.UslJednPKWiU = eDocument.Items[i].PKWiU;
 						}
 					}
 					else
 					{
-						suPozycja = pozycje.Dodaj(list[i]);
+						suPozycja = pozycje.Dodaj(idTowarow[i]);
 					}
 					suPozycja.IloscJm = documentItem.Quantity >= 0m ? documentItem.Quantity : 0m;
 					if (!string.IsNullOrWhiteSpace(documentItem.TaxCode) || documentItem.TaxRate.HasValue)
@@ -138,9 +135,9 @@ namespace NormeTor
 						}
 						// Rates below 1 are taken as fractions and scaled to percent, e.g. 0.23
 						// becomes 23; a rate of exactly 1 stays 1.
-						if (documentItem.TaxRate.HasValue && documentItem.TaxRate < d)
+						if (documentItem.TaxRate.HasValue && documentItem.TaxRate < 1m)
 						{
-							documentItem.TaxRate *= num;
+							documentItem.TaxRate *= 100m;
 						}
 						if (!string.IsNullOrWhiteSpace(documentItem.TaxCode))
 						{
@@ -150,10 +147,8 @@ namespace NormeTor
 								{
 									return false;
 								}
-								var x = s.IdPanstwo;
-								var bar = idPanstwa;
 								// Nullable equality: both null, or both set and equal.
-								return x.GetValueOrDefault() == bar.GetValueOrDefault() && x.HasValue == bar.HasValue;
+								return s.IdPanstwo == idPanstwa;
 							}).FirstOrDefault();
 						}
 						if (stawkaVAT == null && documentItem.TaxRate.HasValue)
@@ -164,16 +159,14 @@ namespace NormeTor
 								{
 									return false;
 								}
-								int? idPanstwo = s.IdPanstwo;
-								int? bar = idPanstwa;
-								return idPanstwo.GetValueOrDefault() == bar.GetValueOrDefault() && idPanstwo.HasValue == bar.HasValue;
+								return s.IdPanstwo == idPanstwa;
 							}).FirstOrDefault();
 						}
 						// Last resort: read the code as a number, e.g. "23%" gives 23 and "8.5" is
 						// turned into "8,5" before parsing; this match ignores the country.
-						if (stawkaVAT == null && documentItem.TaxCode != null && decimal.TryParse(documentItem.TaxCode.Replace("%", "").Replace(".", ","), out var result))
+						if (stawkaVAT == null && documentItem.TaxCode != null && decimal.TryParse(documentItem.TaxCode.Replace("%", "").Replace(".", ","), out var stawkaZKodu))
 						{
-							stawkaVAT = this.NormeTor.StawkiVAT().Where((StawkaVAT s) => s.Stawka == result).FirstOrDefault();
+							stawkaVAT = this.NormeTor.StawkiVAT().Where((StawkaVAT s) => s.Stawka == stawkaZKodu).FirstOrDefault();
 						}
 						if (stawkaVAT != null)
 						{
@@ -181,19 +174,19 @@ namespace NormeTor
 						}
 						else
 						{
-							string text3 = "Polska";
+							string nazwaPanstwa = "Polska";
 							if (idPanstwa.HasValue)
 							{
 								Panstwo panstwo = this.NormeTor.Panstwa().FirstOrDefault((Panstwo x) => x.ID == idPanstwa);
 								if (panstwo != null)
 								{
-									text3 = panstwo.Nazwa;
+									nazwaPanstwa = panstwo.Nazwa;
 								}
 							}
 							// The message shows the tax code if there is one, otherwise the
 							// numeric rate.
-							object arg = (!string.IsNullOrWhiteSpace(documentItem.TaxCode)) ? ((object)documentItem.TaxCode) : ((object)documentItem.TaxRate);
-							throw new Exception("Nie można było dodać pozycji na dokument, ponieważ nie znaleziono w Subiekcie stawki VAT: " + arg + ", dla państwa " + text3);
+							object arg = !string.IsNullOrWhiteSpace(documentItem.TaxCode) ? documentItem.TaxCode : (object)documentItem.TaxRate;
+							throw new Exception("Nie można było dodać pozycji na dokument, ponieważ nie znaleziono w Subiekcie stawki VAT: " + arg + ", dla państwa " + nazwaPanstwa);
 						}
 					}
 					// A unit that cannot be set only logs a warning; the item is still added with
@@ -214,9 +207,9 @@ namespace NormeTor
 							}
 							if (suPozycja.Jm != documentItem.UnitOfMeasure)
 							{
-								// Checked against list[i], which for a one-time service is -2, not
+								// Checked against idTowarow[i], which for a one-time service is -2, not
 								// a product id.
-								if (this.NormeTor.Towary.CzyTowarMaJm(list[i], documentItem.UnitOfMeasure) < 1)
+								if (this.NormeTor.Towary.CzyTowarMaJm(idTowarow[i], documentItem.UnitOfMeasure) < 1)
 								{
 									throw new Exception("Nie znaleziono jednostki miary o symbolu: " + documentItem.UnitOfMeasure + " dla towaru [" + suPozycja.TowarSymbol + "] " + suPozycja.TowarNazwa);
 								}
@@ -232,9 +225,9 @@ namespace NormeTor
 					{
 						suPozycja.CenaNettoPrzedRabatem = documentItem.UnitPrice;
 					}
-					// num2 is -1, so a value of 0 is still applied; only negative values are
-					// skipped.
-					if (documentItem.UnitPriceAfterDiscount > num2)
+					// -1 marks a value not given, so a value of 0 is still applied; only negative
+					// values are skipped.
+					if (documentItem.UnitPriceAfterDiscount > -1m)
 					{
 						// With no list price, the discounted price is used as the base with a 0%
 						// discount, so the price after discount stays the same.
@@ -254,7 +247,7 @@ namespace NormeTor
 						}
 						suPozycja.Opis = documentItem.Description;
 					}
-					if (documentItem.Amount > num2)
+					if (documentItem.Amount > -1m)
 					{
 						if (suPozycja.WartoscNettoPrzedRabatem == 0)
 						{
@@ -262,7 +255,7 @@ namespace NormeTor
 						}
 						suPozycja.WartoscNettoPoRabacie = documentItem.Amount;
 					}
-					if (documentItem.AmountWithTax > num2)
+					if (documentItem.AmountWithTax > -1m)
 					{
 						if (suPozycja.WartoscBruttoPrzedRabatem == 0)
 						{
@@ -315,12 +308,12 @@ namespace NormeTor
 				{
 					// Wraps any item error with the item's SKU and name; a null SKU or name just
 					// joins as empty.
-					throw new Exception("Błąd dodawania pozycji [" + (preDokument.Items[i].SKU + " " + preDokument.Items[i].Name).Trim() + "] na dokument: " + ex2.Message);
+					throw new Exception("Błąd dodawania pozycji [" + (eDocument.Items[i].SKU + " " + eDocument.Items[i].Name).Trim() + "] na dokument: " + ex2.Message);
 				}
 				}
 				if (Worker != null)
 				{
-					Worker.ReportProgress(Funkcje.LiczProcent(i + 1, preDokument.Items.Count), new WiadomoscLoga(i + 1, preDokument.Items.Count, "Dodawanie pozycji na dokument"));
+					Worker.ReportProgress(Funkcje.LiczProcent(i + 1, eDocument.Items.Count), new WiadomoscLoga(i + 1, eDocument.Items.Count, "Dodawanie pozycji na dokument"));
 					if (Worker.CancellationPending)
 					{
 						throw new Exception("Zatrzymano przez użytkownika");

@@ -20,7 +20,6 @@ namespace NormeTor
                     if(summary.TotalWithTax>0)
                     {
                         dok.NadajRabatDoWartosci(summary.TotalWithTax);
-                        return;
                     }
                 }
                 catch(Exception)
@@ -30,27 +29,27 @@ namespace NormeTor
             }
         }
 
-        private void DodajUslugeTransportu(InsERT.SuDokument dok, erpLinker_EDI_XML.EDocument preDokument)
+        private void DodajUslugeTransportu(InsERT.SuDokument dok, erpLinker_EDI_XML.EDocument eDocument)
         {
-            if(preDokument.Shipping != null)
+            if(eDocument.Shipping != null)
             {
                 //Pomijamy, jeżeli nazwa dostawcy jest pusta, ale cena jest wypełniona
                 //Dostajemy pustą nazwę dostawcy, gdy używany jest InPost centralnie. 
-                if(string.IsNullOrWhiteSpace(preDokument.Shipping.Carrier))
+                if(string.IsNullOrWhiteSpace(eDocument.Shipping.Carrier))
                 {
-                    if(preDokument.Shipping.Costs != null)
+                    if(eDocument.Shipping.Costs != null)
                     {
                         // Any non-null cost, including zero, turns an empty carrier into the
                         // "Transport" line, so it is looked up or created under that name.
-                        preDokument.Shipping.Carrier = "Transport";
+                        eDocument.Shipping.Carrier = "Transport";
                     }
                 }
 
-                if(!(string.IsNullOrWhiteSpace(preDokument.Shipping?.Carrier)))
+                if(!string.IsNullOrWhiteSpace(eDocument.Shipping.Carrier))
                 {
                     // Nullable comparison: a null cost is not > 0, so without the setting a line
                     // is added only for a positive cost.
-                    if(NormeTor.Ustawienia.Transport_UmiescGdyZerowy || (preDokument.Shipping != null && preDokument.Shipping.Costs > 0))
+                    if(NormeTor.Ustawienia.Transport_UmiescGdyZerowy || (eDocument.Shipping != null && eDocument.Shipping.Costs > 0))
                     {
                         try
                         {
@@ -63,15 +62,15 @@ namespace NormeTor
 
                             // Lookup order is description, then name, then symbol; the first hit
                             // wins.
-                            subTowarTransport = NormeTor.Towary.Znajdz(preDokument.Shipping.Carrier, ERozpoznajTowarWg.Opis, true);
+                            subTowarTransport = NormeTor.Towary.Znajdz(eDocument.Shipping.Carrier, ERozpoznajTowarWg.Opis, true);
                             if (subTowarTransport == null)
                             {
-                                subTowarTransport = NormeTor.Towary.Znajdz(preDokument.Shipping.Carrier, ERozpoznajTowarWg.NazwaTowaru, true);
+                                subTowarTransport = NormeTor.Towary.Znajdz(eDocument.Shipping.Carrier, ERozpoznajTowarWg.NazwaTowaru, true);
 
                             }
                             if (subTowarTransport == null)
                             {
-                                subTowarTransport = NormeTor.Towary.Znajdz(preDokument.Shipping.Carrier, ERozpoznajTowarWg.Symbol, true);
+                                subTowarTransport = NormeTor.Towary.Znajdz(eDocument.Shipping.Carrier, ERozpoznajTowarWg.Symbol, true);
 
                             }
                             int idTransportSub = -1;
@@ -83,18 +82,18 @@ namespace NormeTor
                                 // so the next import finds it by description. A catalog price is
                                 // set only for a positive cost.
                                 zenrilor.PreEncjeERP.PreTowar towarTransport = new zenrilor.PreEncjeERP.PreTowar(zenrilor.PreEncjeERP.ERodzajTowaru.usługa);
-                                towarTransport.Symbol = preDokument.Shipping.Carrier;
-                                towarTransport.Nazwa = preDokument.Shipping.Carrier;
-                                towarTransport.Opis = preDokument.Shipping.Carrier;
-                                if(preDokument.Shipping != null && preDokument.Shipping.Costs > 0)
+                                towarTransport.Symbol = eDocument.Shipping.Carrier;
+                                towarTransport.Nazwa = eDocument.Shipping.Carrier;
+                                towarTransport.Opis = eDocument.Shipping.Carrier;
+                                if(eDocument.Shipping != null && eDocument.Shipping.Costs > 0)
                                 {
-                                    towarTransport.CenaBrutto = preDokument.Shipping.Costs.Value;
+                                    towarTransport.CenaBrutto = eDocument.Shipping.Costs.Value;
                                 }
                            
                                 idTransportSub = NormeTor.Towary.Dodaj(towarTransport);
                                 if (idTransportSub > 0)
                                 {
-                                    Worker?.ReportProgress(-1, new zenrilor.PreEncjeERP.WiadomoscLoga("Dodano do kartoteki usługę transportu: " + preDokument.Shipping.Carrier, zenrilor.PreEncjeERP.ERodzajInfo.informacja));
+                                    Worker?.ReportProgress(-1, new zenrilor.PreEncjeERP.WiadomoscLoga("Dodano do kartoteki usługę transportu: " + eDocument.Shipping.Carrier, zenrilor.PreEncjeERP.ERodzajInfo.informacja));
                                 }
                             }
                             else
@@ -111,17 +110,17 @@ namespace NormeTor
 
                                 //Najpierw ustawiamy stawkę VAT, jeżeli takowa jest na FAKTURZE
                                 bool stawkaVatUstawiona = false;
-                                if (preDokument.Shipping != null && preDokument.Shipping.VatRate != null)
+                                if (eDocument.Shipping != null && eDocument.Shipping.VatRate != null)
                                 {
                                     
-                                        decimal vatRate = preDokument.Shipping.VatRate.Value;
+                                        decimal vatRate = eDocument.Shipping.VatRate.Value;
                                         // Exact decimal match against the known rates. With no
                                         // match the rate falls back to the product's sale rate
                                         // below.
-                                        StawkiVAT staw = NormeTor.StawkiVAT().Where(s => s.Stawka == vatRate).FirstOrDefault();
-                                        if (staw != null)
+                                        StawkaVAT stawka = NormeTor.StawkiVAT().Where(s => s.Stawka == vatRate).FirstOrDefault();
+                                        if (stawka != null)
                                         {
-                                            subPozycja.StawkaPodatkuVAT = staw.ID;
+                                            subPozycja.StawkaPodatkuVAT = stawka.ID;
                                             stawkaVatUstawiona = true;
                                         }
                     
@@ -142,9 +141,9 @@ namespace NormeTor
 
                                 // A zero or missing cost sets the line to 0 regardless of the
                                 // catalog price.
-                                if (preDokument.Shipping != null && preDokument.Shipping.Costs > 0)
+                                if (eDocument.Shipping != null && eDocument.Shipping.Costs > 0)
                                 {
-                                    subPozycja.WartoscBruttoPoRabacie = preDokument.Shipping.Costs.Value;
+                                    subPozycja.WartoscBruttoPoRabacie = eDocument.Shipping.Costs.Value;
                                 }
                                 else
                                 {
@@ -153,7 +152,7 @@ namespace NormeTor
                             }
                             else
                             {
-                                throw new Exception("Nie udało się znaleźć, ani automatycznie dodać usługi transportu o nazwie - " + preDokument.Shipping.Carrier);
+                                throw new Exception("Nie udało się znaleźć, ani automatycznie dodać usługi transportu o nazwie - " + eDocument.Shipping.Carrier);
                             }
 
                             dok.AutoPrzeliczanie = true;
@@ -174,12 +173,12 @@ namespace NormeTor
         /// KwotaDoZaplaty is read here, so this must run after positions, shipping and total are
         /// set.
         /// </summary>
-        private void DodajFormePlatnosci(InsERT.SuDokument dok, erpLinker_EDI_XML.EDocument preDokument)
+        private void DodajFormePlatnosci(InsERT.SuDokument dok, erpLinker_EDI_XML.EDocument eDocument)
         {
-            if (!string.IsNullOrWhiteSpace(preDokument.PaymentTypeName))
+            if (!string.IsNullOrWhiteSpace(eDocument.PaymentTypeName))
             {
                 // Case-insensitive name match. An unknown name stops the import with an error.
-                FormaPlatnosci subFormaPlatnosci = NormeTor.FormyPlatnosci().Where(f => f.Nazwa.ToLower() == preDokument.PaymentTypeName.ToLower()).FirstOrDefault();
+                FormaPlatnosci subFormaPlatnosci = NormeTor.FormyPlatnosci().Where(f => f.Nazwa.ToLower() == eDocument.PaymentTypeName.ToLower()).FirstOrDefault();
                 if (subFormaPlatnosci != null)
                 {
                     // All amounts are cleared first so the whole sum sits under one form. A Typ
@@ -198,9 +197,9 @@ namespace NormeTor
                             dok.PlatnoscKredytId = subFormaPlatnosci.ID;
                         }
                         dok.PlatnoscKredytKwota = dok.KwotaDoZaplaty;
-                        if (preDokument.PaymentDueDateField != null)
+                        if (eDocument.PaymentDueDateField != null)
                         {
-                            dok.PlatnoscKredytTermin = preDokument.PaymentDueDateField.Value;
+                            dok.PlatnoscKredytTermin = eDocument.PaymentDueDateField.Value;
                         }
                     }
                     else if (subFormaPlatnosci.Typ == 1 || subFormaPlatnosci.Typ == 2)
@@ -225,7 +224,7 @@ namespace NormeTor
                 }
                 else
                 {
-                    throw new Exception("Brak formy płatności o nazwie " + preDokument.PaymentTypeName + ". Należy ją dodać do Subiekta.");
+                    throw new Exception("Brak formy płatności o nazwie " + eDocument.PaymentTypeName + ". Należy ją dodać do Subiekta.");
                 }
             }
         }
@@ -273,8 +272,8 @@ namespace NormeTor
 
         /// <summary>
         /// Several source types collapse to one EDocumentType. Paragon and ParagonImienny both come
-        /// back as PAi, and both customer order types as ZK. The unsupported types each throw with
-        /// their own message.
+        /// back as InvoiceBill (PAi in the overload below), and both customer order types as
+        /// DeclarationOfGoodsForSale (ZK). The unsupported types each throw with their own message.
         /// </summary>
         public erpLinker_EDI_XML.EDocumentType PobierzTypDokumentu(zenrilor.PreEncjeERP.ETypDokumentu_HandloMag typPreDok)
         {
@@ -436,7 +435,7 @@ namespace NormeTor
             return null;
         }
 
-        private int ZnajdzAdresDostawy(erpLinker_EDI_XML.AddressData preAdres, int idPanstwo, List<int> lista)
+        private int ZnajdzAdresDostawy(erpLinker_EDI_XML.AddressData adres, int idPanstwo, List<int> lista)
         {
             int wynik = -1;
             // With no addresses for the partner, this returns -1 without querying, which also
@@ -447,7 +446,7 @@ namespace NormeTor
                 // 9] gives "(5,9)". The country id is an int spliced the same way. Text values go
                 // through parameters.
                 string subSqlIN = "(" + string.Join(",", lista) + ")".Replace(",)",")");
-                string nazwaKh = NormeTor.Klienci.PobierzNazweKh(preAdres);
+                string nazwaKh = NormeTor.Klienci.PobierzNazweKh(adres);
                 try
                 {
                     ADODB.Recordset rs = new ADODB.Recordset();
@@ -465,7 +464,7 @@ namespace NormeTor
                     ADODB.Command cmd = new ADODB.Command();
                     cmd.ActiveConnection = this.SubConn;
                     cmd.CommandText = sql;
-                    foreach (string wartosc in new string[] { nazwaKh, preAdres.Street, preAdres.PostCode, preAdres.City })
+                    foreach (string wartosc in new string[] { nazwaKh, adres.Street, adres.PostCode, adres.City })
                     {
                         string parametr = wartosc ?? "";
                         // ADO rejects a variable-length parameter of size 0, so the size is at
@@ -508,18 +507,18 @@ namespace NormeTor
             return true;
         }
 
-        private string PobierzNazweDlaUslugiJednorazowej(erpLinker_EDI_XML.DocumentItem preTowar)
+        private string PobierzNazweDlaUslugiJednorazowej(erpLinker_EDI_XML.DocumentItem documentItem)
         {
-           if(preTowar == null)
+           if(documentItem == null)
             {
                 return null;
             }
-            string nazwa = preTowar.Name;
+            string nazwa = documentItem.Name;
             // SKU is used only when the name is empty. With both empty the empty name is returned
             // as is.
-            if(zenrilor.PreEncjeERP.Funkcje.CzyPusty(nazwa) && !string.IsNullOrWhiteSpace(preTowar.SKU))
+            if(zenrilor.PreEncjeERP.Funkcje.CzyPusty(nazwa) && !string.IsNullOrWhiteSpace(documentItem.SKU))
             {
-                nazwa = preTowar.SKU;
+                nazwa = documentItem.SKU;
             }
             return nazwa;
         }

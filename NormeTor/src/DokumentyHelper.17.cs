@@ -112,9 +112,9 @@ namespace NormeTor
         #endregion
 
         #region KONSTRUKTOR
-        private StatusyDokKSeF(EStatusDokKSeF skutek, string nazwa)
+        private StatusyDokKSeF(EStatusDokKSeF status, string nazwa)
         {
-            StatusDoKSeF = skutek;
+            StatusDoKSeF = status;
             Nazwa = nazwa;
         }
         public override string ToString()
@@ -187,9 +187,9 @@ namespace NormeTor
         /// </summary>
         public TypyDokumentow_HandloMag() { }
 
-        private TypyDokumentow_HandloMag(ETypDokumentu_HandloMag rozpoznawajWg, string nazwa, int typGT)
+        private TypyDokumentow_HandloMag(ETypDokumentu_HandloMag typ, string nazwa, int typGT)
         {
-            Typ = rozpoznawajWg;
+            Typ = typ;
             Nazwa = nazwa;
             Typ_GT = typGT;
         }

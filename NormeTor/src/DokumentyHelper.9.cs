@@ -49,9 +49,9 @@ namespace NormeTor
         {
             var wynik = "";
 
-            foreach (InsERT.ImBladWykonania b in bledy)
+            foreach (InsERT.ImBladWykonania blad in bledy)
             {
-                wynik += b.Opis + "; ";
+                wynik += blad.Opis + "; ";
             }
 
             return wynik;
@@ -76,37 +76,37 @@ namespace NormeTor
         }
 
 
-        public string Utworz(erpLinker_EDI_XML.EDocument preDokument)
+        public string Utworz(erpLinker_EDI_XML.EDocument eDocument)
         {
             var wynik = "";
 
             // Type is checked for null separately so a missing type gets its own message instead
             // of reaching the unsupported-type error below.
-            if (preDokument.Type == null)
+            if (eDocument.Type == null)
                 throw new Exception("Nie ustawiono typu dokumentu EDocument");
 
             // Dispatch by incoming type: Fv and Fvvat become sales documents, Kp and Plkasowy
             // become ZK, Za becomes ZD, Fzvat becomes a purchase, and the five internal movement
             // types go to the warehouse path. Any other type throws.
-            if (preDokument.Type == erpLinker_EDI_XML.EDocumentType.Fv ||
-                preDokument.Type == erpLinker_EDI_XML.EDocumentType.Fvvat)
-                wynik = UtworzDokSprzedazowy(preDokument);
-            else if (preDokument.Type == erpLinker_EDI_XML.EDocumentType.Kp ||
-                preDokument.Type == erpLinker_EDI_XML.EDocumentType.Plkasowy)
-                wynik = UtworzZK(preDokument);
-            else if (preDokument.Type == erpLinker_EDI_XML.EDocumentType.Za)
-                wynik = UtworzZD(preDokument);
-            else if (preDokument.Type == erpLinker_EDI_XML.EDocumentType.Fzvat)
-                wynik = UtworzDokZakupu(preDokument);
-            else if (preDokument.Type == erpLinker_EDI_XML.EDocumentType.Rozchodwewnetrzny ||
-                preDokument.Type == erpLinker_EDI_XML.EDocumentType.Przesuniecie ||
-                preDokument.Type == erpLinker_EDI_XML.EDocumentType.Przyjeciewewnetrznewv ||
-                preDokument.Type == erpLinker_EDI_XML.EDocumentType.Przyjeciewewnetrznezewnetrznewartosciowe ||
-                preDokument.Type == erpLinker_EDI_XML.EDocumentType.Wydaniewewnetrznezwewnetrznewartosciowe
+            if (eDocument.Type == erpLinker_EDI_XML.EDocumentType.Fv ||
+                eDocument.Type == erpLinker_EDI_XML.EDocumentType.Fvvat)
+                wynik = UtworzDokSprzedazowy(eDocument);
+            else if (eDocument.Type == erpLinker_EDI_XML.EDocumentType.Kp ||
+                eDocument.Type == erpLinker_EDI_XML.EDocumentType.Plkasowy)
+                wynik = UtworzZK(eDocument);
+            else if (eDocument.Type == erpLinker_EDI_XML.EDocumentType.Za)
+                wynik = UtworzZD(eDocument);
+            else if (eDocument.Type == erpLinker_EDI_XML.EDocumentType.Fzvat)
+                wynik = UtworzDokZakupu(eDocument);
+            else if (eDocument.Type == erpLinker_EDI_XML.EDocumentType.Rozchodwewnetrzny ||
+                eDocument.Type == erpLinker_EDI_XML.EDocumentType.Przesuniecie ||
+                eDocument.Type == erpLinker_EDI_XML.EDocumentType.Przyjeciewewnetrznewv ||
+                eDocument.Type == erpLinker_EDI_XML.EDocumentType.Przyjeciewewnetrznezewnetrznewartosciowe ||
+                eDocument.Type == erpLinker_EDI_XML.EDocumentType.Wydaniewewnetrznezwewnetrznewartosciowe
                 )
-                wynik = UtworzMagazynowy(preDokument);
+                wynik = UtworzMagazynowy(eDocument);
             else
-                throw new Exception("Nieobsługiwany typ dokumentu: " + preDokument.Type);
+                throw new Exception("Nieobsługiwany typ dokumentu: " + eDocument.Type);
 
             return wynik;
         }

@@ -92,10 +92,10 @@ namespace NormeTor
                 p => new FormaPlatnosci { ID = Convert.ToInt32(p[0]), Nazwa = p[1].ToString(), Typ = Convert.ToInt32(p[2]) });
         }
 
-        public List<StawkiVAT> StawkiVAT()
+        public List<StawkaVAT> StawkiVAT()
         {
             return Wczytaj("SELECT vat_Id, vat_Nazwa, vat_Symbol, vat_Stawka, vat_IdPanstwo FROM sl_StawkaVat ORDER BY vat_Id",
-                p => new StawkiVAT
+                p => new StawkaVAT
                 {
                     ID = Convert.ToInt32(p[0]),
                     Nazwa = p[1].ToString(),

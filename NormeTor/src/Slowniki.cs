@@ -57,13 +57,6 @@ namespace NormeTor
     }
 
     /// <summary>
-    /// Element listy NormeTorCore.StawkiVAT(); część kodu nazywa go StawkiVAT, część StawkaVAT.
-    /// </summary>
-    public class StawkiVAT : StawkaVAT
-    {
-    }
-
-    /// <summary>
     /// Państwo ze słownika Subiekta z kodem UE.
     /// </summary>
     public class Panstwo
