@@ -50,7 +50,7 @@ namespace NormeTor
                         // lookup.
                         if (identyfikatorKontrahenta < 1)
                             throw new Exception("Wystąpił błąd podczas dodawania kontrahenta.");
-                        this.Worker?.ReportProgress(-1, new WiadomoscLoga("Dodano kontrahenta " + this.NormeTor.Klienci.PobierzNazweKh(adresKontrahenta), ERodzajInfo.Info));
+                        this.Worker?.ReportProgress(-1, new WiadomoscLoga("Dodano kontrahenta " + this.NormeTor.Klienci.PobierzNazweKh(adresKontrahenta), ERodzajInfo.Informacja));
                     }
                 }
                 else

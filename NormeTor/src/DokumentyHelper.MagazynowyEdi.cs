@@ -33,7 +33,7 @@ namespace NormeTor
                 }
                 catch (Exception exFPN)
                 {
-                    Worker?.ReportProgress(-1, new WiadomoscLoga("Błąd podczas ustawiania formy płatności: " + exFPN.Message, ERodzajInfo.Błąd));
+                    Worker?.ReportProgress(-1, new WiadomoscLoga("Błąd podczas ustawiania formy płatności: " + exFPN.Message, ERodzajInfo.Blad));
                 }
                 this.UstawStatus(sud, eDocument);
 

@@ -59,9 +59,9 @@ namespace NormeTor
                         {
                             // This setting decides whether a missing catalogue item stops the
                             // whole import or is downgraded to a one-off service with a warning.
-                            if (NormeTor.Ustawienia.Towary_GdyNieZnaleziono == ETowaryAkcjaGdyNieZnaleziono.DodajJakoUslugaJednorazowa)
+                            if (NormeTor.Ustawienia.Towary_GdyNieZnaleziono == ETowaryAkcjaGdyNieZnaleziono.DodajJakoUslugeJednorazowa)
                             {
-                                Worker?.ReportProgress(-1, new WiadomoscLoga("Nie znaleziono: " + informacjaZBledu + ": zostanie dodana jako usługa jednorazowa", ERodzajInfo.OSTRZEZENIE));
+                                Worker?.ReportProgress(-1, new WiadomoscLoga("Nie znaleziono: " + informacjaZBledu + ": zostanie dodana jako usługa jednorazowa", ERodzajInfo.Ostrzezenie));
                                 ListaIdTowarow.Add(-2);
                             }
                             else
@@ -249,7 +249,7 @@ namespace NormeTor
                                     }
                                 }
                                 var stawkaVATnazw = string.IsNullOrWhiteSpace(preDokument.Produkty[idx_prod].VatSymbol) ? (preDokument.Produkty[idx_prod].Vat != null ? preDokument.Produkty[idx_prod].Vat.ToString() : null) : preDokument.Produkty[idx_prod].VatSymbol;
-                                Worker?.ReportProgress(-1, new WiadomoscLoga("Nie znaleziono w Subiekcie stawki VAT: " + stawkaVATnazw + ", dla państwa " + panstwaNazw, ERodzajInfo.INFORMACJA));
+                                Worker?.ReportProgress(-1, new WiadomoscLoga("Nie znaleziono w Subiekcie stawki VAT: " + stawkaVATnazw + ", dla państwa " + panstwaNazw, ERodzajInfo.Informacja));
 
                                 if (subStawkaVATMozliweBezPanstwa != null)
                                 {
@@ -283,7 +283,7 @@ namespace NormeTor
                         }
                         catch (Exception wyjatek)
                         {
-                            Worker?.ReportProgress(-1, new WiadomoscLoga("Błąd podczas ustawiania jm " + preDokument.Produkty[idx_prod].JM + ": " + wyjatek.Message, ERodzajInfo.OSTRZEZENIE));
+                            Worker?.ReportProgress(-1, new WiadomoscLoga("Błąd podczas ustawiania jm " + preDokument.Produkty[idx_prod].JM + ": " + wyjatek.Message, ERodzajInfo.Ostrzezenie));
                         }
 
                         if (preDokument.Produkty[idx_prod].CenaNettoPrzedRabatem > CenyMinusJednaDecymla)

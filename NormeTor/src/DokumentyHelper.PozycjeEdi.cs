@@ -40,7 +40,7 @@ namespace NormeTor
 							idTowarow.Add(towar.Identyfikator);
 							towar.Zamknij();
 						}
-						else if (this.NormeTor.Ustawienia.Towary_GdyNieZnaleziono == ETowaryAkcjaGdyNieZnaleziono.DodajJakoUslugaJednorazowa)
+						else if (this.NormeTor.Ustawienia.Towary_GdyNieZnaleziono == ETowaryAkcjaGdyNieZnaleziono.DodajJakoUslugeJednorazowa)
 						{
 							Worker?.ReportProgress(-1, new WiadomoscLoga("Nie znaleziono: " + nazwaPozycji + ": zostanie dodana jako usługa jednorazowa", ERodzajInfo.Ostrzezenie));
 							// -2 marks an item to go on as a one-time service; -1 marks a null

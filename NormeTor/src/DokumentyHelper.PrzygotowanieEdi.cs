@@ -35,7 +35,7 @@ namespace NormeTor
                 }
                 catch (Exception ex)
                 {
-                    Worker?.ReportProgress(-1, new WiadomoscLoga($"Błąd podczas ustawiania formy płatności: {ex.Message}", ERodzajInfo.Error));
+                    Worker?.ReportProgress(-1, new WiadomoscLoga($"Błąd podczas ustawiania formy płatności: {ex.Message}", ERodzajInfo.Blad));
                 }
                 UstawStatus(dokument, eDocument);
                 if (!string.IsNullOrWhiteSpace(eDocument.NumberExternal))
@@ -289,7 +289,7 @@ namespace NormeTor
                     }
                     catch (Exception ex)
                     {
-                        Worker?.ReportProgress(-1, new WiadomoscLoga($"{numerDokumentu}: Nie ustawiono kursy waluty {eDocument.Currency} - {ex.Message} Prawdopodobnie brak dodanego kursu w słowniku Kursy Walut na dzień {dataKursu} w Subiekcie.", ERodzajInfo.Error));
+                        Worker?.ReportProgress(-1, new WiadomoscLoga($"{numerDokumentu}: Nie ustawiono kursy waluty {eDocument.Currency} - {ex.Message} Prawdopodobnie brak dodanego kursu w słowniku Kursy Walut na dzień {dataKursu} w Subiekcie.", ERodzajInfo.Blad));
                     }
                 }
                 try
@@ -303,7 +303,7 @@ namespace NormeTor
                 }
                 catch (Exception ex)
                 {
-                    Worker?.ReportProgress(-1, new WiadomoscLoga($"{numerDokumentu}: Nie ustawiono numeru z pliku {eDocument.Number} - {NormeTor.HResultTlumacz.ZnajdzBlad(ex.Message)}", ERodzajInfo.Error));
+                    Worker?.ReportProgress(-1, new WiadomoscLoga($"{numerDokumentu}: Nie ustawiono numeru z pliku {eDocument.Number} - {NormeTor.HResultTlumacz.ZnajdzBlad(ex.Message)}", ERodzajInfo.Blad));
                 }
                 return dokument;
             }

@@ -34,7 +34,7 @@ namespace NormeTor
                 }
                 catch (Exception exception)
                 {
-                    this.Worker?.ReportProgress(-1, new WiadomoscLoga("Błąd podczas ustawiania formy płatności: " + exception.Message, ERodzajInfo.Warning));
+                    this.Worker?.ReportProgress(-1, new WiadomoscLoga("Błąd podczas ustawiania formy płatności: " + exception.Message, ERodzajInfo.Ostrzezenie));
                 }
                 this.UstawStatus(doc, eDocument);
                 if (!string.IsNullOrWhiteSpace(eDocument.NumberExternal))
@@ -73,7 +73,7 @@ namespace NormeTor
                     {
                         if (this.Worker != null)
                         {
-                            this.Worker.ReportProgress(-1, new WiadomoscLoga("Subiekt nie przyjął numeru dokumentu: " + eDocument.Number.ToString() + ". Być może numer jest już zajęty przez inny dokument.", ERodzajInfo.Warning));
+                            this.Worker.ReportProgress(-1, new WiadomoscLoga("Subiekt nie przyjął numeru dokumentu: " + eDocument.Number.ToString() + ". Być może numer jest już zajęty przez inny dokument.", ERodzajInfo.Ostrzezenie));
                         }
                     }
                 }

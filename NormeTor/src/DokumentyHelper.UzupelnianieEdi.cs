@@ -81,7 +81,7 @@ namespace NormeTor
                                 // A new service gets the carrier as symbol, name and description,
                                 // so the next import finds it by description. A catalog price is
                                 // set only for a positive cost.
-                                zenrilor.PreEncjeERP.PreTowar towarTransport = new zenrilor.PreEncjeERP.PreTowar(zenrilor.PreEncjeERP.ERodzajTowaru.usługa);
+                                zenrilor.PreEncjeERP.PreTowar towarTransport = new zenrilor.PreEncjeERP.PreTowar(zenrilor.PreEncjeERP.ERodzajTowaru.Usluga);
                                 towarTransport.Symbol = eDocument.Shipping.Carrier;
                                 towarTransport.Nazwa = eDocument.Shipping.Carrier;
                                 towarTransport.Opis = eDocument.Shipping.Carrier;
@@ -93,7 +93,7 @@ namespace NormeTor
                                 idTransportSub = NormeTor.Towary.Dodaj(towarTransport);
                                 if (idTransportSub > 0)
                                 {
-                                    Worker?.ReportProgress(-1, new zenrilor.PreEncjeERP.WiadomoscLoga("Dodano do kartoteki usługę transportu: " + eDocument.Shipping.Carrier, zenrilor.PreEncjeERP.ERodzajInfo.informacja));
+                                    Worker?.ReportProgress(-1, new zenrilor.PreEncjeERP.WiadomoscLoga("Dodano do kartoteki usługę transportu: " + eDocument.Shipping.Carrier, zenrilor.PreEncjeERP.ERodzajInfo.Informacja));
                                 }
                             }
                             else
@@ -266,7 +266,7 @@ namespace NormeTor
             }
             catch (Exception e)
             {
-                Worker?.ReportProgress(-1, new zenrilor.PreEncjeERP.WiadomoscLoga("Błąd podczas ustawiania statusu: " + e.Message, zenrilor.PreEncjeERP.ERodzajInfo.błąd));
+                Worker?.ReportProgress(-1, new zenrilor.PreEncjeERP.WiadomoscLoga("Błąd podczas ustawiania statusu: " + e.Message, zenrilor.PreEncjeERP.ERodzajInfo.Blad));
             }
         }
 
@@ -338,7 +338,7 @@ namespace NormeTor
                         }
                         else
                         {
-                            Worker?.ReportProgress(-1, new zenrilor.PreEncjeERP.WiadomoscLoga("Nie znaleziono Państwa o nazwie lub kodzie: " + addressData.Country, zenrilor.PreEncjeERP.ERodzajInfo.błąd));
+                            Worker?.ReportProgress(-1, new zenrilor.PreEncjeERP.WiadomoscLoga("Nie znaleziono Państwa o nazwie lub kodzie: " + addressData.Country, zenrilor.PreEncjeERP.ERodzajInfo.Blad));
                         }
                     }
                 }

@@ -145,7 +145,7 @@ namespace NormeTor
                 catch (Exception e)
                 {
                     try { subDok?.Zamknij(); } catch (Exception) { }
-                    Worker?.ReportProgress(-1, new WiadomoscLoga("Błąd podczas usuwania PW (\"" + numer + "\")" + e.Message, ERodzajInfo.blad));
+                    Worker?.ReportProgress(-1, new WiadomoscLoga("Błąd podczas usuwania PW (\"" + numer + "\")" + e.Message, ERodzajInfo.Blad));
                 }
 
                 rs.MoveNext();

@@ -10,21 +10,12 @@ namespace zenrilor.PreEncjeERP
         Wiadomosc = 0,
         A_Krytyczna = 1,
         Blad = A_Krytyczna,
-        blad = A_Krytyczna,
-        Błąd = A_Krytyczna,
-        błąd = A_Krytyczna,
-        Error = A_Krytyczna,
         B_Niepoprawna = 2,
         Ostrzezenie = B_Niepoprawna,
-        OSTRZEZENIE = B_Niepoprawna,
-        Warning = B_Niepoprawna,
         C_UwagaPobrane = 3,
         sukces = C_UwagaPobrane,
         D_UwagaWyslane = 4,
-        Informacja = 5,
-        informacja = Informacja,
-        INFORMACJA = Informacja,
-        Info = Informacja
+        Informacja = 5
     }
 
     /// <summary>
